@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so this component adds no behaviour.
+/// </summary>
+public class ButtonInBag :MonoBehaviour
+{
+
+    void Start()
+    {
+
+    }
+
+
+    void Update()
+    {
+
+    }
+}

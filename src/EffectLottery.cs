@@ -1,0 +1,48 @@
+using UnityEngine;
+using System.Collections;
+
+public class EffectLottery : MonoBehaviour
+{
+    public Transform m_trTarget;
+    
+    //Effect初始位置
+    private Vector3 m_vStartPosition;
+
+    void Start()
+    {
+        m_vStartPosition = transform.position;
+
+        //0.5秒后删除自身
+        StartCoroutine(DestroyEffect());
+    }
+
+    void Update()
+    {
+        if (m_trTarget)
+        {
+            // Interpolates from the fixed start point with a frame-time factor, so the effect sits
+            // only a small, frame-rate-dependent fraction of the way to the target rather than
+            // arriving.
+            transform.position = Vector3.Lerp(m_vStartPosition, m_trTarget.position, Time.deltaTime * 10f);
+        }
+    }
+
+    /// <summary>
+    /// 删除
+    /// </summary>
+    IEnumerator DestroyEffect()
+    {
+        // The effect always removes itself 0.5 s after Start, whether or not it reached the
+        // target.
+        yield return new WaitForSeconds(0.5f);
+        Destroy(gameObject);
+    }
+
+    /// <summary>
+    /// 设置目标位置
+    /// </summary>
+    public void SetTarget(Transform _target)
+    {
+        m_trTarget = _target;
+    }
+}

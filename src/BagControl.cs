@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using LoadLocalBag = BagReturnStateEnum;
 public class BagControl : MonoBehaviour
 {
     //卡片预制
@@ -942,12 +943,12 @@ public class BagControl : MonoBehaviour
             // gFilterPropsLv, while spirit stones pass at any level.
             if (comDate.gCurrBagReturnState == (int)LoadLocalBag.ShengXing)//升星： 只有宝石(3)或灵石(4)能被选择且灵石不受等级限制
             {
-                if ((barItemData.nType != (int)Props.GemstoneType) && (barItemData.nType != (int)Props.spiritStoneType))
+                if ((barItemData.nType != (int)PropsType.UpgradeStar) && (barItemData.nType != (int)PropsType.LuckBag))
                 {
                     continue;
                 }
 
-                if ((barItemData.nType == (int)Props.GemstoneType) && (barItemData.lv != comDate.gFilterPropsLv))
+                if ((barItemData.nType == (int)PropsType.UpgradeStar) && (barItemData.lv != comDate.gFilterPropsLv))
                 {
                     continue;
                 }
@@ -1832,15 +1833,15 @@ public class BagControl : MonoBehaviour
                         Debug.Log(num + "     " + playerValue.ItemBagMax);
                         for (int i = 0; i < data.ArticleList.Count; i++)
                         {
-                            if (data.ArticleList[i].m_ArtType == (int)ItemType.Qp_Card)
+                            if (data.ArticleList[i].m_ArtType == (int)AllCardType.CardType)
                             {
                                 vCard++;
                             }
-                            if (data.ArticleList[i].m_ArtType == (int)ItemType.Qp_Item)
+                            if (data.ArticleList[i].m_ArtType == (int)AllCardType.PropsType)
                             {
                                 vItem++;
                             }
-                            if (data.ArticleList[i].m_ArtType == (int)ItemType.Qp_Equip)
+                            if (data.ArticleList[i].m_ArtType == (int)AllCardType.EquipType)
                             {
                                 vEquip++;
                             }

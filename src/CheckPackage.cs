@@ -388,35 +388,35 @@ public class CheckPackage : MonoBehaviour {
 	void ResetPage ()
 	{
 		switch(ComDate.gCurrBagReturnState){
-		case (int)BagReturnState.BRS_TO_HDEPLOY:
+		case (int)BagReturnStateEnum.HdeployReturnState:
 			ManagerController.my.Go(scentype.Hdeploy,"Hdeploy",0);
 			
 			break;
-		case (int)BagReturnState.BRS_TO_SHENGXING:
+		case (int)BagReturnStateEnum.ShengXingReturnState:
 			ComDate.WhereToShengXing = 2;
 			ManagerController.my.Go(scentype.Ronglian,"Ronglian",0);
 			toShengXing = true;
 			break;
-		case (int)BagReturnState.BRS_TO_LIANHUA:
+		case (int)BagReturnStateEnum.LianHuaReturnState:
 			ComDate.WhereToLianHua = 2;
 			toLianHua = true;
 			ManagerController.my.Go(scentype.Ronglian,"Ronglian",0);
 			break;
-		case (int)BagReturnState.BRS_TO_RESET_SKILL:
+		case (int)BagReturnStateEnum.SkillRestReturnState:
 			toLianHua = true;
 			ManagerController.my.Go(scentype.SkillReset,"SkillReset",0);
 			break;
-		case (int)BagReturnState.BRS_TO_JUEXING:
+		case (int)BagReturnStateEnum.SkillAwakeUpState:
 			ManagerController.my.Go(scentype.Juexing,"Juexing",0);
 			break;
-		case (int)BagReturnState.BRS_TO_HINFO_UPGRADE:
+		case (int)BagReturnStateEnum.CardLevelup:
 			ManagerController.my.Go(scentype.Hupgrade2,"Hupgrade2",0);
 			break;
-		case (int)BagReturnState.BRS_TO_ZHUANGBEI:
+		case (int)BagReturnStateEnum.EquipReturnState:
 			ComDate.bRefesh = true;
 			ManagerController.my.Go(scentype.zhuangbei,"zhuangbei",0);
 			break;
-		case (int)BagReturnState.BRS_FORM_KPFJ:
+		case (int)BagReturnStateEnum.FenjieReturnState:
 			ManagerController.my.Go(scentype.kapaifenjie, "kapaifenjie", 0);
 			break;
 		default:

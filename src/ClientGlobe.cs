@@ -24,4 +24,16 @@ public class ClientGlobe
     public static string RP_PLAYERICO = "ICON/PlayerIco/";
     public static string RP_PLAYERHEAD = "ICON/playimage/";
     public static string RP_CardName = "ICON/Cardname/";//卡牌名字图片
+
+    // 装备类型, 同 EquipType
+    public const int EQUIP_WEAPON = (int)EquipType.Weapon;
+    public const int EQUIP_ARMOR = (int)EquipType.Arm;
+    public const int EQUIP_HORSE = (int)EquipType.Horse;
+    public const int EQUIP_TREASURE = (int)EquipType.FaBao;
+
+    // LocatValue.GetProfession 的系数下标 (0生命 1法防 2物防 3法攻, Card.cs)
+    public const int PLAYERVALUE_GETPROFESSION_0 = 0;
+    public const int PLAYERVALUE_GETPROFESSION_1 = 1;
+    public const int PLAYERVALUE_GETPROFESSION_2 = 2;
+    public const int PLAYERVALUE_GETPROFESSION_3 = 3;
 }

@@ -22,9 +22,9 @@ public class ComChainingDate : MonoBehaviour {
 		comDateBox = gameobj.GetComponent<CommonData>();
 		loadData = gameobj.GetComponent<LoadData>();
 		
-		gCurrBagState              = (int)BagState.BS_WAIT;
-		gCurHdeployState           = (int)HdeployState.HS_WAIT;
-		gCurrBagReturnState        = (int)BagReturnState.BRS_TO_DEFAULT;
+		gCurrBagState              = (int)BagStateEnum.BagState;
+		gCurHdeployState           = (int)HdeployStateEnum.HdeployState;
+		gCurrBagReturnState        = (int)BagReturnStateEnum.BagReturnState;
 		nCrBCardSeverId = -1;
 		nCardID = -1;
 		gCurrBagClickCardSeverId   = -1;
@@ -37,7 +37,7 @@ public class ComChainingDate : MonoBehaviour {
 		gSkillSelectSkillIndex     = -1;
 		
 		gMailReplyId               = -1;
-		gMailState                 = (int)GMailState.GMS_NONE;
+		gMailState                 = (int)MailEnum.GetMail;
 		gMailReplyName             = null;
 		
 		gBagEquipType			   = (int)enumObjectType.Object_Type_Invalid;

@@ -197,8 +197,9 @@ public class ManagerController : MonoBehaviour
 
 
     //游戏流程，跳转场景
-    public void Go(scentype type, string sname, int flag)
+    public void Go(scentype type, string sname = null, int flag = 0)
    {
+       if (sname == null) sname = type.ToString();
 
        // The player info refresh flag is raised on every navigation, even when the call returns
        // early.

@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using JsonFx.Json;
-using jsonc;
-using com.net.protocol;
 
 public class MessageBoxCtr : MonoBehaviour
 {
@@ -654,7 +652,7 @@ public class MessageBoxCtr : MonoBehaviour
     /// Every other box is closed first. With no target or no function name, the buttons call
     /// ExitClick on this controller, so pressing them just closes the box.
     /// </summary>
-    public void ShowMessageBox(MessageBoxEnum nType, string strInfo, GameObject Tar, string strFun)
+    public void ShowMessageBox(MessageBoxEnum nType, string strInfo, GameObject Tar = null, string strFun = null)
 	{
 
 		ExitClick();

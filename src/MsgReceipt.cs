@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using JsonFx.Json;
-using Manager;
 using UnityEngine;
 
 public class MsgReceipt : MonoBehaviour
@@ -2371,7 +2370,7 @@ public class MsgReceipt : MonoBehaviour
 		string sendmsg = string.Empty;
 		Hashtable data = new Hashtable();
 		data["Type"] = 18;
-		sendmsg = WebServer.Json(data) + "\r";
+		sendmsg = Manager.WebServer.Json(data) + "\r";
 		conserver.AsyncSend(sendmsg);
 		yield return new WaitForSeconds(60f);
 		conserver.AsyncSend(sendmsg);

@@ -4,7 +4,6 @@ using UnityEngine;
 using System.Collections;
 using JsonFx;
 using JsonFx.Json;
-using Manager;
 
 /// <summary>
 /// 
@@ -190,7 +189,7 @@ public class MsgSendBag : MonoBehaviour
                 
                 // Every message is one JSON object terminated by a carriage return, which delimits
                 // messages on the stream.
-                sendMsg = WebServer.Json(BagSellCard) + '\r';
+                sendMsg = Manager.WebServer.Json(BagSellCard) + '\r';
                
                 break;
 
@@ -205,7 +204,7 @@ public class MsgSendBag : MonoBehaviour
                 }
                 BagSellItem["ItemServerID"] = b;
                 
-                sendMsg = WebServer.Json(BagSellItem) + '\r';
+                sendMsg = Manager.WebServer.Json(BagSellItem) + '\r';
             
                 break;
 
@@ -222,7 +221,7 @@ public class MsgSendBag : MonoBehaviour
                 // Equipment sales use the key "AllEquips", unlike the card and item sale keys.
                 BagSellEquip["AllEquips"] = c;
                 
-                sendMsg = WebServer.Json(BagSellEquip) + '\r';
+                sendMsg = Manager.WebServer.Json(BagSellEquip) + '\r';
 
                 break;
 
@@ -234,7 +233,7 @@ public class MsgSendBag : MonoBehaviour
                 // values go out if the caller sets neither.
                 BagKaPaiSetLock["ServerID"] = kaPaiLockSeverId;
                 BagKaPaiSetLock["Lock"] = kaPaiIsLock;
-                sendMsg = WebServer.Json(BagKaPaiSetLock) + '\r';
+                sendMsg = Manager.WebServer.Json(BagKaPaiSetLock) + '\r';
                
                 break;
 
@@ -245,7 +244,7 @@ public class MsgSendBag : MonoBehaviour
                 BagDaoJuSetLock["ServerID"] = daoJuLockSeverId;
                 BagDaoJuSetLock["Lock"] = daoJuIsLock;
               
-                sendMsg = WebServer.Json(BagDaoJuSetLock) + '\r';
+                sendMsg = Manager.WebServer.Json(BagDaoJuSetLock) + '\r';
                
                 break;
 
@@ -256,7 +255,7 @@ public class MsgSendBag : MonoBehaviour
                 BagZhuangBeiSetLock["ServerID"] = zhuangBeiLockSeverId;
                 BagZhuangBeiSetLock["Lock"] = zhuangBeiIsLock;
                
-                sendMsg = WebServer.Json(BagZhuangBeiSetLock) + '\r';
+                sendMsg = Manager.WebServer.Json(BagZhuangBeiSetLock) + '\r';
               
                 break;
 
@@ -266,7 +265,7 @@ public class MsgSendBag : MonoBehaviour
                 BagUseDaoJu["Type"] = 221;
                 BagUseDaoJu["ServerID"] = useDaoJuSeverId;
               
-                sendMsg = WebServer.Json(BagUseDaoJu) + '\r';
+                sendMsg = Manager.WebServer.Json(BagUseDaoJu) + '\r';
               
                 break;
             case MessageAll.Card_AddEquip_C2S:
@@ -277,7 +276,7 @@ public class MsgSendBag : MonoBehaviour
 				CardAddEquip["CardID"] = comDate.gCurrBagClickCardSeverId;
 				CardAddEquip["EquipID"] = comDate.gCurrBagClickZhuangBeiId;
              
-                sendMsg = WebServer.Json(CardAddEquip) + '\r';
+                sendMsg = Manager.WebServer.Json(CardAddEquip) + '\r';
              
                 break;
             #endregion

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Net.Sockets;
-using Manager;
 using LitJson;
 
 
@@ -71,7 +70,7 @@ public class MsgSengSkillRest : MonoBehaviour {
 				hash["SkillIndex"]=msgSkillIndex;
 				// The server reads messages that end in a carriage return; any other message type
 				// leaves sendMsg null and nothing is sent.
-				sendMsg = WebServer.Json(hash)+"\r";
+				sendMsg = Manager.WebServer.Json(hash)+"\r";
 				break;
 			default:
 					break;

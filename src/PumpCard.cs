@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Text;
-using Manager;
 using System.Net.Sockets;
 using System.Collections.Generic;
 
@@ -343,14 +342,14 @@ public class PumpCard : MonoBehaviour
                 ticketHash4["Type"] = 1304;
                 // Every request is a JSON object with a numeric Type and ends with a carriage
                 // return.
-                SendMsg = WebServer.Json(ticketHash4) + "\r";
+                SendMsg = Manager.WebServer.Json(ticketHash4) + "\r";
                 break;
 
             case MessageAll.LoadPumpCard_C2S:                           //请求载入所有抽命中拥有的卡牌
 
                 Hashtable ticketHash = new Hashtable();
                 ticketHash["Type"] = 1300;
-                SendMsg = WebServer.Json(ticketHash) + "\r";
+                SendMsg = Manager.WebServer.Json(ticketHash) + "\r";
                 break;
             case MessageAll.PumpCard_C2S:                               //请求抽卡信息
                 Hashtable ticketHash2 = new Hashtable();
@@ -361,7 +360,7 @@ public class PumpCard : MonoBehaviour
                 ticketHash2["LOTTERY"] = m_bIsOneLottery ? 0 : 1;
                 ticketHash2["CT"] = StatePumpCard;
                 Debug.Log(StatePumpCard + "抽卡类型！！！！！！！");
-                SendMsg = WebServer.Json(ticketHash2) + "\r";
+                SendMsg = Manager.WebServer.Json(ticketHash2) + "\r";
                 break;
 
             default:

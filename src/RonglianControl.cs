@@ -497,7 +497,7 @@ public class RonglianControl : MonoBehaviour
         }
         if (LianHuaMoney > playerValue.gold)
         {
-            comDateBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error, MyData.MsgBoxInfoList[(int)MsgBoxInfo.NoGold].Content, null, null);
+            comDateBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error, MyData.MsgBoxInfoList[MsgBoxInfo.NoGold].Content, null, null);
             return;
         }
         bool bCan = false;
@@ -509,7 +509,7 @@ public class RonglianControl : MonoBehaviour
             OnLianHuaControlClick(null);
             return;
         }
-        RonglianMsg.SendMsg((int)MessageAll.Ronglian_LianHua_C2S);
+        RonglianMsg.SendMsg(MessageAll.Ronglian_LianHua_C2S);
 
         ComDate.RonglianSID = -1;
 
@@ -993,7 +993,7 @@ public class RonglianControl : MonoBehaviour
         comDateBox.msgBoxCtr.ExitClick();
         // IsGold = 1 marks this request as paid with yuanbao; the pill path sets it to 0.
         IsGold = 1;
-        RonglianMsg.SendMsg((int)MessageAll.Ronglian_ShengXing_C2S);
+        RonglianMsg.SendMsg(MessageAll.Ronglian_ShengXing_C2S);
         ComDate.RonglianSID = -1;
     }
     /// <summary>
@@ -1007,7 +1007,7 @@ public class RonglianControl : MonoBehaviour
         {
             if (nShengxingCardStarNum <= 0)
             {
-                comDateBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error, MyData.MsgBoxInfoList[(int)MsgBoxInfo.SelectUpStarCard].Content, null, null);
+                comDateBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error, MyData.MsgBoxInfoList[MsgBoxInfo.SelectUpStarCard].Content, null, null);
                 return;
             }
 
@@ -1103,7 +1103,7 @@ public class RonglianControl : MonoBehaviour
 
             if (ShengXingMoney > playerValue.gold)
             {
-                comDateBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error, MyData.MsgBoxInfoList[(int)MsgBoxInfo.NoGold].Content, null, null);
+                comDateBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error, MyData.MsgBoxInfoList[MsgBoxInfo.NoGold].Content, null, null);
                 return;
             }
 
@@ -1125,7 +1125,7 @@ public class RonglianControl : MonoBehaviour
            
             
             IsGold = 0;
-            RonglianMsg.SendMsg((int)MessageAll.Ronglian_ShengXing_C2S);
+            RonglianMsg.SendMsg(MessageAll.Ronglian_ShengXing_C2S);
 
                 if (ComDate.ShengXingItemSID != -1)
                 {
@@ -1347,7 +1347,7 @@ public class RonglianControl : MonoBehaviour
             int money = CB_LianHuanGrade * 100 + 100;
             if (money > playerValue.gold)
             {
-                comDateBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error, MyData.MsgBoxInfoList[(int)MsgBoxInfo.NoGold].Content + "  需要：" + money, null, null);
+                comDateBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error, MyData.MsgBoxInfoList[MsgBoxInfo.NoGold].Content + "  需要：" + money, null, null);
                 return;
             }
 
@@ -1378,7 +1378,7 @@ public class RonglianControl : MonoBehaviour
             // RonglianSID is set by ChouseSXDSuipian to the bag index of the fragment stack that
             // is sent.
             RonglianMsg.CurrentSelectItem = ComDate.RonglianSID;
-            RonglianMsg.SendMsg((int)MessageAll.Ronglian_LianHua_C2S);
+            RonglianMsg.SendMsg(MessageAll.Ronglian_LianHua_C2S);
 
             ComDate.RonglianSID = -1;
             INumSXGezi = 0;

@@ -66,7 +66,7 @@ public class SendMsgInGK : MonoBehaviour
         switch (msg)
         {
             case MessageAll.FB_Load:
-                sended["Type"] = (int)MessageAll.FBTakeInfo_C2S;
+                sended["Type"] = (int)MessageAll.FB_Load;
                 sended["FBID"] = FBID;
                 s = Manager.WebServer.Json(sended) + "\r";
                 break;
@@ -79,7 +79,7 @@ public class SendMsgInGK : MonoBehaviour
             case MessageAll.StarRewards_C2S:
                 {
                     Debug.Log(nRwdId);
-                    sended["Type"] = (int)MessageAll.FBMissionStarRewardReqC2S_Long;
+                    sended["Type"] = (int)MessageAll.StarRewards_C2S;
                     sended["FBID"] = FBID;
                     sended["StarLev"] = nRwdId;
                     s = Manager.WebServer.Json(sended) + "\r";

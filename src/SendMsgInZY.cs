@@ -40,7 +40,7 @@ public class SendMsgInZY : MonoBehaviour
         System.Collections.Hashtable sended = new System.Collections.Hashtable();
 
         // True asks to enter chat, false to leave it.
-        sended["Type"] = bRecive == true ? (int)MessageAll.Chat_Enter_Req : (int)MessageAll.Chat_Exit_Req;
+        sended["Type"] = bRecive == true ? (int)MessageAll.Chat_Begin : (int)MessageAll.Chat_End;
 
         s = Manager.WebServer.Json(sended) + "\r"; ;
         GameObject.Find("DontDestory").GetComponent<ConnectServer>().AsyncSend(s);
@@ -50,7 +50,7 @@ public class SendMsgInZY : MonoBehaviour
     {
         string s = string.Empty;
         System.Collections.Hashtable sended = new System.Collections.Hashtable();
-        sended["Type"] = (int)MessageAll.ChatReqC2S;
+        sended["Type"] = (int)MessageAll.Chat_Send;
         sended["ChatType"] = nType;
         sended["Content"] = strChat;
         print(strChat);
@@ -61,7 +61,7 @@ public class SendMsgInZY : MonoBehaviour
     public void SendDreamEnterMsg()
     {
         System.Collections.Hashtable sended = new System.Collections.Hashtable();
-        sended["Type"] = (int)MessageAll.FuBenEliteMapReqReqC2S;
+        sended["Type"] = (int)MessageAll.Dream_Enter_C2S;
 
         string s = Manager.WebServer.Json(sended) + "\r";
         GameObject.Find("DontDestory").GetComponent<ConnectServer>().AsyncSend(s);
@@ -71,7 +71,7 @@ public class SendMsgInZY : MonoBehaviour
     {
         string s = string.Empty;
         System.Collections.Hashtable sended = new System.Collections.Hashtable();
-        sended["Type"] = (int)MessageAll.GiftBagMessageReqC2S;
+        sended["Type"] = (int)MessageAll.GetReward_C2S;
         // Serialized with LitJson's JsonMapper instead of Manager.WebServer.Json, still ending in
         // a carriage return.
         s = JsonMapper.ToJson(sended) + "\r"; ;
@@ -91,7 +91,7 @@ public class SendMsgInZY : MonoBehaviour
     public void SendPVP()
     {
         Hashtable data = new Hashtable();
-        data["Type"] = (int)MessageAll.ComChatReqC2S;
+        data["Type"] = (int)MessageAll.C2S_ArenaInfoReq;
         string s = Manager.WebServer.Json(data) + "\r";
 
         // Sent through the static ConnectServer.mIns rather than a lookup of DontDestory.

@@ -311,7 +311,7 @@ public class UIAchievement : MonoBehaviour
         UILabel temp1 = temp.transform.FindChild("Label_wupingshuliang").GetComponent<UILabel>();
         switch (Data.nRewardType)
         {
-            case (int)RWD.CARD:
+            case (int)RewardType.eCard:
                 CardData cData = new CardData();
                 // A card or equipment reward with no data returns here, before the row is
                 // parented, activated or added to allAchievement.
@@ -322,18 +322,18 @@ public class UIAchievement : MonoBehaviour
                 temp.transform.FindChild("Sprite (dikuang)").GetComponent<UITexture>().mainTexture = Resources.Load(ClientGlobe.RP_PUBLIC + ClientGlobe.RN_SKUANG + cData.nStar) as Texture2D;
                 temp1.text = "X" + Data.nRewardNum.ToString();
                 break;
-            case (int)RWD.POINT:
+            case (int)RewardType.eIngot:
                 // For POINT and TIEMS the shown amount is nRewardGoodId, not nRewardNum.
                 temp1.text = "X" + Data.nRewardGoodId.ToString();
                 break;
-            case (int)RWD.TIEMS:
+            case (int)RewardType.eGold:
                 temp1.text = "X" + Data.nRewardGoodId.ToString();
                 break;
-            case (int)RWD.ITEM:
+            case (int)RewardType.eItem:
                 temp1.text = "X" + 1;
                 break;
 
-            case (int)RWD.EQUIP:
+            case (int)RewardType.eEquip:
                 EquipData eData = new EquipData();
                 if (!MyData.GetEquip(Data.nRewardGoodId, out eData))
                 {
@@ -367,7 +367,7 @@ public class UIAchievement : MonoBehaviour
         if (!MyData.GetAchievement(int.Parse(go.transform.parent.name.ToString()), out Data))
         {
         }
-        MessageBoxCtr.mIns.ShowMessageBox(MessageBoxEnum.Type_ConNet, Data.strDemand, go, strEvent:string.Empty);
+        MessageBoxCtr.mIns.ShowMessageBox(MessageBoxEnum.Type_ConNet, Data.strDemand, go, strFun:string.Empty);
         if (checkPackage.CheckedPackage())
         {
             return;

@@ -199,9 +199,22 @@ public enum BagReturnStateEnum
     SkillRestReturnState = 4,
     SkillAwakeUpState = 5,
     CardLevelup = 6,
-    EquipReturnState = 7,
+    EquipReturnState = 17,          //Equip.cs 传的是 (int)scentype.Ronglian
     Ronglian = 8,
     FenjieReturnState = 9,
+    //背包(BagControl)里的叫法 LoadLocalBag
+    BagNone = BagReturnState,
+    Hdeploy = HdeployReturnState,
+    ShengXing = ShengXingReturnState,
+    SkillReset = SkillRestReturnState,
+    JueXing = SkillAwakeUpState,
+    ShengHun = CardLevelup,
+    Zhuangbei = EquipReturnState,
+    KaIPaiFenJie = FenjieReturnState,
+    //gCurrBagState 用的背包状态
+    Card = (int)BagStateEnum.BagCardState,
+    Equip = (int)BagStateEnum.BagEquipState,
+    GemOnEquip = (int)BagStateEnum.BagPropsState,
 };
 
 public enum HdeployReturnStateEnum
@@ -373,7 +386,8 @@ public enum MessageBoxEnum
     Type_ConNetNoBut,       //重连信息框,不带按钮
     Type_PVPRewards,        //PVP奖励领取
 	_count,
-    Type_DuiHuang			//兑换奖励领取
+    Type_DuiHuang,			//兑换奖励领取
+    Type_Sucess = Type_Error,   //成功提示, 用单按钮提示框
 }
 
 public enum MsgBoxInfo
@@ -612,6 +626,10 @@ public enum MsgBoxInfo
     XinShouYinDao99,
     XinShouYinDao100,
     _count,
+    TipSureSingle100,       //602 抽卡确认
+    TipSureSingle50,        //603
+    TipSureAll200,          //604
+    TipSureAll100,          //605
 }
 
 /// <summary>
@@ -624,6 +642,91 @@ public enum RewardType
     eGold = 3,
     eItem = 4,
     eEquip = 5,
+}
+
+//战斗类型 (CommonData.SetFightType)
+public enum EFightType
+{
+    EFIGHT_GK = 1,          //关卡
+    EFIGHT_FB = 3,
+    EFIGHT_BOSS = 4,        //除魔
+    EFIGHT_CHALLENGE = 5,   //扫荡/竞技场
+}
+
+//战斗掉落类型 (0经验 1金币 2卡牌 3道具)
+public enum EDropType
+{
+    EDT_EQUIP = 4,
+    EDT_MAT = 5,
+}
+
+public enum EGuanQiaType
+{
+    EGQ_TYPE_VIP = 1,       //需要道具才能进的关卡
+}
+
+public enum EGFBID
+{
+    EGFBID_NORMAL_MAX = 70000,  //大于70000的是活动副本
+}
+
+public enum ConstValue
+{
+    CONST_DROP_COUNT = 5,   //战斗结算奖励格子数
+}
+
+//副本难度
+public enum Difficulty
+{
+    easy = 1,
+    middle,
+    hard,
+}
+
+//正传/外传
+public enum FBStory
+{
+    normalFB = 1,
+    outStory,
+}
+
+//除魔界面刷新 (gChuMoUpDate)
+public enum ChuMoUpDate
+{
+    Reflesh = 0,
+    LiJiFuHuo,
+    DuiHuanJiangLiNotItem,
+    DuiHuanJiangLiSucess,
+}
+
+//职业范围: 1~11 物攻, 12~22 法攻 (Card.cs)
+public enum E_Profession
+{
+    Doctor = 11,
+    Abirthrone = 22,
+}
+
+//道具ID
+public enum PROP
+{
+    JingQi_dan = 49001,
+    JingQi_dan_hp = 49002,
+}
+
+public enum enumObjectType
+{
+    Object_Type_Invalid = -1,
+}
+
+public enum enumWhereToShengXing
+{
+    ENUM_TO_DEFAULT = 4,
+}
+
+//背包满提示 (gBagFullTips, 1~3 为 BagType)
+public enum BagFullTipsStat
+{
+    BFTS_NONE = -1,
 }
 
 /// <summary>
@@ -874,3 +977,19 @@ public enum MessageAll
     CDK_C2S = 1710,
     CDK_S2C,
 };
+
+//好友/卡牌消息的 Type, 即所在 case 的 MessageAll 编号
+public enum MsgTypeEnum
+{
+    MSG_LOGIC_FRIENDS_RECKMEND = (int)MessageAll.Friend_RefreshRecBtn_C2S,
+    MSG_LOGIC_FRIENDS_ASK_ADD = (int)MessageAll.Friend_RecAddFri_C2S,
+    MSG_LOGIC_FRIENDS_AGREE_ADD = (int)MessageAll.Friend_AddAgreeFri_C2S,
+    MSG_LOGIC_FRIENDS_REFUSE_ADD = (int)MessageAll.Friend_AddRefuseFri_C2S,
+    MSG_LOGIC_FRIENDS_DELETE = (int)MessageAll.Friend_ControlDel_C2S,
+    MSG_LOGIC_FRIENDS_DONATE_POWER = (int)MessageAll.Friend_JuanZengJingQi_C2S,
+    MSG_LOGIC_FRIENDS_COLLET_POWER = (int)MessageAll.Friend_XiNaJingQi_C2S,
+    MSG_LOGIC_FRIENDS_SEARCH_FRIEND_BY_NAME = (int)MessageAll.Friend_SearchId_C2S,
+    MSG_LOGIC_CARD_TAKEOFF_EQUIPMENT = (int)MessageAll.Card_UnsnatchEquip_C2S,
+    MSG_LOGIC_SKILL_AWAKE = (int)MessageAll.Skill_NeedCardToLevelUp_C2S,
+    MSG_LOGIC_CARD_EAT_CARD = (int)MessageAll.Skill_EatCard_C2S,
+}

@@ -493,7 +493,7 @@ public class ShijiebossControl : MonoBehaviour
 						common.SetCurSeceneEffect(ChuMoScene);
 					}
 				}
-				common.SetFightType((int)BattleType.Challenge_Chu_Mo);
+				common.SetFightType((int)EFightType.EFIGHT_BOSS);
 				common.SetFriendIDForFight(data.nID);
 				ManagerController.my.isshowzdbuton = true;
 				ManagerController.my.Go(scentype.battlebefore,"battlebefore",0);

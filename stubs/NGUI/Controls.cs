@@ -1,0 +1,96 @@
+// Stand-in for NGUI's input controls (buttons, click listeners, checkboxes, input fields, sliders, scroll bars): only what the game calls.
+using UnityEngine;
+
+public class UIButton : MonoBehaviour
+{
+	public bool isEnabled = true;
+	[HideInInspector] public GameObject tweenTarget;
+}
+
+public class UIButtonMessage : MonoBehaviour
+{
+	// Hidden, so that the engine stand-in does not fill it with a child when it is left empty (empty: this object).
+	[HideInInspector] public GameObject target;
+	public string functionName;
+
+	void OnClick()
+	{
+		if (!enabled || string.IsNullOrEmpty(functionName)) return;
+		GameObject to = target != null ? target : gameObject;
+		to.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+	}
+}
+
+public class UIEventListener : MonoBehaviour
+{
+	public delegate void VoidDelegate(GameObject go);
+	public VoidDelegate onClick;
+
+	public static UIEventListener Get(GameObject go)
+	{
+		UIEventListener listener = go.GetComponent<UIEventListener>();
+		if (listener == null) listener = go.AddComponent<UIEventListener>();
+		return listener;
+	}
+
+	void OnClick()
+	{
+		if (onClick != null) onClick(gameObject);
+	}
+}
+
+public class UICheckbox : MonoBehaviour
+{
+	public delegate void OnStateChange(bool state);
+
+	public static UICheckbox current;
+	// Hidden like UIButtonMessage.target: left empty, nothing is told and there is no radio group.
+	[HideInInspector] public GameObject eventReceiver;
+	[HideInInspector] public Transform radioButtonRoot;
+	public OnStateChange onStateChange;
+	[SerializeField] bool mChecked;
+
+	public bool isChecked
+	{
+		get { return mChecked; }
+		set
+		{
+			if (mChecked == value) return;
+			mChecked = value;
+			if (value && radioButtonRoot != null)
+			{
+				foreach (UICheckbox other in radioButtonRoot.GetComponentsInChildren<UICheckbox>())
+					if (other != this) other.isChecked = false;
+			}
+			UICheckbox previous = current;
+			current = this;
+			if (eventReceiver != null)
+				eventReceiver.SendMessage("OnActivate", value, SendMessageOptions.DontRequireReceiver);
+			if (onStateChange != null) onStateChange(value);
+			current = previous;
+		}
+	}
+
+	void OnClick()
+	{
+		if (!enabled) return;
+		if (radioButtonRoot != null) isChecked = true;
+		else isChecked = !isChecked;
+	}
+}
+
+public class UIInput : MonoBehaviour
+{
+	public string text = "";
+	public bool selected;
+}
+
+public class UISlider : MonoBehaviour
+{
+	public float sliderValue = 1f;
+}
+
+public class UIScrollBar : MonoBehaviour
+{
+	public float scrollValue;
+}

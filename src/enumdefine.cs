@@ -199,7 +199,7 @@ public enum BagReturnStateEnum
     SkillRestReturnState = 4,
     SkillAwakeUpState = 5,
     CardLevelup = 6,
-    EquipReturnState = 17,          //Equip.cs 传的是 (int)scentype.Ronglian
+    EquipReturnState = 7,
     Ronglian = 8,
     FenjieReturnState = 9,
     //背包(BagControl)里的叫法 LoadLocalBag
@@ -209,7 +209,7 @@ public enum BagReturnStateEnum
     SkillReset = SkillRestReturnState,
     JueXing = SkillAwakeUpState,
     ShengHun = CardLevelup,
-    Zhuangbei = EquipReturnState,
+    Zhuangbei = (int)scentype.Ronglian,   //Equip.cs 传的是 (int)scentype.Ronglian
     KaIPaiFenJie = FenjieReturnState,
     //gCurrBagState 用的背包状态
     Card = (int)BagStateEnum.BagCardState,

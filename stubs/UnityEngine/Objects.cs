@@ -154,7 +154,7 @@ namespace UnityEngine
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { EngineLoop.Send(this, methodName, null, false, options, true); }
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { EngineLoop.Send(this, methodName, value, true, options, true); }
 
-		/// <summary>Finds an object in the scene by name or path (active first, then any); makes what is missing.</summary>
+		/// <summary>Finds an object in the scene by name or path (active first, then any); null when its first part is not in the scene, else makes what is missing below it.</summary>
 		public static GameObject Find(string name)
 		{
 			string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
@@ -163,7 +163,7 @@ namespace UnityEngine
 				foreach (GameObject go in EngineLoop.s_objects)
 					if (!go.m_destroyed && go.m_name == parts[0] && (pass == 1 || go.activeInHierarchy)
 						&& (!name.StartsWith("/") || go.m_transform.m_parent is null)) { found = go; break; }
-			if (found is null) found = new GameObject(parts[0], true);
+			if (found is null) return null;
 			return parts.Length > 1 ? found.m_transform.Find(parts[1]).m_go : found;
 		}
 		public static GameObject[] FindGameObjectsWithTag(string tag)

@@ -2,7 +2,6 @@ using JsonFx.Json;using System;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
-using JsonFx.IO;
 
 
 public class Utility

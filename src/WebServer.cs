@@ -3,7 +3,6 @@ using System.Threading;
 using System.Collections;
 using UnityEngine;
 using JsonFx.Json;
-using JsonFx.IO;
 using System.IO;
 using System.Collections.Generic;
 

@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Text.Json;
 
-namespace JsonFx.IO { }
-
 namespace JsonFx.Json
 {
 	public class JsonReader

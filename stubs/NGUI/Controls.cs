@@ -81,8 +81,15 @@ public class UICheckbox : MonoBehaviour
 
 public class UIInput : MonoBehaviour
 {
-	public string text = "";
+	[SerializeField] string mText = "";
 	public bool selected;
+
+	/// <summary>The typed text; it shows in the input's label.</summary>
+	public string text
+	{
+		get { return mText; }
+		set { mText = value; GetComponentInChildren<UILabel>().text = value; }
+	}
 }
 
 public class UISlider : MonoBehaviour

@@ -196,8 +196,14 @@ namespace UnityEngine
 		{
 			if (t == typeof(Collider)) return typeof(BoxCollider);
 			if (t.IsAbstract || t.IsInterface || t.ContainsGenericParameters || !typeof(Component).IsAssignableFrom(t)) return null;
-			return t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(Transform) ? null : t;
+			return t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(Transform) || !Made(t) ? null : t;
 		}
+
+		/// <summary>What the stand-in makes on demand: the engine's and the UI library's types. The project's own components come from the start's table only.</summary>
+		internal static bool Made(Type t) { return t.Assembly == typeof(GameObject).Assembly; }
+
+		/// <summary>"Type.field" of fields that the scene leaves empty (the code looks the object up itself); the start's table fills it.</summary>
+		public static readonly HashSet<string> leftEmpty = new HashSet<string>();
 
 		static readonly Dictionary<string, Type> s_types = new Dictionary<string, Type>();
 		internal static Type TypeByName(string name)
@@ -256,7 +262,7 @@ namespace UnityEngine
 							if (((Array)v).GetValue(i) == null) ((Array)v).SetValue(MakeRef(owner, et, path, f.Name + i, target), i);
 				}
 				else if (ft.IsGenericType) { if (v == null) f.SetValue(target, Activator.CreateInstance(ft)); }
-				else if (IsRef(ft)) { if (v == null) f.SetValue(target, MakeRef(owner, ft, path, f.Name, target)); }
+				else if (IsRef(ft)) { if (v == null && !leftEmpty.Contains(type.Name + "." + f.Name)) f.SetValue(target, MakeRef(owner, ft, path, f.Name, target)); }
 				else if (!ft.IsValueType && !typeof(Object).IsAssignableFrom(ft) && depth < 3 && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
 				{
 					if (v == null) f.SetValue(target, v = Activator.CreateInstance(ft, true));
@@ -270,6 +276,7 @@ namespace UnityEngine
 			if (type.IsAssignableFrom(holder.GetType())) return null;
 			GameObject prefab = Resources.Prefab(name);
 			if (prefab is not null) return type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
+			if (!Made(type)) return null;
 			Transform child = owner.Find(path + name);
 			child.m_go.m_fillDepth = owner.m_go.m_fillDepth + 1;
 			if (type == typeof(GameObject)) return child.m_go;

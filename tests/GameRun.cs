@@ -1,0 +1,93 @@
+// Test helper: runs the game as the start (host/) joins it, against the game-server stand-in, in this process.
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using GameServer;
+using Host;
+using UnityEngine;
+using Xunit;
+
+public sealed class GameRun : IDisposable
+{
+	public readonly GameServerStandIn Server;
+	public const string Home = "zhuye/UI Root (2D)/Camera/Anchor/PanelXMB/ZhuYe/";
+
+	public static string Repo(string part, [CallerFilePath] string here = "")
+	{
+		return Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(here)), part);
+	}
+
+	/// <summary>Starts the server stand-in with a reply file of stubs/GameServer/replies/ and the game at its first scene.</summary>
+	public GameRun(string replies = "default.txt")
+	{
+		EngineLoop.Reset();
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "gamerun-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Application.persistentDataPath);
+		Server = new GameServerStandIn(Repo("data"), Repo("stubs/GameServer/replies/" + replies));
+		Server.Start();
+		SceneTable.Install();
+		SceneTable.Start("LOGO2");
+	}
+
+	/// <summary>Runs frames (in real time, for the network) until the condition holds; false when it never does.</summary>
+	public bool Until(Func<bool> done, float seconds = 15f)
+	{
+		DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+		while (DateTime.UtcNow < end)
+		{
+			EngineLoop.Frame();
+			if (done()) return true;
+			Thread.Sleep(2);
+		}
+		return false;
+	}
+
+	/// <summary>Lets the frames run for a while of game time.</summary>
+	public void Wait(float seconds)
+	{
+		for (float t = 0; t < seconds; t += 0.02f) { EngineLoop.Frame(); Thread.Sleep(1); }
+	}
+
+	/// <summary>A typed command of the start: click PATH, type PATH TEXT, ...</summary>
+	public void Do(string command)
+	{
+		float wait = 0f;
+		Commands.Run(command, ref wait);
+		EngineLoop.Frame();
+		if (wait > 0f) Wait(wait);
+	}
+
+	public GameObject Find(string path) { return Commands.Lookup(path); }
+
+	public string Label(string path)
+	{
+		GameObject go = Find(path);
+		return go == null ? null : go.GetComponent<UILabel>().text;
+	}
+
+	/// <summary>True once the server stand-in has had a message of that Type.</summary>
+	public bool Sent(int type)
+	{
+		lock (Server.Received) return Server.Received.Exists(m => m.Contains("\"Type\":" + type + ",") || m.Contains("\"Type\":" + type + "}"));
+	}
+
+	/// <summary>The loading screen, the login screen with the saved own account, and the main page.</summary>
+	public void LogIn()
+	{
+		Assert.True(Until(() => Find("Button_Start") != null && Find("Button_Start").activeInHierarchy), "loading never finished");
+		Do("click Button_Start");
+		Assert.True(Until(() => Application.loadedLevelName == "denglu" && Find("LandingButton") != null));
+		Do("click LandingButton");
+		Do("click Button_denglu");
+		Assert.True(Until(() => Application.loadedLevelName == "Game" && !string.IsNullOrEmpty(Label(Home + "PlayerInfo/labelName"))), "never reached the main page");
+		Wait(0.5f);
+	}
+
+	public void Dispose()
+	{
+		Server.Dispose();
+		EngineLoop.Reset();
+		try { Directory.Delete(Application.persistentDataPath, true); } catch (IOException) { }
+	}
+}

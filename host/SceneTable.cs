@@ -20,6 +20,7 @@ namespace Host
 			Application.sceneBuilder = BuildScene;
 			Resources.prefabBuilder = BuildPrefab;
 			EngineLoop.leftEmpty.UnionWith(Table["empty"]);
+			EngineLoop.whole.UnionWith(Table["whole"]);
 		}
 
 		/// <summary>Makes the objects that live through every scene; they wake, in table order, when Build returns.</summary>

@@ -245,8 +245,9 @@ public class AddFundController : MonoBehaviour
         {
             return;
         }
-        // Id 1 selects the personal bonus.
+        // Id 1 selects the personal bonus; a gift id of 0 makes UpdateButtons hide this button, not a row's.
         nAddID = 1;
+        ComChainingDate.mIns.nGetGiftID = 0;
         SendMsg(MessageAll.AddFund_GetRequest_C2S);
 
     }

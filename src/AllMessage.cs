@@ -165,7 +165,7 @@ public class AllMessage : MonoBehaviour
         if (null == mySock)
             mySock = msgManager.GetComponent<ConnectServer>().mySock;
         ReceiptFunction();
-        if (bShowQuickLogin && null != connectServer.mySock)
+        if (bShowQuickLogin && connectServer.IsConnected)
         {
             OnQuickLogin();
             bShowQuickLogin = false;
@@ -351,13 +351,13 @@ public class AllMessage : MonoBehaviour
 			msgManager.GetComponent<ConnectServer>().UserName = account;
 			msgManager.GetComponent<ConnectServer>().UserPassword = password;
 		    Debug.Log("account   " + PlayerPrefs.HasKey("username") + PlayerPrefs.GetString("username", null) + "     userPassWord  " + PlayerPrefs.HasKey("userPassWord"));
+	    }
             if (!string.IsNullOrEmpty(account) && !string.IsNullOrEmpty(password))
             {
                 MsgPass(MessageAll.Login_C2S);
             }
             else
                 MsgPass(MessageAll.Login_Quick_Req);
-	    }
     }
     #endregion
 

@@ -1710,11 +1710,11 @@ public class BagControl : MonoBehaviour
                     }
                 }
             }
-            for (int i = 0; i < playerValue.myCards.Count; i++)
+            for (int i = 0; i < playerValue.myEquips.Count; i++)
             {
-                if (playerValue.myCards[i].index == xEquipData.index)
+                if (playerValue.myEquips[i].index == xEquipData.index)
                 {
-                    playerValue.myCards[i].locket = msgSendToServer.ZhuangBeiIsLock;
+                    playerValue.myEquips[i].locket = msgSendToServer.ZhuangBeiIsLock;
                 }
             }
             if (msgSendToServer)
@@ -1727,9 +1727,9 @@ public class BagControl : MonoBehaviour
     //设置道具锁定状态
     private void DaoJuSuo(GameObject objGame)
     {
-        // Item lock toggling looks the item up by the row name parsed as a server ID.
+        // Item lock toggling looks the item up by the server ID in the row's LblIndex (the row name is the display order).
         item xItemData = null;
-        if (playerValue.GetDaoJuBySeverID(int.Parse(objGame.transform.parent.name), ref xItemData))
+        if (playerValue.GetDaoJuBySeverID(int.Parse(objGame.transform.parent.FindChild("LblIndex").GetComponent<UILabel>().text), ref xItemData))
         {
             msgSendToServer.DaoJuLockSeverId = xItemData.index;
             if (xItemData.locket == 1)
@@ -1754,11 +1754,11 @@ public class BagControl : MonoBehaviour
                     }
                 }
             }
-            for (int i = 0; i < playerValue.myCards.Count; i++)
+            for (int i = 0; i < playerValue.myItems.Count; i++)
             {
-                if (playerValue.myCards[i].index == xItemData.index)
+                if (playerValue.myItems[i].index == xItemData.index)
                 {
-                    playerValue.myCards[i].locket = msgSendToServer.DaoJuIsLock;
+                    playerValue.myItems[i].locket = msgSendToServer.DaoJuIsLock;
                 }
             }
             if (msgSendToServer)

@@ -118,7 +118,8 @@ public class CommonData : MonoBehaviour {
     }
     public static CommonData mIns;
 
-    bool notgettime = false;
+    // True until the wish data (Type 1201/1203) arrives; the wish screen draws only once it has.
+    bool notgettime = true;
     public bool IsLianHunSucceed = false;
     public bool IsHechengSucceed = false;
     public bool IsNotGetTime()

@@ -336,9 +336,10 @@ public class ConnectServer : MonoBehaviour, IDisposable
                 myString += comeStr;
                 MsgResolve(ref myString);   
             }
-            // The next read is queued only while the socket still reports a connection, so each
-            // live socket has exactly one receive pending.
-            if (socket != null && socket.Connected)
+            // A read of 0 bytes means the server closed the link (Connected stays true then): the link
+            // counts as dropped and no next read is queued; otherwise each live socket has one receive pending.
+            isConnected = count > 0;
+            if (isConnected && socket.Connected)
             {
                 socket.BeginReceive(buffer, 0, buffer.Length, SocketFlags.None, new AsyncCallback(receiveCallback), socket);
             }

@@ -49,11 +49,11 @@ public class FightOneNanControl : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-        // The update flag is only cleared here and Init81NanMsg is not called, so the description
-        // changes only when Init81NanMsg is called elsewhere.
+        // A new state (Type 131) redraws the description once.
         if(xMsgReceipt.Is81NanUpDateData)
         {
             xMsgReceipt.Is81NanUpDateData = false;
+            Init81NanMsg();
 		}
 	}
     

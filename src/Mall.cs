@@ -528,6 +528,8 @@ public	class	Mall	: MonoBehaviour
 				}
 				break ;
 			case ResultState.Buy_Fail:
+			case ResultState.NoPoint:
+			case ResultState.NoGood:
                 if (msgctr != null)
                 {
 					msgctr.ShowMessageBox(MessageBoxEnum.Type_Error,load_data.MsgBoxInfoList[MsgBoxInfo.BuyFail].Content, null, string.Empty) ;

@@ -171,7 +171,7 @@ public class SystemSetting : MonoBehaviour
 
     private void CheckLead()
     {
-        if (PlayerPrefs.GetInt("XinShouYinDao") == 1)
+        if (PlayerPrefs.GetString("XinShouYinDao") == "true")
         {
             LeadBox.isChecked = true;
         }

@@ -388,11 +388,10 @@ public class ShijiebossControl : MonoBehaviour
 				int number = kv.Value.Quantity;
 				DuiHuanID = kv.Value.nId;
 				int have = 0;
-				// Counts inventory entries with a matching id, not a quantity field. Each entry
-				// counts as one item.
+				// Sums the count of every inventory entry with a matching id (the items stack).
 				for(int i=0;i<playerValue.myItems.Count;i++)
 				{
-					if(playerValue.myItems[i].id == ItemID) have++;
+					if(playerValue.myItems[i].id == ItemID) have += playerValue.myItems[i].num;
 				}
 				if(have>=number) enough = true;
 				// Only the first exchange entry for this card is checked.

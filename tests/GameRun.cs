@@ -22,6 +22,13 @@ public sealed class GameRun : IDisposable
 	public GameRun(string replies = "default.txt")
 	{
 		EngineLoop.Reset();
+		// Like a new process: no controller of an earlier run is still registered as a static instance.
+		foreach (Type type in typeof(LoadData).Assembly.GetTypes())
+			foreach (var field in type.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static))
+				if (typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) && !field.IsLiteral && !field.IsInitOnly) field.SetValue(null, null);
+		// WebServer's download list is static; like a new process, a run starts with none (else loading shows 100 % at once).
+		((System.Collections.IDictionary)typeof(WebServer).GetField("RequestProcessList", System.Reflection.BindingFlags.NonPublic
+			| System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "gamerun-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Application.persistentDataPath);
 		Server = new GameServerStandIn(Repo("data"), Repo("stubs/GameServer/replies/" + replies));
@@ -72,13 +79,25 @@ public sealed class GameRun : IDisposable
 		lock (Server.Received) return Server.Received.Exists(m => m.Contains("\"Type\":" + type + ",") || m.Contains("\"Type\":" + type + "}"));
 	}
 
+	/// <summary>The loading screen, then the login screen (denglu) with the server list and its buttons.</summary>
+	/// <summary>The loading screen to the login screen.</summary>
+	public void ToLoginScreen()
+	{
+		Assert.True(Until(() => Find("Button_Start") != null && Find("Button_Start").activeInHierarchy && ServerListIn()), "loading never finished");
+		Wait(0.3f);   // the bar is full once the downloads are done; LoadData's handlers take them in up to 0.2 s later
+		Do("click Button_Start");
+		Assert.True(Until(() => Application.loadedLevelName == "denglu" && Find("LandingButton") != null));
+	}
+
+	// WebServer's download list is static: after an earlier run in this process the start button shows at once, before the server list is in.
+	static bool ServerListIn() { return GameObject.Find("DontDestory").GetComponent<LoadData>().m_bIsGetServerInfo; }
+
 	/// <summary>The loading screen, the login screen with the saved own account, and the main page.</summary>
 	public void LogIn()
 	{
-		Assert.True(Until(() => Find("Button_Start") != null && Find("Button_Start").activeInHierarchy), "loading never finished");
-		Do("click Button_Start");
-		Assert.True(Until(() => Application.loadedLevelName == "denglu" && Find("LandingButton") != null));
+		ToLoginScreen();
 		Do("click LandingButton");
+		Assert.True(Until(() => GameObject.Find("DontDestory").GetComponent<ConnectServer>().IsConnected), "never connected");
 		Do("click Button_denglu");
 		Assert.True(Until(() => Application.loadedLevelName == "Game" && !string.IsNullOrEmpty(Label(Home + "PlayerInfo/labelName"))), "never reached the main page");
 		Wait(0.5f);

@@ -11,7 +11,7 @@ public class LoginTests
 			run.LogIn();
 			Assert.True(run.Sent(1));
 			Assert.Equal("Tester", run.Label(GameRun.Home + "PlayerInfo/labelName"));
-			Assert.Equal("10", run.Label(GameRun.Home + "PlayerInfo/labelLevel"));
+			Assert.Equal("30", run.Label(GameRun.Home + "PlayerInfo/labelLevel"));
 			Assert.Equal("kapai_10001", run.Find(GameRun.Home + "Team/Card0/Texture_card").GetComponent<UITexture>().mainTexture.name);
 		}
 	}

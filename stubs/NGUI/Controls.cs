@@ -48,6 +48,7 @@ public class UICheckbox : MonoBehaviour
 	[HideInInspector] public GameObject eventReceiver;
 	[HideInInspector] public Transform radioButtonRoot;
 	public OnStateChange onStateChange;
+	public string functionName = "OnActivate";
 	[SerializeField] bool mChecked;
 
 	public bool isChecked
@@ -65,7 +66,7 @@ public class UICheckbox : MonoBehaviour
 			UICheckbox previous = current;
 			current = this;
 			if (eventReceiver != null)
-				eventReceiver.SendMessage("OnActivate", value, SendMessageOptions.DontRequireReceiver);
+				eventReceiver.SendMessage(functionName, value, SendMessageOptions.DontRequireReceiver);
 			if (onStateChange != null) onStateChange(value);
 			current = previous;
 		}

@@ -170,11 +170,11 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { Set(key, "s:" + value); }
 	}
 
-	/// <summary>The Android bridge: calls nothing and answers nothing.</summary>
+	/// <summary>The Android bridge: logs the call (as the device log would show it), calls nothing and answers nothing.</summary>
 	public class AndroidJavaObject
 	{
 		internal AndroidJavaObject() { }
-		public void Call(string methodName, params object[] args) { }
+		public void Call(string methodName, params object[] args) { Debug.Log("java: " + methodName + "(" + string.Join(", ", args) + ")"); }
 	}
 	public class AndroidJavaClass : AndroidJavaObject
 	{

@@ -204,6 +204,8 @@ namespace UnityEngine
 
 		/// <summary>"Type.field" of fields that the scene leaves empty (the code looks the object up itself); the start's table fills it.</summary>
 		public static readonly HashSet<string> leftEmpty = new HashSet<string>();
+		/// <summary>Names of objects whose children the start's table writes in full: Transform.Find gives null for one missing there, as Unity does.</summary>
+		public static readonly HashSet<string> whole = new HashSet<string>();
 
 		static readonly Dictionary<string, Type> s_types = new Dictionary<string, Type>();
 		internal static Type TypeByName(string name)

@@ -154,17 +154,24 @@ namespace UnityEngine
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { EngineLoop.Send(this, methodName, null, false, options, true); }
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { EngineLoop.Send(this, methodName, value, true, options, true); }
 
-		/// <summary>Finds an object in the scene by name or path (active first, then any); null when its first part is not in the scene, else makes what is missing below it.</summary>
+		/// <summary>Finds an object in the scene by name or path (an active one that has the whole path first, then active, then any); null when its first part is not in the scene, else makes what is missing below it.</summary>
 		public static GameObject Find(string name)
 		{
 			string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
 			GameObject found = null;
-			for (int pass = 0; pass < 2 && found is null; pass++)
+			for (int pass = 0; pass < 3 && found is null; pass++)
 				foreach (GameObject go in EngineLoop.s_objects)
-					if (!go.m_destroyed && go.m_name == parts[0] && (pass == 1 || go.activeInHierarchy)
+					if (!go.m_destroyed && go.m_name == parts[0] && (pass == 2 || go.activeInHierarchy)
+						&& (pass > 0 || parts.Length == 1 || Has(go.m_transform, parts[1]))
 						&& (!name.StartsWith("/") || go.m_transform.m_parent is null)) { found = go; break; }
 			if (found is null) return null;
 			return parts.Length > 1 ? found.m_transform.Find(parts[1]).m_go : found;
+		}
+		static bool Has(Transform t, string path)
+		{
+			foreach (string part in path.Split('/'))
+				if (part.Length > 0 && (t = t.m_children.Find(x => x.m_go.m_name == part)) is null) return false;
+			return true;
 		}
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
@@ -240,6 +247,7 @@ namespace UnityEngine
 			{
 				if (part.Length == 0) continue;
 				Transform c = t.m_children.Find(x => x.m_go.m_name == part);
+				if (c is null && EngineLoop.whole.Contains(t.m_go.m_name)) return null;
 				t = c ?? EngineLoop.MakeChild(t, part).m_transform;
 			}
 			return t;

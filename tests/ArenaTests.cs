@@ -1,0 +1,141 @@
+// Jobs J23 (arena) and J30 (formation), and the rules they rest on: yuanbao is asked for before it is spent,
+// the arena opens at level 20, the honour shop sells only what the points pay for.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ArenaTests
+{
+	const string Box = "UI_MessageBox/Camera/Anchor/Panel/Messagebox/";
+	const string Pvp = "PVPInfoController/";
+	const string Zx = "zhenxing(Clone)/UI Root (2D)/Camera/Anchor/PanelXMB/zhenxing/";
+
+	static bool SentWith(GameRun run, int type, params string[] parts)
+	{
+		lock (run.Server.Received) return run.Server.Received.Exists(m => m.Contains("\"Type\":" + type) && parts.All(m.Contains));
+	}
+
+	static int Count(GameRun run, int type)
+	{
+		lock (run.Server.Received) return run.Server.Received.Count(m => m.Contains("\"Type\":" + type + ",") || m.Contains("\"Type\":" + type + "}"));
+	}
+
+	/// <summary>The arena, and a challenge of the first target (Rival) fought through to the arena again.</summary>
+	static void EnterAndChallenge(GameRun run)
+	{
+		run.LogIn();
+		run.Do("click Btn_PVP");
+		Assert.True(run.Until(() => run.Label(Pvp + "labelHornourPoint") == "120"), "no arena");
+		run.Wait(0.2f);
+		run.Do("click PVPPlayerShow(Clone)/buttonChallenge");
+		Assert.True(run.Until(() => run.Find("EnterBattle") != null && run.Find("EnterBattle").activeInHierarchy), "no pre-fight screen");
+		run.Do("click EnterBattle");
+		Assert.True(run.Until(() => run.Label(Box + "box(conNet)/Label") == "钱币+10000   点卷+3", 30f), "never back in the arena");
+		run.Do("click " + Box + "box(conNet)/Button_0");
+	}
+
+	[Fact]
+	public void ArenaShowsTopAndTargetsFightsAChallengeAndClaimsAndBuys()
+	{
+		using (var run = new GameRun())
+		{
+			EnterAndChallenge(run);
+			Assert.True(run.Sent(270));
+			Assert.True(SentWith(run, 272, "\"TAR\":\"Rival\""));
+			Assert.True(run.Find(Pvp + "gridPVP").activeInHierarchy);
+			Assert.Equal(new[] { "Champion", "Runner", "Rival", "Neighbour", "Tester" },
+				run.Find(Pvp + "gridPVP").GetComponentsInChildren<PVPPlayerShow>().Select(p => p.labelName.text));
+			Assert.Equal("6/16  (每日免费次数:10次)", run.Label(Pvp + "labelTimes"));
+
+			run.Do("click LastRewardPanel/buttonGet");
+			Assert.True(run.Until(() => run.Label(Pvp + "labelHornourPoint") == "453"), "no rank reward");
+			Assert.True(run.Sent(275));
+
+			run.Do("click " + Pvp + "checkBox");
+			Assert.True(run.Until(() => run.Find(Pvp + "gridShop/49001") != null), "no honour shop");
+			run.Wait(0.2f);
+			run.Do("click 49001/buttonBuy");
+			Assert.True(run.Until(() => run.Label(Box + "box(error)/Label") == "购买成功"), "no purchase");
+			Assert.True(SentWith(run, 904, "\"GoodsID\":1"));
+		}
+	}
+
+	[Fact]
+	public void ShopWantsThePointsAndAChallengeAsksBeforeYuanbaoSkipsTheCooldownAndBuysATry()
+	{
+		using (var run = new GameRun())
+		{
+			EnterAndChallenge(run);
+			run.Do("click " + Pvp + "checkBox");
+			Assert.True(run.Until(() => run.Find(Pvp + "gridShop/30006") != null), "no honour shop");
+			run.Wait(0.2f);
+			run.Do("click 30006/buttonBuy");   // 1000 points, 120 held
+			Assert.Equal("点卷不足!", run.Label(Box + "box(error)/Label"));
+			Assert.False(run.Sent(904));
+
+			run.Do("click " + Pvp + "checkBox");
+			run.Do("click PVPPlayerShow(Clone)/buttonChallenge");
+			Assert.Equal("挑战冷却中,用20元宝跳过冷却!", run.Label(Box + "box(buy)/Label"));
+			run.Do("click " + Box + "box(buy)/Button_0");
+			Assert.Equal("挑战次数已用完!用10元宝购买额外挑战次数？", run.Label(Box + "box(buy)/Label"));
+			Assert.False(run.Find("battlebefore(Clone)").activeInHierarchy);
+			run.Do("click " + Box + "box(buy)/Button_0");
+			Assert.True(run.Until(() => run.Find("battlebefore(Clone)").activeInHierarchy), "no pre-fight screen");
+			Assert.Equal(1, Count(run, 272));
+		}
+	}
+
+	[Fact]
+	public void ArenaIsRefusedBelowLevel20()
+	{
+		using (var run = new GameRun("lowlevel.txt"))
+		{
+			run.LogIn();
+			run.Do("click Btn_PVP");
+			Assert.Equal("20级开启竞技场", run.Label(Box + "box(conNet)/Label"));
+			run.Wait(0.5f);
+			Assert.False(run.Sent(270));
+		}
+	}
+
+	[Fact]
+	public void FormationsListUseUnlockAndUpgradeWithTheItemOrAskedYuanbao()
+	{
+		using (var run = new GameRun())
+		{
+			run.LogIn();
+			run.Do("click Btn_ZhenFa");
+			Assert.True(run.Until(() => run.Label(Zx + "zhenxing/GridePanel/Grid/80002/lab_zxLev") == "1"), "no list");
+			run.Wait(0.2f);
+			Assert.Equal("100/100", run.Label("Grid/80000/lab_zxExp"));
+			Assert.True(run.Find("Grid/80000/spr_ChuZhan").activeSelf);
+
+			run.Do("click Grid/80001/btn_Active");
+			Assert.True(run.Until(() => SentWith(run, 114, "\"ZXId\":80001")), "not sent");
+			Assert.True(run.Find("Grid/80001/spr_ChuZhan").activeSelf);
+			Assert.False(run.Find("Grid/80000/spr_ChuZhan").activeSelf);
+
+			run.Do("click Grid/80002/btn_Unlock");
+			Assert.True(run.Until(() => run.Find("Grid/80002/btn_Active").activeSelf), "not unlocked");
+			Assert.False(run.Find("Grid/80002/btn_Unlock").activeSelf);
+			Assert.True(SentWith(run, 112, "\"ID\":80002"));
+
+			run.Do("click Grid/80000/btn_Upgrade");
+			run.Do("click " + Zx + "jinjie/Button_shengji");
+			Assert.True(run.Until(() => run.Label("zhenxingMessageMain/LV") == "2"), "not upgraded");
+			Assert.True(SentWith(run, 115, "\"IsGold\":0"));
+			Assert.Equal("0/200", run.Label("zhenxingMessageMain/zxRequre"));
+
+			run.Do("click " + Zx + "jinjie/Button_fanhui");
+			run.Wait(0.2f);
+			run.Do("click Grid/80001/btn_Upgrade");
+			Assert.Equal("雁行阵", run.Label("zhenxingMessageMain/Name"));
+			run.Do("click " + Zx + "jinjie/Button_yuanbao");
+			Assert.Equal("确定要花费20元宝进阶阵形吗？", run.Label(Box + "box(sure)/Label"));
+			Assert.False(SentWith(run, 115, "\"IsGold\":1"));
+			run.Do("click " + Box + "box(sure)/Button_0");
+			Assert.True(run.Until(() => SentWith(run, 115, "\"ZXID\":80001", "\"IsGold\":1")), "not sent");
+			Assert.True(run.Until(() => run.Label("zhenxingMessageMain/LV") == "2"), "not upgraded with yuanbao");
+		}
+	}
+}

@@ -1,0 +1,201 @@
+// Jobs J10-J14: the smelting hub (refine, star-up and its buttons), card decomposition and synthesis, skill awakening
+// and skill reset, and the rules that refuse them.
+using UnityEngine;
+using Xunit;
+
+public class SmeltTests
+{
+	const string Hub = "Ronglian(Clone)/RonglianMessageMain/";
+	const string Fenjie = "kapaifenjie(Clone)/fenjieMessageMain/", Hecheng = "kapaihecheng(Clone)/juhunMessageMain/";
+	const string Juexing = "Juexing(Clone)/JuexingMessageMain/", Reset = "SkillReset(Clone)/SkillResetMessageMain/objSkillRest/";
+	const string Cards = "beibao(Clone)/UI Root (2D)/Camera/Anchor/PanelXMB/Bag/Card/Panel/Grid/";
+	const string Box = "UI_MessageBox/Camera/Anchor/Panel/Messagebox/";
+
+	static void OpenHub(GameRun run)
+	{
+		run.LogIn();
+		run.Do("click Btn_RongLing");
+		Assert.True(run.Until(() => run.Find(Hub + "buttonLianhua") != null && run.Find(Hub + "buttonFenjie").GetComponent<OpenButton>().isOpen));
+	}
+
+	/// <summary>The card's detail (from its face in the bag), then its skill: the awaken screen, skill 1, the card to eat.</summary>
+	static void AwakenFirstSkill(GameRun run, int card, int eaten)
+	{
+		run.LogIn();
+		run.Do("click Btn_BaoGuo");
+		Assert.True(run.Until(() => run.Find(Cards + card) != null));
+		run.Do("click " + Cards + card + "/ditu");
+		Assert.True(run.Until(() => run.Find("hdeploy(Clone)/hdeployMessageMain/goActSkills0") != null));
+		run.Do("click hdeploy(Clone)/hdeployMessageMain/goActSkills0");
+		Assert.True(run.Until(() => run.Find(Juexing + "LVIcon0") != null));
+		run.Do("click " + Juexing + "LVIcon0");
+		run.Do("click " + Juexing + "kapai/Button_kapai");
+		Assert.True(run.Until(() => run.Find(Cards + eaten) != null));
+		run.Do("click " + Cards + eaten);
+		Assert.True(run.Until(() => run.Label(Juexing + "m_ulCost") == "2000"));
+		run.Do("click " + Juexing + "Button_juexing");
+	}
+
+	/// <summary>The skill reset screen for card 4 (shown in its detail); the game has no button that opens it.</summary>
+	static void OpenSkillReset(GameRun run)
+	{
+		run.LogIn();
+		run.Do("click Btn_BaoGuo");
+		Assert.True(run.Until(() => run.Find(Cards + "4") != null));
+		run.Do("click " + Cards + "4/ditu");
+		Assert.True(run.Until(() => run.Find("hdeploy(Clone)/hdeployMessageMain/goTilSkills0") != null));
+		run.Do("click hdeploy(Clone)/hdeployMessageMain/goTilSkills0");
+		Assert.Equal("此功能暂未开放", run.Label(Box + "box(error)/Label"));
+		run.Do("click " + Box + "box(error)/Button_0");
+		ManagerController.my.Go(scentype.SkillReset, "SkillReset", 0);
+		Assert.True(run.Until(() => run.Find(Reset + "Checkbox_1") != null && run.Find(Reset + "Checkbox_1").GetComponent<UICheckbox>().enabled));
+		run.Do("click " + Reset + "Checkbox_1");
+		run.Do("click " + Reset + "Button_chongzhi");
+	}
+
+	[Fact]
+	public void HubRefinesAndStarsUpAndReachesItsScreens()
+	{
+		using (var run = new GameRun())
+		{
+			OpenHub(run);
+			run.Do("click " + Hub + "buttonLianhua");
+			run.Do("click " + Hub + "Btn_QuicklyLianhua");
+			run.Do("click " + Hub + "QuicklyLianhuaObj/1");
+			run.Do("click " + Hub + "B_SureQuicklylianHua");
+			run.Do("click " + Hub + "Btn_QuicklyLianhua");
+			UITexture made = run.Find(Hub + "LianhuaSurface/lianhuaChild/U7/Sprite6 (yxdiwen)").GetComponent<UITexture>();
+			Assert.True(run.Until(() => made.mainTexture.name == "daoju_49101"), "the refine never showed its pill");
+			run.Do("click " + Hub + "Btn_LianHPanBack");
+			run.Do("click " + Hub + "buttonShengxing");
+			run.Do("click " + Hub + "ShengxingSurface/shengxingChild/kapai/Button_kapai");
+			Assert.True(run.Until(() => run.Find("Hinfo(Clone)/HinfoMessageMain/ZhuJiang/Panel/Grid/4") != null));
+			run.Do("click Hinfo(Clone)/HinfoMessageMain/ZhuJiang/Panel/Grid/4");
+			Assert.True(run.Until(() => run.Find(Hub + "ShengxingSurface") != null && run.Find(Hub + "ShengxingSurface").activeInHierarchy));
+			run.Do("click " + Hub + "Btn_QuicklyShengxin");
+			run.Do("click " + Hub + "Btn_QuicklyShengxin");
+			UITexture card = run.Find(Hub + "ShengxingSurface/shengxingChild/kapai/Card").GetComponent<UITexture>();
+			Assert.True(run.Until(() => card.mainTexture.name == "kapai_10004"), "the star-up never showed its card");
+			run.Do("click " + Hub + "ShengxingSurface/Button_fanhui");
+			run.Do("click " + Hub + "buttonZhuangbei");
+			Assert.True(run.Until(() => run.Find("zhuangbei(Clone)") != null && run.Find("zhuangbei(Clone)").activeInHierarchy));
+			run.Do("click Button_HomePage");
+			run.Do("click Btn_RongLing");
+			run.Do("click " + Hub + "buttonShenjiang");
+			Assert.True(run.Until(() => run.Find("hdeploy(Clone)") != null && run.Find("hdeploy(Clone)").activeInHierarchy));
+		}
+	}
+
+	[Fact]
+	public void PickedCardsAreDecomposedForSoulPoints()
+	{
+		using (var run = new GameRun())
+		{
+			OpenHub(run);
+			run.Do("click " + Hub + "buttonFenjie");
+			Assert.True(run.Until(() => run.Find(Fenjie + "Card1") != null));
+			run.Do("click " + Fenjie + "Card1");
+			Assert.True(run.Until(() => run.Find(Cards + "4/Checkbox") != null));
+			run.Do("click " + Cards + "4/Checkbox");
+			run.Do("click Button_queding");
+			Assert.True(run.Until(() => run.Label(Fenjie + "Lb_GetHunpo") == "可获得魂魄: 30"));
+			run.Do("click " + Fenjie + "Button_fenjie");
+			Assert.True(run.Until(() => run.Label(Fenjie + "Lb_HaveGetHunpo") == "60"));
+			Assert.False(LocatValue.instance.myCards.Exists(c => c.index == 4));
+		}
+	}
+
+	[Fact]
+	public void CardIsMadeFromSoulPoints()
+	{
+		using (var run = new GameRun())
+		{
+			OpenHub(run);
+			run.Do("click " + Hub + "buttonhHecheng");
+			Assert.True(run.Until(() => run.Find(Hecheng + "juhunPanel/GridPanel/Grid/10032") != null));
+			run.Do("click " + Hecheng + "juhunPanel/GridPanel/Grid/10032");
+			run.Do("click " + Hecheng + "xBtn_juhun");
+			Assert.True(run.Until(() => run.Label(Box + "box(sure)/Label") == "合成卡牌成功"));
+			Assert.Equal("0", run.Label(Hecheng + "xLabel_cysh"));
+			Assert.True(LocatValue.instance.myCards.Exists(c => c.index == 26 && c.id == 10032));
+		}
+	}
+
+	[Fact]
+	public void SkillIsAwakened()
+	{
+		using (var run = new GameRun())
+		{
+			AwakenFirstSkill(run, 4, 6);
+			Assert.True(run.Until(() => LocatValue.instance.SkillAwakeUpList[4][0] == 2101));
+			Assert.True(run.Until(() => run.Find(Juexing + "LVIcon0").GetComponent<UITexture>().color.Equals(Color.white)));
+			Assert.False(LocatValue.instance.myCards.Exists(c => c.index == 6));
+		}
+	}
+
+	[Fact]
+	public void PickedSkillIsReset()
+	{
+		using (var run = new GameRun("yuanbao.txt"))
+		{
+			OpenSkillReset(run);
+			run.Do("click " + Box + "box(sure)/Button_0");
+			Assert.True(run.Until(() => LocatValue.instance.myCards.Find(c => c.index == 4).Skill[0] == 3005));
+			Assert.True(run.Until(() => run.Find("SkillReset(Clone)/SkillResetMessageMain/ut_sptSkill1").GetComponent<UITexture>().mainTexture.name == "tianfu_3005"));
+		}
+	}
+
+	// The refusals: each stops before its message is sent.
+
+	[Fact]
+	public void TooFewSoulPointsMakeNoCard()
+	{
+		using (var run = new GameRun())
+		{
+			OpenHub(run);
+			run.Do("click " + Hub + "buttonhHecheng");
+			Assert.True(run.Until(() => run.Find(Hecheng + "juhunPanel/GridPanel/Grid/10006") != null));
+			run.Do("click " + Hecheng + "juhunPanel/GridPanel/Grid/10006");   // 唐僧 needs 60, the account holds 30
+			run.Do("click " + Hecheng + "xBtn_juhun");
+			Assert.Equal("魂魄值不足", run.Label(Box + "box(error)/Label"));
+			Assert.False(run.Sent(236));
+		}
+	}
+
+	[Fact]
+	public void CardBelowTheLevelIsNotAwakened()
+	{
+		using (var run = new GameRun())
+		{
+			AwakenFirstSkill(run, 6, 4);   // level 1; a first awakening needs 5
+			Assert.Equal("卡牌等级不够\n无法觉醒", run.Label(Box + "box(error)/Label"));
+			run.Wait(0.3f);
+			Assert.False(run.Sent(232));
+		}
+	}
+
+	[Fact]
+	public void AwakeningWithTooLittleMoneyIsRefused()
+	{
+		using (var run = new GameRun("poor.txt"))
+		{
+			AwakenFirstSkill(run, 4, 6);
+			Assert.Equal("没有足够的金钱", run.Label(Box + "box(error)/Label"));
+			run.Wait(0.3f);
+			Assert.False(run.Sent(232));
+		}
+	}
+
+	[Fact]
+	public void SkillResetWithTooFewYuanbaoIsRefused()
+	{
+		using (var run = new GameRun())
+		{
+			OpenSkillReset(run);
+			Assert.Equal(GameObject.Find("DontDestory").GetComponent<LoadData>().MsgBoxInfoList[MsgBoxInfo.NoYuanBao].Content,
+				run.Label(Box + "box(error)/Label"));
+			run.Wait(0.3f);
+			Assert.False(run.Sent(226));
+		}
+	}
+}

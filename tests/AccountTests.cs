@@ -5,17 +5,8 @@ using Xunit;
 
 public class AccountTests
 {
-	const string Box = "UI_MessageBox/Camera/Anchor/Panel/Messagebox/box(error)";
+	const string Box = GameRun.Box + "box(error)";
 
-	static string Info(MsgBoxInfo info)
-	{
-		return GameObject.Find("DontDestory").GetComponent<LoadData>().MsgBoxInfoList[info].Content;
-	}
-
-	static bool SentWith(GameRun run, string part)
-	{
-		lock (run.Server.Received) return run.Server.Received.Exists(m => m.Contains(part));
-	}
 
 	[Fact]
 	public void QuickLoginLogsInWithTheAccountTheServerMakes()
@@ -26,7 +17,7 @@ public class AccountTests
 			run.Do("click Button_kuaisu");
 			Assert.True(run.Until(() => Application.loadedLevelName == "SelectRole"), "no role to create");
 			Assert.True(run.Sent(8));
-			Assert.True(SentWith(run, "\"Name\":\"quick0001\""));
+			Assert.True(run.Sent(1, "\"Name\":\"quick0001\""));
 		}
 	}
 
@@ -42,14 +33,14 @@ public class AccountTests
 			run.Do("type Login/Input_ensurePassWord abc123");
 			run.Do("click Login/Button_zhuce");
 			Assert.True(run.Until(() => Application.loadedLevelName == "SelectRole"), "no role to create");
-			Assert.True(run.Sent(6) && SentWith(run, "\"Name\":\"newuser01\""));
+			Assert.True(run.Sent(6, "\"AccName\":\"newuser01\""));
 
 			run.Do("click btnSelGirl");
 			run.Do("type Input_name 小明");
 			run.Do("click Button_Next");
 			run.Do("click ChoukaPanel/10002");
 			Assert.True(run.Until(() => Application.loadedLevelName == "Game" && run.Label(GameRun.Home + "PlayerInfo/labelName") == "小明"));
-			Assert.True(SentWith(run, "\"PlyHead\":201") && SentWith(run, "\"SelectCardID\":10002"));
+			Assert.True(run.Sent(4, "\"PlyHead\":201", "\"SelectCardID\":10002"));
 			run.Wait(0.5f);
 			Assert.Equal("kapai_10002", run.Find(GameRun.Home + "Team/Card0/Texture_card").GetComponent<UITexture>().mainTexture.name);
 		}
@@ -66,7 +57,7 @@ public class AccountTests
 			run.Do("type Landing/Panel/Input_passWord badpass");
 			run.Do("click Button_denglu");
 			Assert.True(run.Until(() => run.Find(Box) != null && run.Find(Box).activeInHierarchy));
-			Assert.Equal(Info(MsgBoxInfo.NameOrMiMaWrong), run.Label(Box + "/Label"));
+			Assert.Equal(GameRun.Info(MsgBoxInfo.NameOrMiMaWrong), run.Label(Box + "/Label"));
 			Assert.Equal("denglu", Application.loadedLevelName);
 		}
 	}
@@ -83,7 +74,7 @@ public class AccountTests
 			run.Do("type Login/Input_ensurePassWord abc123");
 			run.Do("click Login/Button_zhuce");
 			Assert.True(run.Until(() => run.Find(Box) != null && run.Find(Box).activeInHierarchy));
-			Assert.Equal(Info(MsgBoxInfo.NameDaYu6), run.Label(Box + "/Label"));
+			Assert.Equal(GameRun.Info(MsgBoxInfo.NameDaYu6), run.Label(Box + "/Label"));
 			run.Wait(1f);
 			lock (run.Server.Received) Assert.Empty(run.Server.Received);
 		}

@@ -6,14 +6,8 @@ using Xunit;
 
 public class ActivityTests
 {
-	const string Box = "UI_MessageBox/Camera/Anchor/Panel/Messagebox/";
 	const string Hub = "huodong(Clone)/UI Root (2D)/Camera/Anchor/PanelXMB/Grid/";
 	const string Stages = "huodong3(Clone)/UI Root (2D)/Camera/Anchor/PanelXMB/huodong2/huodongtiaozhan/TopPanel/Gridepanel/Grid/tiaozhanneirong/";
-
-	static bool SentWith(GameRun run, int type, params string[] parts)
-	{
-		lock (run.Server.Received) return run.Server.Received.Exists(m => m.Contains("\"Type\":" + type) && parts.All(m.Contains));
-	}
 
 	static void OpenHub(GameRun run)
 	{
@@ -32,14 +26,14 @@ public class ActivityTests
 			Assert.NotNull(run.Find(Hub + "1_xinhuodong"));
 			run.Do("click " + Hub + "4_shenbing");
 			Assert.True(run.Until(() => run.Label(Stages + "SceneTitle") == "仙家坐骑"), "no stages");
-			Assert.True(run.Until(() => SentWith(run, 701, "\"FBID\":70012")), "no stage request");
+			Assert.True(run.Until(() => run.Sent(701, "\"FBID\":70012")), "no stage request");
 			run.Wait(0.5f);
 			run.Do("click " + Stages + "easyIcon");
-			Assert.Equal("神兵百炼·普通：击败守关的妖怪。", run.Label(Box + "box(levelInfo)/Label"));
-			run.Do("click " + Box + "box(levelInfo)/Button_zhandou");
+			Assert.Equal("神兵百炼·普通：击败守关的妖怪。", run.Label(GameRun.Box + "box(levelInfo)/Label"));
+			run.Do("click " + GameRun.Box + "box(levelInfo)/Button_zhandou");
 			Assert.True(run.Until(() => run.Find("EnterBattle") != null && run.Find("EnterBattle").activeInHierarchy), "no pre-fight screen");
 			run.Do("click EnterBattle");
-			Assert.True(run.Until(() => SentWith(run, 100, "\"FB\":70012", "\"Mission\":0")), "no stage fight");
+			Assert.True(run.Until(() => run.Sent(100, "\"FB\":70012", "\"Mission\":0")), "no stage fight");
 		}
 	}
 
@@ -53,9 +47,9 @@ public class ActivityTests
 			OpenHub(run);
 			Assert.Null(run.Find("Grid/1_xinhuodong"));
 			run.Do("click " + Hub + "4_shenbing");
-			Assert.Equal("等级小于25级无法进入！", run.Label(Box + "box(conNet)/Label"));
+			Assert.Equal("等级小于25级无法进入！", run.Label(GameRun.Box + "box(conNet)/Label"));
 			run.Do("click " + Hub + "5_wuzhong");
-			Assert.Equal("等级小于20级无法进入！", run.Label(Box + "box(conNet)/Label"));
+			Assert.Equal("等级小于20级无法进入！", run.Label(GameRun.Box + "box(conNet)/Label"));
 			run.Wait(0.5f);
 			Assert.False(run.Sent(701));
 			Assert.True(run.Find(Hub + "4_shenbing").activeInHierarchy);
@@ -95,7 +89,7 @@ public class ActivityTests
 
 			run.Do("click xinyuanMessageMain/btn_QiFu");
 			Assert.True(run.Until(() => run.Label("xinyuanMessageMain/XYPoints") == "1000"), "no prayer");
-			Assert.True(SentWith(run, 1202, "\"QDType\":0"));
+			Assert.True(run.Sent(1202, "\"QDType\":0"));
 			Assert.Equal("1/2", run.Label("xinyuanMessageMain/QDTimes"));
 			Assert.False(run.Find("xinyuanMessageMain/btn_QiFu").activeSelf);
 

@@ -6,14 +6,8 @@ using Xunit;
 
 public class ArenaTests
 {
-	const string Box = "UI_MessageBox/Camera/Anchor/Panel/Messagebox/";
 	const string Pvp = "PVPInfoController/";
 	const string Zx = "zhenxing(Clone)/UI Root (2D)/Camera/Anchor/PanelXMB/zhenxing/";
-
-	static bool SentWith(GameRun run, int type, params string[] parts)
-	{
-		lock (run.Server.Received) return run.Server.Received.Exists(m => m.Contains("\"Type\":" + type) && parts.All(m.Contains));
-	}
 
 	static int Count(GameRun run, int type)
 	{
@@ -30,8 +24,8 @@ public class ArenaTests
 		run.Do("click PVPPlayerShow(Clone)/buttonChallenge");
 		Assert.True(run.Until(() => run.Find("EnterBattle") != null && run.Find("EnterBattle").activeInHierarchy), "no pre-fight screen");
 		run.Do("click EnterBattle");
-		Assert.True(run.Until(() => run.Label(Box + "box(conNet)/Label") == "钱币+10000   点卷+3", 30f), "never back in the arena");
-		run.Do("click " + Box + "box(conNet)/Button_0");
+		Assert.True(run.Until(() => run.Label(GameRun.Box + "box(conNet)/Label") == "钱币+10000   点卷+3", 30f), "never back in the arena");
+		run.Do("click " + GameRun.Box + "box(conNet)/Button_0");
 	}
 
 	[Fact]
@@ -41,7 +35,7 @@ public class ArenaTests
 		{
 			EnterAndChallenge(run);
 			Assert.True(run.Sent(270));
-			Assert.True(SentWith(run, 272, "\"TAR\":\"Rival\""));
+			Assert.True(run.Sent(272, "\"TAR\":\"Rival\""));
 			Assert.True(run.Find(Pvp + "gridPVP").activeInHierarchy);
 			Assert.Equal(new[] { "Champion", "Runner", "Rival", "Neighbour", "Tester" },
 				run.Find(Pvp + "gridPVP").GetComponentsInChildren<PVPPlayerShow>().Select(p => p.labelName.text));
@@ -55,8 +49,8 @@ public class ArenaTests
 			Assert.True(run.Until(() => run.Find(Pvp + "gridShop/49001") != null), "no honour shop");
 			run.Wait(0.2f);
 			run.Do("click 49001/buttonBuy");
-			Assert.True(run.Until(() => run.Label(Box + "box(error)/Label") == "购买成功"), "no purchase");
-			Assert.True(SentWith(run, 904, "\"GoodsID\":1"));
+			Assert.True(run.Until(() => run.Label(GameRun.Box + "box(error)/Label") == "购买成功"), "no purchase");
+			Assert.True(run.Sent(904, "\"GoodsID\":1"));
 		}
 	}
 
@@ -70,16 +64,16 @@ public class ArenaTests
 			Assert.True(run.Until(() => run.Find(Pvp + "gridShop/30006") != null), "no honour shop");
 			run.Wait(0.2f);
 			run.Do("click 30006/buttonBuy");   // 1000 points, 120 held
-			Assert.Equal("点卷不足!", run.Label(Box + "box(error)/Label"));
+			Assert.Equal("点卷不足!", run.Label(GameRun.Box + "box(error)/Label"));
 			Assert.False(run.Sent(904));
 
 			run.Do("click " + Pvp + "checkBox");
 			run.Do("click PVPPlayerShow(Clone)/buttonChallenge");
-			Assert.Equal("挑战冷却中,用20元宝跳过冷却!", run.Label(Box + "box(buy)/Label"));
-			run.Do("click " + Box + "box(buy)/Button_0");
-			Assert.Equal("挑战次数已用完!用10元宝购买额外挑战次数？", run.Label(Box + "box(buy)/Label"));
+			Assert.Equal("挑战冷却中,用20元宝跳过冷却!", run.Label(GameRun.Box + "box(buy)/Label"));
+			run.Do("click " + GameRun.Box + "box(buy)/Button_0");
+			Assert.Equal("挑战次数已用完!用10元宝购买额外挑战次数？", run.Label(GameRun.Box + "box(buy)/Label"));
 			Assert.False(run.Find("battlebefore(Clone)").activeInHierarchy);
-			run.Do("click " + Box + "box(buy)/Button_0");
+			run.Do("click " + GameRun.Box + "box(buy)/Button_0");
 			Assert.True(run.Until(() => run.Find("battlebefore(Clone)").activeInHierarchy), "no pre-fight screen");
 			Assert.Equal(1, Count(run, 272));
 		}
@@ -92,7 +86,7 @@ public class ArenaTests
 		{
 			run.LogIn();
 			run.Do("click Btn_PVP");
-			Assert.Equal("20级开启竞技场", run.Label(Box + "box(conNet)/Label"));
+			Assert.Equal("20级开启竞技场", run.Label(GameRun.Box + "box(conNet)/Label"));
 			run.Wait(0.5f);
 			Assert.False(run.Sent(270));
 		}
@@ -111,19 +105,19 @@ public class ArenaTests
 			Assert.True(run.Find("Grid/80000/spr_ChuZhan").activeSelf);
 
 			run.Do("click Grid/80001/btn_Active");
-			Assert.True(run.Until(() => SentWith(run, 114, "\"ZXId\":80001")), "not sent");
+			Assert.True(run.Until(() => run.Sent(114, "\"ZXId\":80001")), "not sent");
 			Assert.True(run.Find("Grid/80001/spr_ChuZhan").activeSelf);
 			Assert.False(run.Find("Grid/80000/spr_ChuZhan").activeSelf);
 
 			run.Do("click Grid/80002/btn_Unlock");
 			Assert.True(run.Until(() => run.Find("Grid/80002/btn_Active").activeSelf), "not unlocked");
 			Assert.False(run.Find("Grid/80002/btn_Unlock").activeSelf);
-			Assert.True(SentWith(run, 112, "\"ID\":80002"));
+			Assert.True(run.Sent(112, "\"ID\":80002"));
 
 			run.Do("click Grid/80000/btn_Upgrade");
 			run.Do("click " + Zx + "jinjie/Button_shengji");
 			Assert.True(run.Until(() => run.Label("zhenxingMessageMain/LV") == "2"), "not upgraded");
-			Assert.True(SentWith(run, 115, "\"IsGold\":0"));
+			Assert.True(run.Sent(115, "\"IsGold\":0"));
 			Assert.Equal("0/200", run.Label("zhenxingMessageMain/zxRequre"));
 
 			run.Do("click " + Zx + "jinjie/Button_fanhui");
@@ -131,10 +125,10 @@ public class ArenaTests
 			run.Do("click Grid/80001/btn_Upgrade");
 			Assert.Equal("雁行阵", run.Label("zhenxingMessageMain/Name"));
 			run.Do("click " + Zx + "jinjie/Button_yuanbao");
-			Assert.Equal("确定要花费20元宝进阶阵形吗？", run.Label(Box + "box(sure)/Label"));
-			Assert.False(SentWith(run, 115, "\"IsGold\":1"));
-			run.Do("click " + Box + "box(sure)/Button_0");
-			Assert.True(run.Until(() => SentWith(run, 115, "\"ZXID\":80001", "\"IsGold\":1")), "not sent");
+			Assert.Equal("确定要花费20元宝进阶阵形吗？", run.Label(GameRun.Box + "box(sure)/Label"));
+			Assert.False(run.Sent(115, "\"IsGold\":1"));
+			run.Do("click " + GameRun.Box + "box(sure)/Button_0");
+			Assert.True(run.Until(() => run.Sent(115, "\"ZXID\":80001", "\"IsGold\":1")), "not sent");
 			Assert.True(run.Until(() => run.Label("zhenxingMessageMain/LV") == "2"), "not upgraded with yuanbao");
 		}
 	}

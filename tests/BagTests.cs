@@ -7,7 +7,6 @@ public class BagTests
 {
 	const string Bag = "beibao(Clone)/UI Root (2D)/Camera/Anchor/PanelXMB/Bag/";
 	const string Cards = Bag + "Card/Panel/Grid/", Items = Bag + "daoju/Panel/Grid/", Equips = Bag + "Equipment/Panel/Grid/";
-	const string Box = "UI_MessageBox/Camera/Anchor/Panel/Messagebox/";
 
 	static void OpenBag(GameRun run)
 	{
@@ -16,10 +15,6 @@ public class BagTests
 		Assert.True(run.Until(() => run.Find(Cards + "4") != null), "the bag never listed the cards");
 	}
 
-	static string Info(MsgBoxInfo info)
-	{
-		return GameObject.Find("DontDestory").GetComponent<LoadData>().MsgBoxInfoList[info].Content;
-	}
 
 	[Fact]
 	public void BagListsWhatIsHeldLocksAndSellsACard()
@@ -39,7 +34,7 @@ public class BagTests
 			Assert.True(run.Until(() => { lock (run.Server.Received) return run.Server.Received.Exists(m => m.Contains("\"Lock\":0")); }));
 			run.Do("click " + Cards + "4/Checkbox");
 			run.Do("click " + Bag + "Button_chushou");
-			run.Do("click " + Box + "box(sure)/Button_0");
+			run.Do("click " + GameRun.Box + "box(sure)/Button_0");
 			Assert.True(run.Until(() => run.Find(Cards + "4") == null && run.Label(Bag + "xiaobiaoqian/Sum") == held - 1 + "/50 页: 1/1"));
 			run.Do("click " + Bag + "TopPanel/Item_B_Button");
 			Assert.Equal("除魔令", run.Label(Items + "1/Label_Name"));
@@ -57,12 +52,12 @@ public class BagTests
 			OpenBag(run);
 			run.Do("click " + Bag + "TopPanel/Item_B_Button");
 			run.Do("click " + Items + "0/Button");
-			Assert.Equal("恭喜获得：金币x5000 ,元宝x100 ,精气丹x5 ,青锋剑 ,一星升星丹x2 ", run.Label(Box + "box(error)/Label"));
+			Assert.Equal("恭喜获得：金币x5000 ,元宝x100 ,精气丹x5 ,青锋剑 ,一星升星丹x2 ", run.Label(GameRun.Box + "box(error)/Label"));
 			Assert.True(run.Until(() => run.Label(Items + "1/Label_Name") == "精气丹"));
-			run.Do("click " + Box + "box(error)/Button_0");
+			run.Do("click " + GameRun.Box + "box(error)/Button_0");
 			run.Do("click " + Items + "0/Button_duihuan");
-			run.Do("click " + Box + "box(duihuan)/Button_0");
-			Assert.Equal("恭喜您兑换成功", run.Label(Box + "box(error)/Label"));
+			run.Do("click " + GameRun.Box + "box(duihuan)/Button_0");
+			Assert.Equal("恭喜您兑换成功", run.Label(GameRun.Box + "box(error)/Label"));
 			LocatValue player = LocatValue.instance;
 			Assert.True(run.Until(() => player.myCards.Exists(c => c.id == 10009) && !player.myItems.Exists(i => i.id == 40005)));
 		}
@@ -78,13 +73,13 @@ public class BagTests
 			Assert.True(run.Until(() => run.Sent(215)));
 			run.Do("click " + Cards + "4/Checkbox");
 			run.Do("click " + Bag + "Button_chushou");
-			Assert.Equal(Info(MsgBoxInfo.LockItemCanntSale), run.Label(Box + "box(error)/Label"));
-			run.Do("click " + Box + "box(error)/Button_0");
+			Assert.Equal(GameRun.Info(MsgBoxInfo.LockItemCanntSale), run.Label(GameRun.Box + "box(error)/Label"));
+			run.Do("click " + GameRun.Box + "box(error)/Button_0");
 			// the ticked card joins the team (slot 4) while the bag is open: unlocked, it is still kept
 			LocatValue.instance.myCards.Find(c => c.index == 4).locket = 0;
 			LocatValue.instance.zxValue.nCard[3] = 4;
 			run.Do("click " + Bag + "Button_chushou");
-			Assert.Equal(Info(MsgBoxInfo.HeroFightingCanntSale), run.Label(Box + "box(error)/Label"));
+			Assert.Equal(GameRun.Info(MsgBoxInfo.HeroFightingCanntSale), run.Label(GameRun.Box + "box(error)/Label"));
 			Assert.False(run.Sent(203));
 		}
 	}
@@ -113,7 +108,7 @@ public class BagTests
 			OpenBag(run);
 			run.Do("click " + Bag + "TopPanel/Item_B_Button");
 			run.Do("click " + Items + "0/Button");
-			Assert.Equal("卡牌槽少于2个\n不能使用此物品", run.Label(Box + "box(error)/Label"));
+			Assert.Equal("卡牌槽少于2个\n不能使用此物品", run.Label(GameRun.Box + "box(error)/Label"));
 			run.Wait(0.5f);
 			Assert.False(run.Sent(221));
 		}

@@ -6,7 +6,6 @@ public class DungeonTests
 {
 	const string Fb = "fb(Clone)/fbMessageMain/";
 	const string Gate = "Gate(Clone)/GateMessageMain/";
-	const string Box = "UI_MessageBox/Camera/Anchor/Panel/Messagebox/";
 	const string Result = "FightBalance(Clone)/UI Root (2D)/Camera/Anchor/PanelXMB/zhandoujiesuan/";
 
 	static string Sprite(GameRun run, string path) { return run.Find(path).GetComponent<UISprite>().spriteName; }
@@ -44,11 +43,11 @@ public class DungeonTests
 			Assert.Equal("3", run.Label(Gate + "LbStarbili"));
 			Assert.Equal("star2", Sprite(run, Gate + "FBParent/60001/Guanka/1/0/OB/SatrMessage(Clone)/sp3"));
 			run.Do("click " + Gate + "FBParent/60001/Guanka/1/0");
-			Assert.Equal("水帘洞口：击败守关的妖怪。", run.Label(Box + "box(levelInfo)/Label"));
-			Assert.Equal("9", run.Label(Box + "box(levelInfo)/Label_saodangzhi"));
-			Assert.Equal("10", run.Label(Box + "box(levelInfo)/Label_saodangcishu"));
-			Assert.Equal("50", run.Label(Box + "box(levelInfo)/Label_exp"));
-			Assert.Equal("100-500", run.Label(Box + "box(levelInfo)/Label_gold"));
+			Assert.Equal("水帘洞口：击败守关的妖怪。", run.Label(GameRun.Box + "box(levelInfo)/Label"));
+			Assert.Equal("9", run.Label(GameRun.Box + "box(levelInfo)/Label_saodangzhi"));
+			Assert.Equal("10", run.Label(GameRun.Box + "box(levelInfo)/Label_saodangcishu"));
+			Assert.Equal("50", run.Label(GameRun.Box + "box(levelInfo)/Label_exp"));
+			Assert.Equal("100-500", run.Label(GameRun.Box + "box(levelInfo)/Label_gold"));
 		}
 	}
 
@@ -58,13 +57,13 @@ public class DungeonTests
 		using (var run = new GameRun())
 		{
 			OpenStage(run);
-			run.Do("click " + Box + "box(levelInfo)/Spritejiabut");
-			run.Do("click " + Box + "box(buy)/Button_0");
-			Assert.True(run.Until(() => run.Label(Box + "box(levelInfo)/Label_saodangzhi") == "10"), "the tries were not bought");
+			run.Do("click " + GameRun.Box + "box(levelInfo)/Spritejiabut");
+			run.Do("click " + GameRun.Box + "box(buy)/Button_0");
+			Assert.True(run.Until(() => run.Label(GameRun.Box + "box(levelInfo)/Label_saodangzhi") == "10"), "the tries were not bought");
 			Assert.True(run.Sent(107));
 			run.Do("click " + Gate + "FBParent/60001/Guanka/1/0");
-			Assert.Equal("10", run.Label(Box + "box(levelInfo)/Label_saodangzhi"));
-			run.Do("click " + Box + "box(levelInfo)/Button_saodang");
+			Assert.Equal("10", run.Label(GameRun.Box + "box(levelInfo)/Label_saodangzhi"));
+			run.Do("click " + GameRun.Box + "box(levelInfo)/Button_saodang");
 			Assert.True(run.Until(() => run.Find(Result + "IconTex0") != null && run.Find(Result + "IconTex0").activeInHierarchy), "no sweep result");
 			Assert.True(run.Sent(103));
 			Assert.Equal("200", run.Label(Result + "panelWin/Label_jinbiOrGongxun"));
@@ -72,10 +71,10 @@ public class DungeonTests
 			run.Do("click " + Result + "Button_fanhui");
 			Assert.True(run.Until(() => run.Find(Gate + "Btn_Jianli1") != null && run.Find(Gate + "Btn_Jianli1").activeInHierarchy));
 			run.Do("click " + Gate + "Btn_Jianli1");
-			Assert.Equal("恭喜获取金币x2000", run.Label(Box + "box(error)/Label"));
+			Assert.Equal("恭喜获取金币x2000", run.Label(GameRun.Box + "box(error)/Label"));
 			Assert.True(run.Until(() => run.Sent(703) && LocatValue.instance.xResultStarRwd.ListStarRwd.Contains(1)));
 			run.Do("click " + Gate + "Btn_Jianli1");
-			Assert.Equal("您已经领取过奖励了", run.Label(Box + "box(error)/Label"));
+			Assert.Equal("您已经领取过奖励了", run.Label(GameRun.Box + "box(error)/Label"));
 		}
 	}
 
@@ -85,8 +84,8 @@ public class DungeonTests
 		using (var run = new GameRun("spent.txt"))
 		{
 			OpenStage(run);
-			run.Do("click " + Box + "box(levelInfo)/Button_zhandou");
-			Assert.Equal("您的精气不足\n要用10元宝购买吗？", run.Label(Box + "box(buy)/Label"));
+			run.Do("click " + GameRun.Box + "box(levelInfo)/Button_zhandou");
+			Assert.Equal("您的精气不足\n要用10元宝购买吗？", run.Label(GameRun.Box + "box(buy)/Label"));
 			Assert.False(run.Sent(100));
 		}
 	}

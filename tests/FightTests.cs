@@ -8,7 +8,6 @@ public class FightTests
 	const string Fight = "Fight(Clone)/FightMessageMain/";
 	const string Result = "FightBalance(Clone)/UI Root (2D)/Camera/Anchor/PanelXMB/zhandoujiesuan/";
 	const string Boss = "shijieboss(Clone)/shijiebossMessageMain/";
-	const string Box = "UI_MessageBox/Camera/Anchor/Panel/Messagebox/";
 
 	static bool Shown(GameRun run, string path) { return run.Find(path) != null && run.Find(path).activeInHierarchy; }
 
@@ -33,7 +32,7 @@ public class FightTests
 			run.Do("click FBFather/0");
 			Assert.True(run.Until(() => run.Find("Guanka/1/0") != null));
 			run.Do("click Guanka/1/0");
-			run.Do("click " + Box + "box(levelInfo)/Button_zhandou");
+			run.Do("click " + GameRun.Box + "box(levelInfo)/Button_zhandou");
 			Assert.True(run.Until(() => Shown(run, "battlebefore(Clone)/battlebeforeMessageMain/BattleParent/2/FightCardPre(Clone)")));
 			run.Do("click EnterBattle");
 			Assert.True(run.Until(() => run.Sent(100)));
@@ -69,13 +68,13 @@ public class FightTests
 			Assert.StartsWith("0:2", run.Label(Boss + "LeaveTime"));
 			Assert.True(Shown(run, Boss + "FuHuo"));
 			run.Do("click " + Boss + "BossPanelXMB/Button_fuhuo");
-			Assert.Equal("立即复活需要10元宝", run.Label(Box + "box(sure)/Label"));
-			run.Do("click " + Box + "box(sure)/Button_0");
+			Assert.Equal("立即复活需要10元宝", run.Label(GameRun.Box + "box(sure)/Label"));
+			run.Do("click " + GameRun.Box + "box(sure)/Button_0");
 			Assert.True(run.Until(() => run.Label(Boss + "ReLiveTime") == "0:00 分" && !Shown(run, Boss + "FuHuo")), "no revive");
 			Assert.True(run.Sent(804));
 			run.Do("click " + Boss + "BossPanelXMB/Button_duihuan");
 			run.Do("click " + Boss + "duihuanFather/10009/Button_duihuan");
-			Assert.True(run.Until(() => run.Label(Box + "box(error)/Label") == "兑换成功."), "no exchange result");
+			Assert.True(run.Until(() => run.Label(GameRun.Box + "box(error)/Label") == "兑换成功."), "no exchange result");
 			Assert.True(run.Sent(806));
 		}
 	}
@@ -88,7 +87,7 @@ public class FightTests
 			FightBoss(run);
 			Assert.True(run.Until(() => Shown(run, "EnterBattle")));
 			run.Do("click EnterBattle");
-			Assert.True(run.Until(() => run.Label(Box + "box(error)/Label") == "战斗次数已满\n无法进入"));
+			Assert.True(run.Until(() => run.Label(GameRun.Box + "box(error)/Label") == "战斗次数已满\n无法进入"));
 			Assert.Null(run.Find("Fight(Clone)"));
 		}
 	}
@@ -99,7 +98,7 @@ public class FightTests
 		using (var run = new GameRun("lowlevel.txt"))
 		{
 			FightBoss(run);
-			Assert.Equal("等级小于15级\n不能除魔", run.Label(Box + "box(error)/Label"));
+			Assert.Equal("等级小于15级\n不能除魔", run.Label(GameRun.Box + "box(error)/Label"));
 			Assert.False(run.Sent(100));
 		}
 	}

@@ -12,6 +12,13 @@ public sealed class GameRun : IDisposable
 {
 	public readonly GameServerStandIn Server;
 	public const string Home = "zhuye/UI Root (2D)/Camera/Anchor/PanelXMB/ZhuYe/";
+	public const string Box = "UI_MessageBox/Camera/Anchor/Panel/Messagebox/";
+
+	/// <summary>The text of a message box row of data/base/MsgBoxInfo.txt.</summary>
+	public static string Info(MsgBoxInfo info)
+	{
+		return GameObject.Find("DontDestory").GetComponent<LoadData>().MsgBoxInfoList[info].Content;
+	}
 
 	public static string Repo(string part, [CallerFilePath] string here = "")
 	{
@@ -73,10 +80,11 @@ public sealed class GameRun : IDisposable
 		return go == null ? null : go.GetComponent<UILabel>().text;
 	}
 
-	/// <summary>True once the server stand-in has had a message of that Type.</summary>
-	public bool Sent(int type)
+	/// <summary>True once the server stand-in has had a message of that Type holding each of the given parts.</summary>
+	public bool Sent(int type, params string[] parts)
 	{
-		lock (Server.Received) return Server.Received.Exists(m => m.Contains("\"Type\":" + type + ",") || m.Contains("\"Type\":" + type + "}"));
+		lock (Server.Received) return Server.Received.Exists(m => (m.Contains("\"Type\":" + type + ",") || m.Contains("\"Type\":" + type + "}"))
+			&& Array.TrueForAll(parts, m.Contains));
 	}
 
 	/// <summary>The loading screen, then the login screen (denglu) with the server list and its buttons.</summary>

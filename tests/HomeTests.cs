@@ -5,7 +5,6 @@ using Xunit;
 public class HomeTests
 {
 	const string Anchor = "zhuye/UI Root (2D)/Camera/Anchor/";
-	const string Box = "UI_MessageBox/Camera/Anchor/Panel/Messagebox/";
 	const string Bag = "beibao(Clone)/UI Root (2D)/Camera/Anchor/PanelXMB/Bag/";
 	const string Hinfo = "Hinfo(Clone)/HinfoMessageMain/";
 	const string Equip = "zhuangbei(Clone)/zhuangbeiMessageMain/";
@@ -99,7 +98,7 @@ public class HomeTests
 				Assert.True(run.Until(() => run.Label(Equip + p[2]) == p[3]), p[0] + ": the attributes did not change");
 				Assert.Equal("zhuangbei_3000" + p[1], run.Find(Equip + p[0]).GetComponent<UITexture>().mainTexture.name);
 				run.Do("click " + Equip + p[0]);
-				run.Do("click " + Box + "box(hz)/Button_0");
+				run.Do("click " + GameRun.Box + "box(hz)/Button_0");
 				Assert.True(run.Until(() => run.Sent(229) && LocatValue.instance.myCards.Find(c => c.index == 1).equips[int.Parse(p[1]) - 1] == 0));
 				Assert.NotEqual("zhuangbei_3000" + p[1], run.Find(Equip + p[0]).GetComponent<UITexture>().mainTexture.name);
 			}
@@ -141,12 +140,12 @@ public class HomeTests
 		using (var run = new GameRun())
 		{
 			PickLevelUp(run, 2);   // 4 x (800 + 500) = 5200 > 5000
-			Assert.Equal("没有足够的金钱!", run.Label(Box + "box(error)/Label"));
+			Assert.Equal("没有足够的金钱!", run.Label(GameRun.Box + "box(error)/Label"));
 		}
 		using (var run = new GameRun("cardcap.txt"))
 		{
 			PickLevelUp(run, 1);   // level 30 of 30
-			Assert.Equal("等级已经达到满级!", run.Label(Box + "box(error)/Label"));
+			Assert.Equal("等级已经达到满级!", run.Label(GameRun.Box + "box(error)/Label"));
 			run.Wait(0.5f);
 			Assert.False(run.Sent(207));
 		}

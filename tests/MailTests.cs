@@ -5,7 +5,6 @@ using Xunit;
 public class MailTests
 {
 	const string M = "mail(Clone)/mailMessageMain/";
-	const string Box = "UI_MessageBox/Camera/Anchor/Panel/Messagebox/";
 
 	static void OpenMail(GameRun run)
 	{
@@ -14,10 +13,6 @@ public class MailTests
 		Assert.True(run.Until(() => run.Find(M + "objGetMail/Grid/3") != null), "the mail list never showed");
 	}
 
-	static string Info(MsgBoxInfo info)
-	{
-		return GameObject.Find("DontDestory").GetComponent<LoadData>().MsgBoxInfoList[info].Content;
-	}
 
 	[Fact]
 	public void MailIsListedReadTakenDeletedAndWritten()
@@ -35,14 +30,14 @@ public class MailTests
 			Assert.True(run.Until(() => bag.myItems[0].num == 7 && bag.myMailValue.Count == 2));
 			run.Do("click " + M + "objMailContent/Button_fanhui");
 			run.Do("click " + M + "objGetMail/Grid/3/Button_delete");
-			run.Do("click " + Box + "box(sure)/Button_0");
+			run.Do("click " + GameRun.Box + "box(sure)/Button_0");
 			Assert.True(run.Until(() => run.Find(M + "objGetMail/Grid/3") == null && run.Find(M + "objGetMail/Grid/2") != null));
 			run.Do("click " + M + "objGetMail/Button_xiexin");
 			run.Do("type " + M + "mailReply/Input_shoujianren Friend");
 			run.Do("type " + M + "mailReply/Input_zhuti Hi");
 			run.Do("type " + M + "mailReply/Input_neirong See you");
 			run.Do("click " + M + "objReplyMail/Button_fasong");
-			Assert.True(run.Until(() => run.Label(Box + "box(error)/Label") == Info(MsgBoxInfo.MailSendOK)));
+			Assert.True(run.Until(() => run.Label(GameRun.Box + "box(error)/Label") == GameRun.Info(MsgBoxInfo.MailSendOK)));
 			Assert.True(run.Sent(508));
 		}
 	}
@@ -58,15 +53,15 @@ public class MailTests
 			run.Do("type " + M + "mailReply/Input_zhuti badword");
 			run.Do("type " + M + "mailReply/Input_neirong See you");
 			run.Do("click " + M + "objReplyMail/Button_fasong");
-			Assert.Equal("邮件主题含有敏感词!\n请重新输入", run.Label(Box + "box(error)/Label"));
+			Assert.Equal("邮件主题含有敏感词!\n请重新输入", run.Label(GameRun.Box + "box(error)/Label"));
 			Assert.False(run.Sent(508));
 
 			MsgReceipt receipt = GameObject.Find("DontDestory").GetComponent<MsgReceipt>();
-			string[] boxes = { Info(MsgBoxInfo.MailSendOK), Info(MsgBoxInfo.MailSendFail), Info(MsgBoxInfo.NoZhangHao), "对方邮箱已满" };
+			string[] boxes = { GameRun.Info(MsgBoxInfo.MailSendOK), GameRun.Info(MsgBoxInfo.MailSendFail), GameRun.Info(MsgBoxInfo.NoZhangHao), "对方邮箱已满" };
 			for (int result = 0; result < boxes.Length; result++)
 			{
 				receipt.MsgConduct("{\"Type\":509,\"Result\":" + result + "}");
-				Assert.True(run.Until(() => run.Label(Box + "box(error)/Label") == boxes[result]), "Result " + result);
+				Assert.True(run.Until(() => run.Label(GameRun.Box + "box(error)/Label") == boxes[result]), "Result " + result);
 			}
 		}
 	}
@@ -82,8 +77,8 @@ public class MailTests
 			run.Do("click " + M + "objGetMail/Grid/1");
 			Assert.True(run.Until(() => run.Label(M + "GoodsNum1") == "X2"));
 			run.Do("click " + M + "lingquButton");
-			Assert.True(run.Until(() => run.Label(Box + "box(error)/Label") == "背包已满,领取失败!"));
-			Assert.Equal(Info(MsgBoxInfo.MoreItem2HourDelete), run.Label(Box + "box(buy)/Label"));
+			Assert.True(run.Until(() => run.Label(GameRun.Box + "box(error)/Label") == "背包已满,领取失败!"));
+			Assert.Equal(GameRun.Info(MsgBoxInfo.MoreItem2HourDelete), run.Label(GameRun.Box + "box(buy)/Label"));
 			Assert.False(run.Sent(510));
 		}
 	}

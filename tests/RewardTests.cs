@@ -3,12 +3,6 @@ using Xunit;
 
 public class RewardTests
 {
-	const string Box = "UI_MessageBox/Camera/Anchor/Panel/Messagebox/";
-
-	static bool SentWith(GameRun run, int type, string part)
-	{
-		lock (run.Server.Received) return run.Server.Received.Exists(m => m.Contains("\"Type\":" + type) && m.Contains(part));
-	}
 
 	static void Redeem(GameRun run, string code)
 	{
@@ -24,8 +18,8 @@ public class RewardTests
 			run.LogIn();
 			run.Do("click Button_System");
 			Redeem(run, "00000000000000001");
-			Assert.True(run.Until(() => run.Label(Box + "box(error)/Label") == "礼包领取成功!"), "no gift box");
-			Assert.True(SentWith(run, 1710, "\"KEY\":\"00000000000000001\""));
+			Assert.True(run.Until(() => run.Label(GameRun.Box + "box(error)/Label") == "礼包领取成功!"), "no gift box");
+			Assert.True(run.Sent(1710, "\"KEY\":\"00000000000000001\""));
 		}
 	}
 
@@ -39,7 +33,7 @@ public class RewardTests
 			foreach (string code in new[] { "0000000000000001", "00000000000000000001" })   // 16 and 20 characters
 			{
 				Redeem(run, code);
-				Assert.Equal("输入CDK无效!", run.Label(Box + "box(error)/Label"));
+				Assert.Equal("输入CDK无效!", run.Label(GameRun.Box + "box(error)/Label"));
 			}
 			run.Wait(0.5f);
 			Assert.False(run.Sent(1710));
@@ -47,9 +41,9 @@ public class RewardTests
 				"-0000000000000003=不能反复领取同类型礼包!", "-0000000000000009=礼包领取失败,请重试!" };
 			foreach (string ret in rets)
 			{
-				run.Do("click " + Box + "box(error)/Button_0");
+				run.Do("click " + GameRun.Box + "box(error)/Button_0");
 				Redeem(run, ret.Split('=')[0]);
-				Assert.True(run.Until(() => run.Find(Box + "box(error)").activeSelf && run.Label(Box + "box(error)/Label") == ret.Split('=')[1]), ret);
+				Assert.True(run.Until(() => run.Find(GameRun.Box + "box(error)").activeSelf && run.Label(GameRun.Box + "box(error)/Label") == ret.Split('=')[1]), ret);
 			}
 		}
 	}
@@ -66,7 +60,7 @@ public class RewardTests
 			Assert.Equal("3/9", run.Find("55000").transform.parent.FindChild("Label_chengjiujindu").GetComponent<UILabel>().text);   // T602
 			Assert.True(run.Find("50002/Button_lingqu").activeSelf);
 			run.Do("click 50002/Button_lingqu");
-			Assert.True(run.Until(() => SentWith(run, 603, "\"TaskID\":50002")));
+			Assert.True(run.Until(() => run.Sent(603, "\"TaskID\":50002")));
 			Assert.Equal("yilingqu", run.Find("50002").transform.parent.FindChild("Sprite (Finish)").GetComponent<UISprite>().spriteName);
 			Assert.False(run.Find("50002/Button_lingqu").activeSelf);
 		}
@@ -80,8 +74,8 @@ public class RewardTests
 			run.LogIn();
 			Assert.True(run.Find(GameRun.Home + "GridePanel/Grid/Btn_Qiandao").activeSelf);
 			run.Do("click Btn_Qiandao");
-			Assert.True(run.Until(() => run.Find(Box + "box(sure)").activeSelf && run.Label(Box + "box(sure)/Label") == "签到成功\n金币2000,"), "no success box");
-			Assert.True(SentWith(run, 603, "\"TaskID\":58000"));
+			Assert.True(run.Until(() => run.Find(GameRun.Box + "box(sure)").activeSelf && run.Label(GameRun.Box + "box(sure)/Label") == "签到成功\n金币2000,"), "no success box");
+			Assert.True(run.Sent(603, "\"TaskID\":58000"));
 			Assert.False(run.Find(GameRun.Home + "GridePanel/Grid/Btn_Qiandao").activeSelf);
 		}
 	}
@@ -93,7 +87,7 @@ public class RewardTests
 		{
 			run.LogIn();
 			run.Do("click Btn_Qiandao");
-			Assert.Equal("背包已满不能签到", run.Label(Box + "box(error)/Label"));
+			Assert.Equal("背包已满不能签到", run.Label(GameRun.Box + "box(error)/Label"));
 			run.Wait(0.5f);
 			Assert.False(run.Sent(603));
 		}

@@ -6,7 +6,6 @@ using Xunit;
 
 public class SettingsTests
 {
-	const string Box = "UI_MessageBox/Camera/Anchor/Panel/Messagebox/";
 	const string S = "xitongshezhi(Clone)/SystemSetting/";
 
 	static bool Checked(GameRun run, string box) { return run.Find(S + "SystemPanel/" + box).GetComponent<UICheckbox>().isChecked; }
@@ -52,7 +51,7 @@ public class SettingsTests
 			run.Do("type " + S + "MessageBox/InputAccount newname");
 			run.Do("type " + S + "MessageBox/InputPassWord newpass");
 			GameObject.Find("DontDestory").GetComponent<MsgReceipt>().MsgConduct("{\"Type\":1601,\"Result\":1}");
-			Assert.True(run.Until(() => run.Label(Box + "box(error)/Label")
+			Assert.True(run.Until(() => run.Label(GameRun.Box + "box(error)/Label")
 				== GameObject.Find("DontDestory").GetComponent<LoadData>().MsgBoxInfoList[MsgBoxInfo.ZhangHaoMiMaWrongCanntBind].Content));
 			run.Do("click " + S + "MessageBox/Button_queding");
 			Assert.True(run.Until(() => EngineLoop.quit));
@@ -68,8 +67,8 @@ public class SettingsTests
 		{
 			run.LogIn();
 			run.Server.Dispose();
-			Assert.True(run.Until(() => run.Label(Box + "box(conNet)/Label") == "您已掉线，请重新登录!"), "no disconnect box");
-			run.Do("click " + Box + "box(conNet)/Button_0");
+			Assert.True(run.Until(() => run.Label(GameRun.Box + "box(conNet)/Label") == "您已掉线，请重新登录!"), "no disconnect box");
+			run.Do("click " + GameRun.Box + "box(conNet)/Button_0");
 			Assert.True(run.Until(() => Application.loadedLevelName == "denglu" && run.Find("LandingButton") != null));
 			using (var again = new GameServerStandIn(GameRun.Repo("data"), GameRun.Repo("stubs/GameServer/replies/default.txt")))
 			{

@@ -6,15 +6,9 @@ using Xunit;
 
 public class ShopTests
 {
-	const string Box = "UI_MessageBox/Camera/Anchor/Panel/Messagebox/";
 	const string Draw = "kaipaichoujiangMessageMain/";
 	const string Goods = "MallMessageMain/IngotGoodsFather/";
 	const string Fund = "AddFundMessageMain/";
-
-	static bool SentWith(GameRun run, int type, string part)
-	{
-		lock (run.Server.Received) return run.Server.Received.Exists(m => m.Contains("\"Type\":" + type) && m.Contains(part));
-	}
 
 	static string Texture(GameRun run, string path)
 	{
@@ -34,21 +28,21 @@ public class ShopTests
 			Assert.True(run.Until(() => run.Label(Draw + "PumpCardOne/Xiyou/Btn_Four1/Label_cd") == "[00FFFF]免费抽取剩余时间:[-]0:9:59"), "no countdown");
 			run.Do("click " + Draw + "PumpCardOne/Btn_pinjie");
 			run.Do("click " + Draw + "PumpCardOne/Pinjie/Button_chakan");
-			run.Do("click " + Box + "box(sure)/Button_0");
+			run.Do("click " + GameRun.Box + "box(sure)/Button_0");
 			Assert.True(run.Until(() => Texture(run, Draw + "PumpCardOne/Pinjie/Card2/textureName") == "mingzi_10005"), "view in turn");
 			Assert.Equal("kapai_10001", Texture(run, Draw + "PumpCardOne/Pinjie/Card0/m_utIcon"));
 			run.Do("click " + Draw + "PumpCardOne/Pinjie/Card0");
-			run.Do("click " + Box + "box(sure)/Button_0");
+			run.Do("click " + GameRun.Box + "box(sure)/Button_0");
 			Assert.True(run.Until(() => run.Find(Draw + "PanelXiyouThrOrFouShow").activeSelf), "one draw");
 			Assert.Equal("本次抽取到4星:哪吒·莲花身", run.Label(Draw + "m_ulGetCardTips"));
-			Assert.True(SentWith(run, 1302, "\"CT\":0"));
+			Assert.True(run.Sent(1302, "\"CT\":0"));
 			foreach (string pool in new[] { "Btn_Threechouqu=300", "Btn_Fourchouqu=400" })
 			{
 				run.Do("click " + Draw + "PanelXiyouThrOrFouShow/Button_again");
 				Assert.False(run.Find(Draw + "PanelXiyouThrOrFouShow").activeSelf);
 				run.Do("click " + Draw + "PumpCardOne/Xiyou/" + pool.Split('=')[0]);
 				Assert.True(run.Until(() => run.Find(Draw + "PanelXiyouThrOrFouShow").activeSelf), pool);
-				Assert.True(SentWith(run, 1302, "\"CT\":" + pool.Split('=')[1]));
+				Assert.True(run.Sent(1302, "\"CT\":" + pool.Split('=')[1]));
 				Assert.Equal("kapai_10004", Texture(run, Draw + "PanelXiyouThrOrFouShow/Card/m_utIcon"));
 			}
 		}
@@ -64,10 +58,10 @@ public class ShopTests
 			Assert.True(run.Until(() => run.Label(Draw + "m_ulLotteryTimes") == "10"));
 			run.Do("click " + Draw + "PumpCardOne/Btn_pinjie");
 			run.Do("click " + Draw + "PumpCardOne/Pinjie/Button_quanbu");
-			run.Do("click " + Box + "box(sure)/Button_0");
+			run.Do("click " + GameRun.Box + "box(sure)/Button_0");
 			Assert.True(run.Until(() => Texture(run, Draw + "PumpCardOne/Pinjie/Card1/textureName") == "mingzi_10004"), "no cards");
 			Assert.Equal("kapai_10005", Texture(run, Draw + "PumpCardOne/Pinjie/Card2/m_utIcon"));
-			Assert.True(SentWith(run, 1302, "\"LOTTERY\":1"));
+			Assert.True(run.Sent(1302, "\"LOTTERY\":1"));
 			Assert.Equal("9", run.Label(Draw + "m_ulLotteryTimes"));
 		}
 	}
@@ -81,11 +75,11 @@ public class ShopTests
 			run.Do("click Button_chouka");
 			Assert.True(run.Until(() => run.Label(Draw + "m_ulLotteryTimes") == "10"));
 			run.Do("click " + Draw + "PumpCardOne/Xiyou/Btn_Four1");
-			Assert.Equal("冷却时间未到,不能抽取!", run.Label(Box + "box(error)/Label"));
+			Assert.Equal("冷却时间未到,不能抽取!", run.Label(GameRun.Box + "box(error)/Label"));
 			run.Do("click " + Draw + "PumpCardOne/Btn_pinjie");
 			run.Do("click " + Draw + "PumpCardOne/Pinjie/Button_quanbu");   // 1000 yuanbao, the player has 100
-			Assert.True(run.Find(Box + "box(error)").activeSelf);
-			Assert.Equal("元宝不足", run.Label(Box + "box(error)/Label"));
+			Assert.True(run.Find(GameRun.Box + "box(error)").activeSelf);
+			Assert.Equal("元宝不足", run.Label(GameRun.Box + "box(error)/Label"));
 			run.Wait(1f);
 			Assert.False(run.Sent(1302));
 		}
@@ -102,9 +96,9 @@ public class ShopTests
 			Assert.Equal("新手礼包", run.Label(Goods + "7/Label(name)"));
 			Assert.Equal("10", run.Label(Goods + "7/Label(money)"));
 			run.Do("click " + Goods + "7/Button_goumai");
-			run.Do("click " + Box + "box(buy)/Button_0");
-			Assert.True(run.Until(() => run.Label(Box + "box(error)/Label") == "购买成功"), "no result");
-			Assert.True(SentWith(run, 902, "\"GoodsID\":71040"));
+			run.Do("click " + GameRun.Box + "box(buy)/Button_0");
+			Assert.True(run.Until(() => run.Label(GameRun.Box + "box(error)/Label") == "购买成功"), "no result");
+			Assert.True(run.Sent(902, "\"GoodsID\":71040"));
 		}
 	}
 
@@ -117,8 +111,8 @@ public class ShopTests
 			run.Do("click Button_Shop");
 			Assert.True(run.Until(() => run.Label(Goods + "6/Label(name)") == "洗髓丹"));
 			run.Do("click " + Goods + "6/Button_goumai");   // 150 yuanbao, the player has 100
-			run.Do("click " + Box + "box(buy)/Button_0");
-			Assert.Equal("元宝不足", run.Label(Box + "box(error)/Label"));
+			run.Do("click " + GameRun.Box + "box(buy)/Button_0");
+			Assert.Equal("元宝不足", run.Label(GameRun.Box + "box(error)/Label"));
 			run.Wait(1f);
 			Assert.False(run.Sent(902));
 		}
@@ -129,8 +123,8 @@ public class ShopTests
 				run.Do("click Button_Shop");
 				Assert.True(run.Until(() => run.Label(Goods + "1/Label(name)") == "精气"));
 				run.Do("click " + Goods + "1/Button_goumai");
-				run.Do("click " + Box + "box(buy)/Button_0");
-				Assert.True(run.Until(() => run.Label(Box + "box(error)/Label") == replies.Split('=')[1]), replies);
+				run.Do("click " + GameRun.Box + "box(buy)/Button_0");
+				Assert.True(run.Until(() => run.Label(GameRun.Box + "box(error)/Label") == replies.Split('=')[1]), replies);
 			}
 	}
 
@@ -184,7 +178,7 @@ public class ShopTests
 			run.Do("click " + Fund + "Button_geren");
 			run.Do("click " + Fund + "btn_Get");
 			Assert.True(run.Until(() => !run.Find(Fund + "btn_Get").activeSelf), "bonus button stays");
-			Assert.True(SentWith(run, 22, "\"Id\":3") && SentWith(run, 22, "\"Id\":1"));
+			Assert.True(run.Sent(22, "\"Id\":3") && run.Sent(22, "\"Id\":1"));
 		}
 	}
 }

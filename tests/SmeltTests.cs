@@ -9,7 +9,6 @@ public class SmeltTests
 	const string Fenjie = "kapaifenjie(Clone)/fenjieMessageMain/", Hecheng = "kapaihecheng(Clone)/juhunMessageMain/";
 	const string Juexing = "Juexing(Clone)/JuexingMessageMain/", Reset = "SkillReset(Clone)/SkillResetMessageMain/objSkillRest/";
 	const string Cards = "beibao(Clone)/UI Root (2D)/Camera/Anchor/PanelXMB/Bag/Card/Panel/Grid/";
-	const string Box = "UI_MessageBox/Camera/Anchor/Panel/Messagebox/";
 
 	static void OpenHub(GameRun run)
 	{
@@ -45,8 +44,8 @@ public class SmeltTests
 		run.Do("click " + Cards + "4/ditu");
 		Assert.True(run.Until(() => run.Find("hdeploy(Clone)/hdeployMessageMain/goTilSkills0") != null));
 		run.Do("click hdeploy(Clone)/hdeployMessageMain/goTilSkills0");
-		Assert.Equal("此功能暂未开放", run.Label(Box + "box(error)/Label"));
-		run.Do("click " + Box + "box(error)/Button_0");
+		Assert.Equal("此功能暂未开放", run.Label(GameRun.Box + "box(error)/Label"));
+		run.Do("click " + GameRun.Box + "box(error)/Button_0");
 		ManagerController.my.Go(scentype.SkillReset, "SkillReset", 0);
 		Assert.True(run.Until(() => run.Find(Reset + "Checkbox_1") != null && run.Find(Reset + "Checkbox_1").GetComponent<UICheckbox>().enabled));
 		run.Do("click " + Reset + "Checkbox_1");
@@ -115,7 +114,7 @@ public class SmeltTests
 			Assert.True(run.Until(() => run.Find(Hecheng + "juhunPanel/GridPanel/Grid/10032") != null));
 			run.Do("click " + Hecheng + "juhunPanel/GridPanel/Grid/10032");
 			run.Do("click " + Hecheng + "xBtn_juhun");
-			Assert.True(run.Until(() => run.Label(Box + "box(sure)/Label") == "合成卡牌成功"));
+			Assert.True(run.Until(() => run.Label(GameRun.Box + "box(sure)/Label") == "合成卡牌成功"));
 			Assert.Equal("0", run.Label(Hecheng + "xLabel_cysh"));
 			Assert.True(LocatValue.instance.myCards.Exists(c => c.index == 26 && c.id == 10032));
 		}
@@ -139,7 +138,7 @@ public class SmeltTests
 		using (var run = new GameRun("yuanbao.txt"))
 		{
 			OpenSkillReset(run);
-			run.Do("click " + Box + "box(sure)/Button_0");
+			run.Do("click " + GameRun.Box + "box(sure)/Button_0");
 			Assert.True(run.Until(() => LocatValue.instance.myCards.Find(c => c.index == 4).Skill[0] == 3005));
 			Assert.True(run.Until(() => run.Find("SkillReset(Clone)/SkillResetMessageMain/ut_sptSkill1").GetComponent<UITexture>().mainTexture.name == "tianfu_3005"));
 		}
@@ -157,7 +156,7 @@ public class SmeltTests
 			Assert.True(run.Until(() => run.Find(Hecheng + "juhunPanel/GridPanel/Grid/10006") != null));
 			run.Do("click " + Hecheng + "juhunPanel/GridPanel/Grid/10006");   // 唐僧 needs 60, the account holds 30
 			run.Do("click " + Hecheng + "xBtn_juhun");
-			Assert.Equal("魂魄值不足", run.Label(Box + "box(error)/Label"));
+			Assert.Equal("魂魄值不足", run.Label(GameRun.Box + "box(error)/Label"));
 			Assert.False(run.Sent(236));
 		}
 	}
@@ -168,7 +167,7 @@ public class SmeltTests
 		using (var run = new GameRun())
 		{
 			AwakenFirstSkill(run, 6, 4);   // level 1; a first awakening needs 5
-			Assert.Equal("卡牌等级不够\n无法觉醒", run.Label(Box + "box(error)/Label"));
+			Assert.Equal("卡牌等级不够\n无法觉醒", run.Label(GameRun.Box + "box(error)/Label"));
 			run.Wait(0.3f);
 			Assert.False(run.Sent(232));
 		}
@@ -180,7 +179,7 @@ public class SmeltTests
 		using (var run = new GameRun("poor.txt"))
 		{
 			AwakenFirstSkill(run, 4, 6);
-			Assert.Equal("没有足够的金钱", run.Label(Box + "box(error)/Label"));
+			Assert.Equal("没有足够的金钱", run.Label(GameRun.Box + "box(error)/Label"));
 			run.Wait(0.3f);
 			Assert.False(run.Sent(232));
 		}
@@ -193,7 +192,7 @@ public class SmeltTests
 		{
 			OpenSkillReset(run);
 			Assert.Equal(GameObject.Find("DontDestory").GetComponent<LoadData>().MsgBoxInfoList[MsgBoxInfo.NoYuanBao].Content,
-				run.Label(Box + "box(error)/Label"));
+				run.Label(GameRun.Box + "box(error)/Label"));
 			run.Wait(0.3f);
 			Assert.False(run.Sent(226));
 		}

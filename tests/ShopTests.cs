@@ -103,7 +103,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void MallRefusesTooFewYuanbaoBeforeSendingAndShowsEachBuyResult()
+	public void MallRefusesTooFewYuanbaoOrGoldBeforeSendingAndShowsEachBuyResult()
 	{
 		using (var run = new GameRun())
 		{
@@ -113,6 +113,9 @@ public class ShopTests
 			run.Do("click " + Goods + "6/Button_goumai");   // 150 yuanbao, the player has 100
 			run.Do("click " + GameRun.Box + "box(buy)/Button_0");
 			Assert.Equal("元宝不足", run.Label(GameRun.Box + "box(error)/Label"));
+			run.Do("click " + Goods + "8/Button_goumai");   // 猪八戒: 100 yuanbao and 10000 gold, the player has 5000
+			run.Do("click " + GameRun.Box + "box(buy)/Button_0");
+			Assert.Equal(GameRun.Info(MsgBoxInfo.NoGold), run.Label(GameRun.Box + "box(error)/Label"));
 			run.Wait(1f);
 			Assert.False(run.Sent(902));
 		}

@@ -91,8 +91,8 @@ public class Equip : MonoBehaviour
 	}
 	public void InitScene()
 	{
-		// Returns early while either the card server id or the clicked card id is -1.
-		if(comDate.nCrBCardSeverId == -1||comDate.gCurrBagClickCardId == -1)
+		// Returns early while either card server id is -1.
+		if(comDate.nCrBCardSeverId == -1||comDate.gCurrBagClickCardSeverId == -1)
 			return ;
 		if(playerValue.GetCardBySeverID(comDate.gCurrBagClickCardSeverId,ref cardValue))
 		{

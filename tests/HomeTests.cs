@@ -105,6 +105,24 @@ public class HomeTests
 		}
 	}
 
+	[Fact]
+	public void CardDetailFromTheTeamOpensItsEquipment()
+	{
+		using (var run = new GameRun())
+		{
+			run.LogIn();
+			run.Do("click Card0");
+			Assert.True(run.Until(() => run.Find(Hinfo + "ZhuJiang/Panel/Grid/1") != null));
+			run.Do("click " + Hinfo + "ZhuJiang/Panel/Grid/1/Sprite (biankuang)");
+			run.Do("click hdeploy(Clone)/hdeployMessageMain/Btn_ChangeZhuangbei");
+			Assert.True(run.Until(() => run.Label(Equip + "PhysicsDefend") == "166"));
+			run.Do("click " + Equip + "Weapon");
+			Assert.True(run.Until(() => run.Find(Bag + "Equipment/Panel/Grid/1") != null));
+			run.Do("click " + Bag + "Equipment/Panel/Grid/1");
+			Assert.True(run.Until(() => run.Label(Equip + "PhysicsAttack") == "391" && run.Sent(213, "\"CardID\":1")));
+		}
+	}
+
 	/// <summary>The level-up screen with the card of that server ID, eating the 蟠桃 (SID 5).</summary>
 	static void PickLevelUp(GameRun run, int card)
 	{

@@ -58,6 +58,8 @@ public class RewardTests
 			Assert.True(run.Until(() => run.Find("chengjiuMessageMain/GridPanel/Grid/playerAchievement(Clone)") != null), "no list");
 			Assert.Equal("yilingqu", run.Find("50003").transform.parent.FindChild("Sprite (Finish)").GetComponent<UISprite>().spriteName);
 			Assert.Equal("3/9", run.Find("55000").transform.parent.FindChild("Label_chengjiujindu").GetComponent<UILabel>().text);   // T602
+			Assert.True(run.Find("50018/Button_lingqu").activeSelf);   // T600
+			Assert.Null(run.Find("50001"));   // T601
 			Assert.True(run.Find("50002/Button_lingqu").activeSelf);
 			run.Do("click 50002/Button_lingqu");
 			Assert.True(run.Until(() => run.Sent(603, "\"TaskID\":50002")));

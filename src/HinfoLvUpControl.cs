@@ -507,7 +507,7 @@ public class HinfoLvUpControl : MonoBehaviour {
     /// Total experience spent to reach currentLv, summed over levels 1 to currentLv - 1. A level 1
     /// card gives 0.
     /// </summary>
-    private int GetCardAllExp(CardData cardData, int currentLv)
+    public int GetCardAllExp(CardData cardData, int currentLv)
     {
         int myCardExp = 0;
         for (int i = 1; i < currentLv; ++i)

@@ -50,7 +50,7 @@ public class HinfoPreviewControl : MonoBehaviour {
             CardData eatData = new CardData();
             if (playerValue.GetCardBySeverID(uID, ref xEatValue) && MyData.GetCard(xEatValue.id, out eatData))
             {
-                nExp += GetCardAllExp(eatData, xEatValue.level) + eatData.nExp;
+                nExp += GetComponent<HinfoLvUpControl>().GetCardAllExp(eatData, xEatValue.level) + eatData.nExp;
             }
         }
 
@@ -106,18 +106,5 @@ public class HinfoPreviewControl : MonoBehaviour {
         m_ulHp.text = nLife.ToString();
         m_ulAtk_w.text = nPhyAtk.ToString();
         m_ulAtk_f.text = nMagAtk.ToString();
-    }
-
-    /// <summary>
-    /// Experience spent to bring a card from level 1 to currentLv.
-    /// </summary>
-    private int GetCardAllExp(CardData cardData, int currentLv)
-    {
-        int myCardExp = 0;
-        for (int i = 1; i < currentLv; ++i)
-        {
-            myCardExp += playerValue.GetLvExpByAttr(i, cardData.nXiYouDu);
-        }
-        return myCardExp;
     }
 }

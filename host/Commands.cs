@@ -31,6 +31,7 @@ namespace Host
 				{
 					GameObject go = Lookup(rest);
 					if (go == null) Say("no object " + rest);
+					else if (Array.Exists(go.GetComponents<Collider>(), c => !c.enabled)) Say("click " + rest + ": its collider is off, no touch reaches it");
 					else go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 					break;
 				}

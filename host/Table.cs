@@ -224,6 +224,8 @@ namespace Host
 					+ " m_goIBShuaXin=@~/PumpCardOne/Pinjie/Button_shuaxin, m_goIBQuanbuchouqu=@~/PumpCardOne/Pinjie/Button_quanbu,"
 					+ " cd0go=@~/PumpCardOne/Xiyou/Btn_Four1/Label_cd, cd1go=@~/PumpCardOne/Xiyou/Btn_Threechouqu/Label_cd,"
 					+ " cd2go=@~/PumpCardOne/Xiyou/Btn_Fourchouqu/Label_cd, m_Pinjie=[2], m_Xiyou=[2], m_goEffect=$EffectLottery, MessageBox=@UI_MessageBox)",
+				// The deck's flip animation: its event (ShowSelect) lets the cards be tapped; a card's face or back starts it.
+				"kaipaichoujiang/kaipaichoujiangMessageMain/PumpCardOne/Pinjie: Animation(eventName=ShowSelect), CardEvent(m_pumpCard=@kaipaichoujiang/kaipaichoujiangMessageMain)",
 				"kaipaichoujiang/kaipaichoujiangMessageMain/PumpCardOne/Pinjie/Card0: Card_pump, BoxCollider",
 				"kaipaichoujiang/kaipaichoujiangMessageMain/PumpCardOne/Pinjie/Card1: Card_pump, BoxCollider",
 				"kaipaichoujiang/kaipaichoujiangMessageMain/PumpCardOne/Pinjie/Card2: Card_pump, BoxCollider",
@@ -233,6 +235,9 @@ namespace Host
 			}, Buttons("kaipaichoujiang/kaipaichoujiangMessageMain", "kaipaichoujiang/kaipaichoujiangMessageMain/",
 				"PumpCardOne/Btn_pinjie=EventBtnPinjieOrXiyou", "PumpCardOne/Btn_xiyou=EventBtnPinjieOrXiyou",
 				"PumpCardOne/Pinjie/Card0=ClickGetOneCard", "PumpCardOne/Pinjie/Card1=ClickGetOneCard", "PumpCardOne/Pinjie/Card2=ClickGetOneCard",
+				"PumpCardOne/Pinjie/Card0/m_utIcon=RequireGetOneCard", "PumpCardOne/Pinjie/Card1/m_utIcon=RequireGetOneCard",
+				"PumpCardOne/Pinjie/Card2/m_utIcon=RequireGetOneCard", "PumpCardOne/Pinjie/Card0/m_goBack=RequireGetOneCard",
+				"PumpCardOne/Pinjie/Card1/m_goBack=RequireGetOneCard", "PumpCardOne/Pinjie/Card2/m_goBack=RequireGetOneCard",
 				"PumpCardOne/Pinjie/Button_chakan=ClickRequireAllCard", "PumpCardOne/Pinjie/Button_shuaxin=ClickRefCard",
 				"PumpCardOne/Pinjie/Button_quanbu=ClickGetAllCard", "PumpCardOne/Xiyou/Btn_Threechouqu=EventBtnFourOrThreeXiyouChou",
 				"PumpCardOne/Xiyou/Btn_Fourchouqu=EventBtnFourOrThreeXiyouChou", "PumpCardOne/Xiyou/Btn_Four1=EventBtnFourOrThreeXiyouChou",

@@ -48,15 +48,18 @@ public class DungeonTests
 			Assert.Equal("10", run.Label(GameRun.Box + "box(levelInfo)/Label_saodangcishu"));
 			Assert.Equal("50", run.Label(GameRun.Box + "box(levelInfo)/Label_exp"));
 			Assert.Equal("100-500", run.Label(GameRun.Box + "box(levelInfo)/Label_gold"));
+			run.Do("click " + GameRun.Box + "box(levelInfo)/Spritejiabut");   // tries are left: the buy button is disabled
+			Assert.False(run.Find(GameRun.Box + "box(buy)").activeSelf);
 		}
 	}
 
 	[Fact]
 	public void SweepShowsItsDropsTheStarChestIsClaimedOnceAndTriesAreBought()
 	{
-		using (var run = new GameRun())
+		using (var run = new GameRun("notries.txt"))
 		{
 			OpenStage(run);
+			Assert.Equal("0", run.Label(GameRun.Box + "box(levelInfo)/Label_saodangzhi"));
 			run.Do("click " + GameRun.Box + "box(levelInfo)/Spritejiabut");
 			run.Do("click " + GameRun.Box + "box(buy)/Button_0");
 			Assert.True(run.Until(() => run.Label(GameRun.Box + "box(levelInfo)/Label_saodangzhi") == "10"), "the tries were not bought");

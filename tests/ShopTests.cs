@@ -31,6 +31,9 @@ public class ShopTests
 			run.Do("click " + GameRun.Box + "box(sure)/Button_0");
 			Assert.True(run.Until(() => Texture(run, Draw + "PumpCardOne/Pinjie/Card2/textureName") == "mingzi_10005"), "view in turn");
 			Assert.Equal("kapai_10001", Texture(run, Draw + "PumpCardOne/Pinjie/Card0/m_utIcon"));
+			run.Do("click " + Draw + "PumpCardOne/Pinjie/Card0");   // not yet: the deck has not been flipped
+			Assert.False(run.Find(GameRun.Box + "box(sure)").activeSelf);
+			run.Do("click " + Draw + "PumpCardOne/Pinjie/Card0/m_utIcon");   // flips the deck; its animation's end lets the cards be tapped
 			run.Do("click " + Draw + "PumpCardOne/Pinjie/Card0");
 			run.Do("click " + GameRun.Box + "box(sure)/Button_0");
 			Assert.True(run.Until(() => run.Find(Draw + "PanelXiyouThrOrFouShow").activeSelf), "one draw");
@@ -175,13 +178,14 @@ public class ShopTests
 			run.Do("click " + Fund + "Button_leiji");
 			Assert.Equal("100元宝", run.Label(Fund + "TotalAdd/Grid/2/lab_Value"));
 			Assert.False(run.Find(Fund + "TotalAdd/Grid/2/btn_Get").activeSelf);   // claimed
-			Assert.False(run.Find(Fund + "TotalAdd/Grid/4/btn_Get").GetComponent<UIButton>().isEnabled);   // 1000 not reached
+			run.Do("click " + Fund + "TotalAdd/Grid/4/btn_Get");   // 1000 not reached: the button is disabled
 			run.Do("click " + Fund + "TotalAdd/Grid/3/btn_Get");
 			Assert.False(run.Find(Fund + "TotalAdd/Grid/3/btn_Get").activeSelf);
 			run.Do("click " + Fund + "Button_geren");
 			run.Do("click " + Fund + "btn_Get");
 			Assert.True(run.Until(() => !run.Find(Fund + "btn_Get").activeSelf), "bonus button stays");
 			Assert.True(run.Sent(22, "\"Id\":3") && run.Sent(22, "\"Id\":1"));
+			Assert.False(run.Sent(22, "\"Id\":4"));
 		}
 	}
 }

@@ -3,7 +3,12 @@ using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
-	public bool isEnabled = true;
+	/// <summary>As in NGUI, the button's collider: a disabled button gets no touch.</summary>
+	public bool isEnabled
+	{
+		get { return collider.enabled; }
+		set { collider.enabled = value; }
+	}
 	[HideInInspector] public GameObject tweenTarget;
 }
 

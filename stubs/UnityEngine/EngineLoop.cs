@@ -18,6 +18,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> s_routines = new List<Coroutine>();
 		internal static readonly List<Repeat> s_invokes = new List<Repeat>();
 		internal static readonly List<KeyValuePair<Object, float>> s_destroy = new List<KeyValuePair<Object, float>>();
+		internal static readonly List<Animation> s_events = new List<Animation>();
 		internal static List<Component> s_pending;
 		internal static bool s_asset;
 		internal static string s_level;
@@ -50,6 +51,11 @@ namespace UnityEngine
 				if (Time.time < r.next || !r.owner.m_go.activeInHierarchy) continue;
 				if (r.rate > 0) r.next = Math.Max(r.next + r.rate, Time.time); else s_invokes.Remove(r);
 				Call(r.owner, r.method, null, false, Plain);
+			}
+			foreach (Animation a in s_events.ToArray())
+			{
+				s_events.Remove(a);
+				if (!a.m_destroyed) a.m_go.SendMessage(a.eventName, SendMessageOptions.DontRequireReceiver);
 			}
 			Each(all, "LateUpdate");
 			foreach (KeyValuePair<Object, float> d in s_destroy.ToArray())
@@ -103,7 +109,7 @@ namespace UnityEngine
 				go.m_destroyed = true;
 				foreach (Component c in go.m_components) c.m_destroyed = true;
 			}
-			s_objects.Clear(); s_behaviours.Clear(); s_routines.Clear(); s_invokes.Clear(); s_destroy.Clear();
+			s_objects.Clear(); s_behaviours.Clear(); s_routines.Clear(); s_invokes.Clear(); s_destroy.Clear(); s_events.Clear();
 			s_levels.Clear(); s_keys.Clear();
 			s_pending = null; s_asset = false; s_level = null; quit = false;
 			Application.loadedLevelName = "";

@@ -108,8 +108,10 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		public bool Play() { return true; }
-		public bool Play(string animation) { return true; }
+		/// <summary>The clip's animation event: the function called on this object when a Play ends (the next frame).</summary>
+		public string eventName;
+		public bool Play() { if (!string.IsNullOrEmpty(eventName)) EngineLoop.s_events.Add(this); return true; }
+		public bool Play(string animation) { return Play(); }
 	}
 
 	public class AudioSource : Behaviour

@@ -410,8 +410,9 @@ namespace Host
 			["prefab PVPShopItem"] = new[] { "PVPShopItem: PVPShopItem" },
 			["prefab battlebefore"] = Join(new[] { "battlebefore/battlebeforeMessageMain: BattleControl, ReciveFightMsg, SendMsgInBattle",
 				"battlebefore/UI Root (2D)/Camera/Anchor/PanelXMB/Sort: Sort" }, Buttons("battlebefore/battlebeforeMessageMain",
-				"battlebefore/battlebeforeMessageMain/", "EnterBattle=FightClick", "ChangeZX=OnChangeClick", "Submit=OnSubmit")),
-			["prefab FightCardPre"] = new[] { "FightCardPre: Press, CardScale, CardFight" },   // a card on the pre-fight grid (Press, aimed at Sort) and in the fight
+				"battlebefore/battlebeforeMessageMain/", "EnterBattle=FightClick", "ChangeZX=OnChangeClick", "Submit=OnSubmit"), GridCells()),
+			// A card on the pre-fight grid (its Press is aimed at Sort by BattleControl) and in the fight.
+			["prefab FightCardPre"] = new[] { "FightCardPre: Press(functionName=PositonPress), CardScale, CardFight, #Card" },
 			// The stage map. Btn_Jianli1..5 are the star chest's rewards; the talk box advances by a click.
 			["prefab Gate"] = Join(new[] { "Gate/GateMessageMain: GateControl(TalkBox=@~/TalkBox, Btn_Jianlis=[@~/Btn_Jianli1, @~/Btn_Jianli2,"
 					+ " @~/Btn_Jianli3, @~/Btn_Jianli4, @~/Btn_Jianli5]), SendMsgInGK",
@@ -500,6 +501,16 @@ namespace Host
 				string[] pf = b.Split('=');
 				entries.Add(dir + pf[0] + ": UIButtonMessage(" + (target == null ? "" : "target=@" + target + ", ") + "functionName=" + pf[1] + ")");
 			}
+			return entries.ToArray();
+		}
+
+		/// <summary>The pre-fight grid's cells (BattleParent's children, named by cell): each has a slot that Sort moves a card to.</summary>
+		static string[] GridCells()
+		{
+			var entries = new List<string>();
+			foreach (int cell in new[] { 0, 1, 2, 6, 7, 8, 12, 13, 14 })
+				entries.Add("battlebefore/battlebeforeMessageMain/BattleParent/" + cell
+					+ "/Slot: Press(target=@battlebefore/UI Root (2D)/Camera/Anchor/PanelXMB/Sort, functionName=PositonPress), #Sort");
 			return entries.ToArray();
 		}
 

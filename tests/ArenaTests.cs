@@ -132,4 +132,29 @@ public class ArenaTests
 			Assert.True(run.Until(() => run.Label("zhenxingMessageMain/LV") == "2"), "not upgraded with yuanbao");
 		}
 	}
+
+	[Fact]
+	public void OnTheFormationsGridACardMovesToAnEmptyCellOrSwapsAndTheOrderIsSent()
+	{
+		const string Cell = "battlebefore(Clone)/battlebeforeMessageMain/BattleParent/";
+		using (var run = new GameRun())
+		{
+			run.LogIn();
+			run.Do("click Btn_ZhenFa");
+			Assert.True(run.Until(() => run.Find("Grid/80001/btn_Active") != null && run.Find("Grid/80001/btn_Active").activeInHierarchy), "no list");
+			run.Do("click Grid/80001/btn_Active");   // 雁行阵 shows cells 1, 7, 12, 13, 14
+			Assert.True(run.Until(() => run.Sent(114, "\"ZXId\":80001", "\"ZhenXing\":[-1,0,-1,-1,1,-1,2,-1,-1]")), "not sent");
+			run.Do("click Grid/80001/btn_Embattle");
+			Assert.True(run.Until(() => run.Find(Cell + "12/FightCardPre(Clone)") != null), "no grid");
+			foreach (string cell in new[] { "1", "7", "12" }) Assert.True(run.Find(Cell + cell + "/FightCardPre(Clone)").activeInHierarchy, cell);
+			run.Do("click " + Cell + "1/FightCardPre(Clone)");
+			run.Do("click " + Cell + "13/Slot");   // to an empty cell
+			run.Wait(0.6f);
+			run.Do("click " + Cell + "7/FightCardPre(Clone)");
+			run.Do("click " + Cell + "12/FightCardPre(Clone)");   // onto another card: the two swap
+			run.Wait(0.6f);
+			run.Do("click battlebeforeMessageMain/Submit");
+			Assert.True(run.Until(() => run.Sent(114, "\"ZhenXing\":[-1,-1,-1,-1,2,-1,1,0,-1]")), "the new order was not sent");
+		}
+	}
 }

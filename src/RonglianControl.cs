@@ -509,6 +509,7 @@ public class RonglianControl : MonoBehaviour
             OnLianHuaControlClick(null);
             return;
         }
+        RonglianMsg.CurrentSelectItem = ComDate.RonglianSID;
         RonglianMsg.SendMsg(MessageAll.Ronglian_LianHua_C2S);
 
         ComDate.RonglianSID = -1;

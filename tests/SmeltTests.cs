@@ -61,10 +61,11 @@ public class SmeltTests
 			run.Do("click " + Hub + "buttonLianhua");
 			run.Do("click " + Hub + "Btn_QuicklyLianhua");
 			run.Do("click " + Hub + "QuicklyLianhuaObj/1");
-			run.Do("click " + Hub + "B_SureQuicklylianHua");
-			run.Do("click " + Hub + "Btn_QuicklyLianhua");
+			run.Do("click " + Hub + "B_SureQuicklylianHua");   // the grade-1 fragments (49114, SID 23) fill the slots
+			run.Do("click " + Hub + "Btn_lianhuan");
 			UITexture made = run.Find(Hub + "LianhuaSurface/lianhuaChild/U7/Sprite6 (yxdiwen)").GetComponent<UITexture>();
 			Assert.True(run.Until(() => made.mainTexture.name == "daoju_49101"), "the refine never showed its pill");
+			Assert.True(run.Sent(222, "\"SXDChips\":23"));
 			run.Do("click " + Hub + "Btn_LianHPanBack");
 			run.Do("click " + Hub + "buttonShengxing");
 			run.Do("click " + Hub + "ShengxingSurface/shengxingChild/kapai/Button_kapai");

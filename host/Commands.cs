@@ -142,6 +142,7 @@ namespace Host
 				else if (b is UITexture) parts.Add("texture=" + (((UITexture)b).mainTexture == null ? "none" : ((UITexture)b).mainTexture.name));
 				else if (b is UICheckbox) parts.Add("checked=" + ((UICheckbox)b).isChecked);
 				else if (b is UIInput) parts.Add("input=\"" + ((UIInput)b).text + "\"");
+				else if (b is UITextList) parts.Add("lines=[" + string.Join(", ", ((UITextList)b).lines.ConvertAll(l => "\"" + l.Replace("\n", "\\n") + "\"")) + "]");
 				else if (b is UIButtonMessage) parts.Add("button->" + ((UIButtonMessage)b).functionName);
 				else parts.Add(b.GetType().Name);
 			}

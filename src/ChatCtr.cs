@@ -127,16 +127,10 @@ public class ChatCtr : MonoBehaviour
     /// </summary>
     void RefreshChat()
     {
-        // The lock is on a local queue that is then replaced, so it guards nothing shared.
-        Queue refreshQueue = new Queue();
+        // The shared queue, locked as CommonData.AddNewChat locks it on the socket thread.
+        Queue refreshQueue = common.GetChatList();
         lock (refreshQueue)
         {
-            refreshQueue = common.GetChatList();
-            if (refreshQueue.Count <= 0)
-            {
-                // An empty update falls back to showing the recent history.
-                ForceRefreshChat();
-            }
             while (refreshQueue.Count > 0)
             {
                 ChatInfo chat = (ChatInfo)refreshQueue.Dequeue();

@@ -851,7 +851,7 @@ public class CommonData : MonoBehaviour {
     public Queue GetChatList()
     {
         // Returns the live queue. The lock is released on return, so a caller walking the queue
-        // holds no lock while AddNewChat may enqueue.
+        // takes its lock itself, as ChatCtr.RefreshChat does, while AddNewChat may enqueue.
         lock (ChatList)
         {
             return ChatList;

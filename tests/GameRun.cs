@@ -74,6 +74,17 @@ public sealed class GameRun : IDisposable
 
 	public GameObject Find(string path) { return Commands.Lookup(path); }
 
+	/// <summary>What the start's "show PATH" prints.</summary>
+	public string Show(string path)
+	{
+		TextWriter console = Console.Out;
+		StringWriter shown = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(shown));
+		try { Do("show " + path); }
+		finally { Console.SetOut(console); }
+		return shown.ToString();
+	}
+
 	public string Label(string path)
 	{
 		GameObject go = Find(path);

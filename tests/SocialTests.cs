@@ -36,12 +36,14 @@ public class SocialTests
 		{
 			run.LogIn();
 			run.Do("click Btn_NiaoTian");
-			UITextList lines = run.Find(C + "TextList").GetComponent<UITextList>();
-			Assert.True(run.Until(() => lines.lines.Exists(l => l.Contains("Welcome to the world chat"))));
+			Assert.True(run.Until(() => run.Show(C + "TextList").Contains("【系统】：Welcome to the world chat")), "no system line");
 			Assert.True(run.Until(() => run.Label("Notice/Announcement") == "Welcome to the world chat"));
 			run.Do("type \"" + C + "Input\" hello all");
 			run.Do("click " + C + "Button_huiche");
-			Assert.True(run.Until(() => lines.lines.Exists(l => l.Contains("hello all"))));
+			Assert.True(run.Until(() => run.Show(C + "TextList").Contains("【世界】Tester：hello all")), "no own line");
+			string shown = run.Show(C + "TextList");
+			Assert.Equal(1, shown.Split("【世界】Friend：Anyone up for the boss?").Length - 1);   // each line once
+			Assert.Equal(1, shown.Split("Welcome to the world chat").Length - 1);
 			run.Do("click " + C + "Button_fanhui");
 			Assert.True(run.Until(() => run.Sent(1003)));
 			Assert.True(run.Sent(1002));

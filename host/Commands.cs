@@ -14,7 +14,7 @@ namespace Host
 		public static bool Run(string line, ref float wait)
 		{
 			line = line.Trim();
-			if (line.Length == 0 || line.StartsWith("//")) return true;
+			if (line.Length == 0) return true;
 			int space = line.IndexOf(' ');
 			string verb = space < 0 ? line : line.Substring(0, space);
 			string rest = space < 0 ? "" : line.Substring(space + 1).Trim();

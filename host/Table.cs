@@ -26,7 +26,7 @@ namespace Host
 		const string Bag = "beibao/UI Root (2D)/Camera/Anchor/PanelXMB/Bag/";
 		const string Rl = "Ronglian/RonglianMessageMain/";
 		const string Fj = "kapaifenjie/fenjieMessageMain/", Hc = "kapaihecheng/juhunMessageMain/";
-		const string Jx = "Juexing/JuexingMessageMain/", Sr = "SkillReset/SkillResetMessageMain/objSkillRest/";
+		const string Jx = "Juexing/JuexingMessageMain/";
 
 		// The home page's lockable buttons (ButtonOpenController.buttonList; names as in data/base/buttons.txt).
 		static readonly string[] Lockable = { "Btn_HuoDong", "Btn_RongLing", "Btn_ZhenFa", "Btn_Xinyuan", "Button_chumo", "Btn_PVP" };
@@ -66,6 +66,7 @@ namespace Host
 					+ " HideLevelMsgBox.FightBtn=@" + MsgBox + "box(hideLevel)/Button_zhandou, HideLevelMsgBox.CloseBtn=@" + MsgBox + "box(hideLevel)/Button_close,"
 					+ LevelInfo() + ")",
 				MsgBox + "box(levelInfo)/Spritejiabut: UIButtonMessage(target=@UI_MessageBox, functionName=AddCiShu)",   // buys a stage's tries
+				MsgBox + "box(pvpRewards): off",   // CloseAllBox does not hide it: the prefab has it hidden
 			}),
 
 			// Loading screen. LoadingSlider shows the download progress, then the start button; LoadingLogin.LoadLogin
@@ -431,9 +432,6 @@ namespace Host
 					+ " LevelSkillIcon=[4], m_card=@" + Jx + "kapai), MsgSendHdeploy", Jx + "kapai: Card" },
 				Buttons("Juexing/JuexingMessageMain", Jx, "LVIcon0=BtnSkill1", "LVIcon1=BtnSkill2", "LVIcon2=BtnSkill3",
 					"kapai/Button_kapai=SelectCard", "Button_juexing=OnClickAwake", "Button_fanhui=BtnReturn")),
-			// Skill reset: the card's five talent skills, each picked by its checkbox, reset, add the item and back.
-			["prefab SkillReset"] = Join(new[] { "SkillReset/SkillResetMessageMain: SkillRest" }, ResetBoxes(),
-				Buttons("SkillReset/SkillResetMessageMain", Sr, "Button_chongzhi=BtnChongZhi", "Button_daoju=BtnAddProps", "Button_fanhui=BtnReturn")),
 			// The handbook: the race tabs (人, 仙, 佛, 妖) list data/'s cards as TuJianItem; a card opens its detail (Hdeploy).
 			["prefab tujian"] = Join(new[] { "tujian/tujianMessageMain: TuJian(ItemCard=$TuJianItem, itemsGrid=@~/GridPanel/Grid, GridPanel=@~/GridPanel)" },
 				Buttons("tujian/tujianMessageMain", "tujian/tujianMessageMain/", "Button_ren=RefreshRen", "Button_xian=RefreshXian",
@@ -522,13 +520,6 @@ namespace Host
 			for (int i = 0; i < buttons; i++) btn.Add("@" + box + "/Button_" + i);
 			return " " + field + ".MsgBoxMainObj=@" + box + ", " + field + ".Content=@" + box + "/Label, " + field + ".Icon=@" + box + "/Icon, "
 				+ field + ".Btn=[" + string.Join(", ", btn) + "],";
-		}
-
-		static string[] ResetBoxes()
-		{
-			var entries = new List<string>();
-			for (int i = 1; i <= 5; i++) entries.Add(Sr + "Checkbox_" + i + ": UICheckbox(eventReceiver=@SkillReset/SkillResetMessageMain, functionName=OnCheckBox" + i + ")");
-			return entries.ToArray();
 		}
 
 		static string Quality()

@@ -118,8 +118,7 @@ public class CommonData : MonoBehaviour {
     }
     public static CommonData mIns;
 
-    // True until the wish data (Type 1201/1203) arrives; the wish screen draws only once it has.
-    bool notgettime = true;
+    bool notgettime = false;
     public bool IsLianHunSucceed = false;
     public bool IsHechengSucceed = false;
     public bool IsNotGetTime()

@@ -25,6 +25,9 @@ public class XinShouYinDao : MonoBehaviour
     //已添加的箭头, 换界面时清除
     private List<GameObject> m_listArrows = new List<GameObject>();
 
+    //上次前进一步的帧 (the frame of the last step)
+    private int m_nStepFrame = -1;
+
     void Awake()
     {
         my = this;
@@ -50,14 +53,17 @@ public class XinShouYinDao : MonoBehaviour
     /// <summary>
     /// Sent by the engine after a scene load, and called by ManagerController.Go on every screen
     /// change while the guide runs: the arrows of the old screen go, and the guide moves on one
-    /// step. Reaching END_SEQUENCE ends the guide.
+    /// step. When Go reloads "Game", the engine's call for that load (at the end of the same frame,
+    /// or the next) is the same screen change and takes no second step. Reaching END_SEQUENCE ends
+    /// the guide.
     /// </summary>
     public void OnLevelWasLoaded()
     {
-        if (sequence <= 0 || sequence >= END_SEQUENCE)
+        if (sequence <= 0 || sequence >= END_SEQUENCE || Time.frameCount - m_nStepFrame <= 1)
         {
             return;
         }
+        m_nStepFrame = Time.frameCount;
         ClearArrows();
         sequence++;
         if (sequence >= END_SEQUENCE)

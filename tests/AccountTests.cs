@@ -1,5 +1,6 @@
-// Jobs J2, J4 and J37 and the login's refusals: a new account (replies newaccount.txt) registers or logs in quickly and
-// creates its role; a wrong password and a too-short account name are refused; the login screen lists the announcements.
+// Registering, quick login, role creation and the login screen's announcements, and the login's refusals: a new account
+// (replies newaccount.txt) registers or logs in quickly and creates its role; a wrong password and a too-short account
+// name are refused.
 using UnityEngine;
 using Xunit;
 

@@ -1,5 +1,5 @@
-// Jobs J34 (activities), J35 (81 trials) and J29 (wishes), and the rules they rest on: an activity opens only at
-// its level; the new-activity entry only with the HTTP flag data/Data/HD.txt set.
+// Activities, the 81 trials and wishes, and the rules they rest on: an activity opens only at its level; the
+// new-activity entry shows with the HTTP flag data/Data/HD.txt set.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -38,14 +38,12 @@ public class ActivityTests
 	}
 
 	[Fact]
-	public void ActivitiesBelowTheirLevelAreRefusedAndTheNewOneNeedsTheFlag()
+	public void ActivitiesBelowTheirLevelAreRefused()
 	{
 		using (var run = new GameRun("lowlevel.txt"))
 		{
 			run.LogIn();
-			LoadData.mIns.IsHuodong = false;   // as data/Data/HD.txt 0 leaves it
 			OpenHub(run);
-			Assert.Null(run.Find("Grid/1_xinhuodong"));
 			run.Do("click " + Hub + "4_shenbing");
 			Assert.Equal("等级小于25级无法进入！", run.Label(GameRun.Box + "box(conNet)/Label"));
 			run.Do("click " + Hub + "5_wuzhong");

@@ -1,4 +1,4 @@
-// Jobs J23 (arena) and J30 (formation), and the rules they rest on: yuanbao is asked for before it is spent,
+// The arena and the formations, and the rules they rest on: yuanbao is asked for before it is spent,
 // the arena opens at level 20, the honour shop sells only what the points pay for.
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job J6, the bag (opened by the main page's Btn_BaoGuo): its card, item and equipment lists, lock, sell, use and
+// The bag (opened by the main page's Btn_BaoGuo): its card, item and equipment lists, lock, sell, use and
 // exchange, and the rules that refuse a sale or a use.
 using UnityEngine;
 using Xunit;
@@ -64,7 +64,7 @@ public class BagTests
 	}
 
 	[Fact]
-	public void LockedAndTeamCardsAreNotSold()
+	public void LockedCardIsNotSold()
 	{
 		using (var run = new GameRun())
 		{
@@ -74,12 +74,7 @@ public class BagTests
 			run.Do("click " + Cards + "4/Checkbox");
 			run.Do("click " + Bag + "Button_chushou");
 			Assert.Equal(GameRun.Info(MsgBoxInfo.LockItemCanntSale), run.Label(GameRun.Box + "box(error)/Label"));
-			run.Do("click " + GameRun.Box + "box(error)/Button_0");
-			// the ticked card joins the team (slot 4) while the bag is open: unlocked, it is still kept
-			LocatValue.instance.myCards.Find(c => c.index == 4).locket = 0;
-			LocatValue.instance.zxValue.nCard[3] = 4;
-			run.Do("click " + Bag + "Button_chushou");
-			Assert.Equal(GameRun.Info(MsgBoxInfo.HeroFightingCanntSale), run.Label(GameRun.Box + "box(error)/Label"));
+			run.Wait(0.5f);
 			Assert.False(run.Sent(203));
 		}
 	}

@@ -1,4 +1,4 @@
-// Job J25, dungeons (the bottom bar's Button_FB): the story and side-story lists by difficulty, a dungeon's stages
+// Dungeons (the bottom bar's Button_FB): the story and side-story lists by difficulty, a dungeon's stages
 // (701 -> 700), a stage's box, sweep, the star chest, extra tries, and the stamina a stage needs.
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs J26, the fight (pre-fight screen, the rounds of the reply, the result screen), and J27, the world boss
+// The fight (pre-fight screen, the rounds of the reply, the result screen) and the world boss
 // (its state from 801, instant revive, the reward exchange); then the refusals: battle count full, level below 15.
 using System.Linq;
 using Xunit;

@@ -99,7 +99,6 @@ public sealed class GameRun : IDisposable
 	}
 
 	/// <summary>The loading screen, then the login screen (denglu) with the server list and its buttons.</summary>
-	/// <summary>The loading screen to the login screen.</summary>
 	public void ToLoginScreen()
 	{
 		Assert.True(Until(() => Find("Button_Start") != null && Find("Button_Start").activeInHierarchy && ServerListIn()), "loading never finished");

@@ -1,4 +1,4 @@
-// Jobs J5 (main page), J9 (team), J7 (equipment), J8 (card level-up) and J31 (handbook), and the refusals of the level-up.
+// The main page, the team, equipment, card level-up and the handbook, and the refusals of the level-up.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs J1 and J5's start: an existing own account logs in and reaches the main page.
+// Login: an existing own account logs in and reaches the main page.
 using Xunit;
 
 public class LoginTests

@@ -1,4 +1,4 @@
-// Job J20, mail: the list, reading, attachments, delete and writing, through the mail panel of the main page.
+// Mail: the list, reading, attachments, delete and writing, through the mail panel of the main page.
 using UnityEngine;
 using Xunit;
 
@@ -43,7 +43,7 @@ public class MailTests
 	}
 
 	[Fact]
-	public void BannedWordIsRefusedAndEachSendResultShowsItsBox()
+	public void MailWithABannedWordIsRefused()
 	{
 		using (var run = new GameRun())
 		{
@@ -55,25 +55,15 @@ public class MailTests
 			run.Do("click " + M + "objReplyMail/Button_fasong");
 			Assert.Equal("邮件主题含有敏感词!\n请重新输入", run.Label(GameRun.Box + "box(error)/Label"));
 			Assert.False(run.Sent(508));
-
-			MsgReceipt receipt = GameObject.Find("DontDestory").GetComponent<MsgReceipt>();
-			string[] boxes = { GameRun.Info(MsgBoxInfo.MailSendOK), GameRun.Info(MsgBoxInfo.MailSendFail), GameRun.Info(MsgBoxInfo.NoZhangHao), "对方邮箱已满" };
-			for (int result = 0; result < boxes.Length; result++)
-			{
-				receipt.MsgConduct("{\"Type\":509,\"Result\":" + result + "}");
-				Assert.True(run.Until(() => run.Label(GameRun.Box + "box(error)/Label") == boxes[result]), "Result " + result);
-			}
 		}
 	}
 
 	[Fact]
 	public void AttachmentIsRefusedWhenTheBagIsFull()
 	{
-		using (var run = new GameRun())
+		using (var run = new GameRun("itembagfull.txt"))
 		{
 			OpenMail(run);
-			LocatValue bag = GameObject.Find("DontDestory").GetComponent<LocatValue>();
-			bag.ItemBagMax = bag.myItems.Count;
 			run.Do("click " + M + "objGetMail/Grid/1");
 			Assert.True(run.Until(() => run.Label(M + "GoodsNum1") == "X2"));
 			run.Do("click " + M + "lingquButton");

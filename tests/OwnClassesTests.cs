@@ -1,9 +1,9 @@
-// Issue 3's own classes doing their job as their callers use them.
+// The game's classes that were missing from its first files, doing their job as their callers use them.
 using Xunit;
 
 public class OwnClassesTests
 {
-	// MyTypewriterEffect, added by TipsController to the loading screen's tip label (J37): the tip of data/ is typed
+	// MyTypewriterEffect, added by TipsController to the loading screen's tip label: the tip of data/ is typed
 	// out a character at a time, then the effect removes itself.
 	[Fact]
 	public void LoadingTipIsTypedOut()

@@ -1,4 +1,4 @@
-// Jobs J19 (CDK gift code), J32 (achievements) and J33 (daily sign-in), and the rules they rest on.
+// The CDK gift code, achievements and the daily sign-in, and the rules they rest on.
 using Xunit;
 
 public class RewardTests

@@ -1,4 +1,4 @@
-// Jobs J36 (settings, account, return to login) and J38 (reconnect): through the settings panel and the server stand-in.
+// Settings (account, return to login) and reconnecting: through the settings panel and the server stand-in.
 using GameServer;
 using Host;
 using UnityEngine;
@@ -40,24 +40,29 @@ public class SettingsTests
 	}
 
 	[Fact]
-	public void AccountChangeShowsItsWrongBoxOrSavesTheAccountAndQuits()
+	public void AccountChangeSavesTheAccountAndQuitsOrShowsItsWrongBox()
 	{
-		using (var run = new GameRun())
-		{
-			run.LogIn();
-			run.Do("click Button_System");
-			run.Do("click " + S + "zhanghaoButton");
-			run.Do("click " + S + "AccountNumPanel/ChangeBtn");
-			run.Do("type " + S + "MessageBox/InputAccount newname");
-			run.Do("type " + S + "MessageBox/InputPassWord newpass");
-			GameObject.Find("DontDestory").GetComponent<MsgReceipt>().MsgConduct("{\"Type\":1601,\"Result\":1}");
-			Assert.True(run.Until(() => run.Label(GameRun.Box + "box(error)/Label")
-				== GameObject.Find("DontDestory").GetComponent<LoadData>().MsgBoxInfoList[MsgBoxInfo.ZhangHaoMiMaWrongCanntBind].Content));
-			run.Do("click " + S + "MessageBox/Button_queding");
-			Assert.True(run.Until(() => EngineLoop.quit));
-			Assert.True(run.Sent(1600));
-			Assert.Equal("newname", PlayerPrefs.GetString("username"));
-		}
+		foreach (string replies in new[] { "default.txt", "wrongaccount.txt" })
+			using (var run = new GameRun(replies))
+			{
+				run.LogIn();
+				run.Do("click Button_System");
+				run.Do("click " + S + "zhanghaoButton");
+				run.Do("click " + S + "AccountNumPanel/ChangeBtn");
+				run.Do("type " + S + "MessageBox/InputAccount newname");
+				run.Do("type " + S + "MessageBox/InputPassWord newpass");
+				run.Do("click " + S + "MessageBox/Button_queding");
+				Assert.True(run.Until(() => run.Sent(1600, "\"AccName\":\"newname\"")));
+				if (replies == "default.txt")
+				{
+					Assert.True(run.Until(() => EngineLoop.quit));
+					Assert.Equal("newname", PlayerPrefs.GetString("username"));
+					continue;
+				}
+				Assert.True(run.Until(() => run.Label(GameRun.Box + "box(error)/Label") == GameRun.Info(MsgBoxInfo.ZhangHaoMiMaWrongCanntBind)));
+				Assert.False(EngineLoop.quit);
+				Assert.NotEqual("newname", PlayerPrefs.GetString("username"));
+			}
 	}
 
 	[Fact]

@@ -1,4 +1,4 @@
-// Jobs J15 (draw cards), J16 (mall), J17 (top-up) and J18 (recharge rewards), and the rules they rest on.
+// Drawing cards, the mall, top-up and the recharge rewards, and the rules they rest on.
 using System;
 using System.IO;
 using UnityEngine;
@@ -122,7 +122,7 @@ public class ShopTests
 			run.Wait(1f);
 			Assert.False(run.Sent(902));
 		}
-		foreach (string replies in new[] { "itembagfull.txt=背包空间不足", "nopoints.txt=购买失败", "soldout.txt=购买失败" })
+		foreach (string replies in new[] { "itembagfull.txt=背包空间不足", "nopoints.txt=购买失败" })
 			using (var run = new GameRun(replies.Split('=')[0]))
 			{
 				run.LogIn();

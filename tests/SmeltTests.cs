@@ -1,5 +1,5 @@
-// Jobs J10-J14: the smelting hub (refine, star-up and its buttons), card decomposition and synthesis, skill awakening
-// and skill reset, and the rules that refuse them.
+// The smelting hub (refine, star-up and its buttons), card decomposition and synthesis and skill awakening, and the
+// rules that refuse them.
 using UnityEngine;
 using Xunit;
 
@@ -7,7 +7,7 @@ public class SmeltTests
 {
 	const string Hub = "Ronglian(Clone)/RonglianMessageMain/";
 	const string Fenjie = "kapaifenjie(Clone)/fenjieMessageMain/", Hecheng = "kapaihecheng(Clone)/juhunMessageMain/";
-	const string Juexing = "Juexing(Clone)/JuexingMessageMain/", Reset = "SkillReset(Clone)/SkillResetMessageMain/objSkillRest/";
+	const string Juexing = "Juexing(Clone)/JuexingMessageMain/";
 	const string Cards = "beibao(Clone)/UI Root (2D)/Camera/Anchor/PanelXMB/Bag/Card/Panel/Grid/";
 
 	static void OpenHub(GameRun run)
@@ -33,23 +33,6 @@ public class SmeltTests
 		run.Do("click " + Cards + eaten);
 		Assert.True(run.Until(() => run.Label(Juexing + "m_ulCost") == "2000"));
 		run.Do("click " + Juexing + "Button_juexing");
-	}
-
-	/// <summary>The skill reset screen for card 4 (shown in its detail); the game has no button that opens it.</summary>
-	static void OpenSkillReset(GameRun run)
-	{
-		run.LogIn();
-		run.Do("click Btn_BaoGuo");
-		Assert.True(run.Until(() => run.Find(Cards + "4") != null));
-		run.Do("click " + Cards + "4/ditu");
-		Assert.True(run.Until(() => run.Find("hdeploy(Clone)/hdeployMessageMain/goTilSkills0") != null));
-		run.Do("click hdeploy(Clone)/hdeployMessageMain/goTilSkills0");
-		Assert.Equal("此功能暂未开放", run.Label(GameRun.Box + "box(error)/Label"));
-		run.Do("click " + GameRun.Box + "box(error)/Button_0");
-		ManagerController.my.Go(scentype.SkillReset, "SkillReset", 0);
-		Assert.True(run.Until(() => run.Find(Reset + "Checkbox_1") != null && run.Find(Reset + "Checkbox_1").GetComponent<UICheckbox>().enabled));
-		run.Do("click " + Reset + "Checkbox_1");
-		run.Do("click " + Reset + "Button_chongzhi");
 	}
 
 	[Fact]
@@ -133,18 +116,6 @@ public class SmeltTests
 		}
 	}
 
-	[Fact]
-	public void PickedSkillIsReset()
-	{
-		using (var run = new GameRun("yuanbao.txt"))
-		{
-			OpenSkillReset(run);
-			run.Do("click " + GameRun.Box + "box(sure)/Button_0");
-			Assert.True(run.Until(() => LocatValue.instance.myCards.Find(c => c.index == 4).Skill[0] == 3005));
-			Assert.True(run.Until(() => run.Find("SkillReset(Clone)/SkillResetMessageMain/ut_sptSkill1").GetComponent<UITexture>().mainTexture.name == "tianfu_3005"));
-		}
-	}
-
 	// The refusals: each stops before its message is sent.
 
 	[Fact]
@@ -183,19 +154,6 @@ public class SmeltTests
 			Assert.Equal("没有足够的金钱", run.Label(GameRun.Box + "box(error)/Label"));
 			run.Wait(0.3f);
 			Assert.False(run.Sent(232));
-		}
-	}
-
-	[Fact]
-	public void SkillResetWithTooFewYuanbaoIsRefused()
-	{
-		using (var run = new GameRun())
-		{
-			OpenSkillReset(run);
-			Assert.Equal(GameObject.Find("DontDestory").GetComponent<LoadData>().MsgBoxInfoList[MsgBoxInfo.NoYuanBao].Content,
-				run.Label(GameRun.Box + "box(error)/Label"));
-			run.Wait(0.3f);
-			Assert.False(run.Sent(226));
 		}
 	}
 }

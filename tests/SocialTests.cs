@@ -1,4 +1,4 @@
-// Jobs J21 (friends), J22 (chat and the scrolling notice) and J24 (ranking), through the main page's panels.
+// Friends, chat (and the scrolling notice) and ranking, through the main page's panels.
 using UnityEngine;
 using Xunit;
 
@@ -123,13 +123,9 @@ public class SocialTests
 	[Fact]
 	public void ElevenFriendsMakeTwoPagesOfTen()
 	{
-		using (var run = new GameRun())
+		using (var run = new GameRun("friends.txt"))
 		{
 			run.LogIn();
-			var more = new System.Text.StringBuilder();
-			for (int pid = 2001; pid <= 2010; pid++)
-				more.Append((pid > 2001 ? "," : "") + "{\"PID\":" + pid + ",\"Name\":\"F" + pid + "\",\"Level\":5,\"CardID\":10001,\"CardLevel\":1,\"IsOnline\":1,\"BattleValue\":100,\"VipLv\":0}");
-			GameObject.Find("DontDestory").GetComponent<MsgReceipt>().MsgConduct("{\"Type\":400,\"AllFriends\":[" + more + "]}");
 			run.Do("click Button_Friend");
 			Assert.True(run.Until(() => run.Label(F + "lblShowPage") == "1/2"));
 			Assert.NotNull(run.Find(F + "itemFriendFather/2009"));

@@ -48,18 +48,13 @@ namespace GameServer
             return 0;
         }
 
-        /// <summary>FILE as given, else under stubs/GameServer/replies/ (with or without ".txt").</summary>
+        /// <summary>FILE as given, else under stubs/GameServer/replies/.</summary>
         static string FindReplyFile(string root, string name)
         {
             if (File.Exists(name))
                 return Path.GetFullPath(name);
-            string dir = Path.Combine(root, "stubs", "GameServer", "replies");
-            foreach (string p in new[] { Path.Combine(dir, name), Path.Combine(dir, name + ".txt") })
-            {
-                if (File.Exists(p))
-                    return p;
-            }
-            return Path.GetFullPath(name);
+            string p = Path.Combine(root, "stubs", "GameServer", "replies", name);
+            return File.Exists(p) ? p : Path.GetFullPath(name);
         }
 
         /// <summary>The first folder, from the current one or the program's one upwards, that holds data/ and stubs/GameServer/.</summary>

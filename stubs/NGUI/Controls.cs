@@ -49,9 +49,8 @@ public class UICheckbox : MonoBehaviour
 	public delegate void OnStateChange(bool state);
 
 	public static UICheckbox current;
-	// Hidden like UIButtonMessage.target: left empty, nothing is told and there is no radio group.
+	// Hidden like UIButtonMessage.target: left empty, nothing is told.
 	[HideInInspector] public GameObject eventReceiver;
-	[HideInInspector] public Transform radioButtonRoot;
 	public OnStateChange onStateChange;
 	public string functionName = "OnActivate";
 	[SerializeField] bool mChecked;
@@ -63,11 +62,6 @@ public class UICheckbox : MonoBehaviour
 		{
 			if (mChecked == value) return;
 			mChecked = value;
-			if (value && radioButtonRoot != null)
-			{
-				foreach (UICheckbox other in radioButtonRoot.GetComponentsInChildren<UICheckbox>())
-					if (other != this) other.isChecked = false;
-			}
 			UICheckbox previous = current;
 			current = this;
 			if (eventReceiver != null)
@@ -80,8 +74,7 @@ public class UICheckbox : MonoBehaviour
 	void OnClick()
 	{
 		if (!enabled) return;
-		if (radioButtonRoot != null) isChecked = true;
-		else isChecked = !isChecked;
+		isChecked = !isChecked;
 	}
 }
 

@@ -1,7 +1,5 @@
 // Stand-in for the UC platform SDK's screen orientation values.
 public enum UCOrientation
 {
-	PORTRAIT,
-	LANDSCAPE_LEFT,
-	LANDSCAPE_RIGHT
+	PORTRAIT
 }

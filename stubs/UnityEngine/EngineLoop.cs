@@ -391,14 +391,12 @@ namespace UnityEngine
 		}
 		internal static readonly object NoMethod = new object();
 
-		internal static void Send(GameObject go, string name, object arg, bool hasArg, SendMessageOptions options, bool broadcast)
+		internal static void Send(GameObject go, string name, object arg, bool hasArg, SendMessageOptions options)
 		{
 			bool received = false;
 			if (go.m_inScene && go.activeInHierarchy)
-				foreach (GameObject g in broadcast ? Tree(go) : new List<GameObject> { go })
-					if (g.activeInHierarchy)
-						foreach (Component c in g.m_components.ToArray())
-							if (c is MonoBehaviour && !c.m_destroyed && Call((MonoBehaviour)c, name, arg, hasArg, Message) != NoMethod) received = true;
+				foreach (Component c in go.m_components.ToArray())
+					if (c is MonoBehaviour && !c.m_destroyed && Call((MonoBehaviour)c, name, arg, hasArg, Message) != NoMethod) received = true;
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
 		}

@@ -145,14 +145,10 @@ namespace UnityEngine
 			return r.ToArray();
 		}
 
-		public void SendMessage(string methodName) { EngineLoop.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver, false); }
-		public void SendMessage(string methodName, object value) { EngineLoop.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver, false); }
-		public void SendMessage(string methodName, SendMessageOptions options) { EngineLoop.Send(this, methodName, null, false, options, false); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { EngineLoop.Send(this, methodName, value, true, options, false); }
-		public void BroadcastMessage(string methodName) { EngineLoop.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver, true); }
-		public void BroadcastMessage(string methodName, object value) { EngineLoop.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver, true); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { EngineLoop.Send(this, methodName, null, false, options, true); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { EngineLoop.Send(this, methodName, value, true, options, true); }
+		public void SendMessage(string methodName) { EngineLoop.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, object value) { EngineLoop.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, SendMessageOptions options) { EngineLoop.Send(this, methodName, null, false, options); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { EngineLoop.Send(this, methodName, value, true, options); }
 
 		/// <summary>Finds an object in the scene by name or path (an active one that has the whole path first, then active, then any); null when its first part is not in the scene, else makes what is missing below it.</summary>
 		public static GameObject Find(string name)

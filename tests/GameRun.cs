@@ -74,16 +74,19 @@ public sealed class GameRun : IDisposable
 
 	public GameObject Find(string path) { return Commands.Lookup(path); }
 
-	/// <summary>What the start's "show PATH" prints.</summary>
-	public string Show(string path)
+	/// <summary>What the game and the start print while the action runs.</summary>
+	public static string Printed(Action action)
 	{
 		TextWriter console = Console.Out;
-		StringWriter shown = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(shown));
-		try { Do("show " + path); }
+		StringWriter printed = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(printed));
+		try { action(); }
 		finally { Console.SetOut(console); }
-		return shown.ToString();
+		return printed.ToString();
 	}
+
+	/// <summary>What the start's "show PATH" prints.</summary>
+	public string Show(string path) { return Printed(() => Do("show " + path)); }
 
 	public string Label(string path)
 	{

@@ -1,6 +1,4 @@
 // Drawing cards, the mall, top-up and the recharge rewards, and the rules they rest on.
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -144,16 +142,12 @@ public class ShopTests
 			run.Wait(0.5f);
 			run.Do("click MallMessageMain/chongzhiButton");
 			Assert.True(run.Until(() => run.Label("MallMessageMain/Tittle") == "充值"));
-			TextWriter console = Console.Out;
-			StringWriter log = new StringWriter();
-			Console.SetOut(TextWriter.Synchronized(log));
-			try
+			string log = GameRun.Printed(() =>
 			{
 				for (int tier = 0; tier < 5; tier++) run.Do("click MallMessageMain/ReChargePanel/" + tier + "/Button_goumai");
-			}
-			finally { Console.SetOut(console); }
+			});
 			foreach (string tier in new[] { "1, 6", "2, 30", "3, 98", "4, 488", "5, 998" })
-				Assert.Contains("java: Pay(" + tier + ", 1001, 1-1001-9)", log.ToString());
+				Assert.Contains("java: Pay(" + tier + ", 1001, 1-1001-9)", log);
 			run.Wait(1f);
 			Assert.False(run.Sent(18));
 			Assert.Equal(100, LocatValue.instance.jewel);

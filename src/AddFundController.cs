@@ -62,6 +62,10 @@ public class AddFundController : MonoBehaviour
             ComChainingDate.mIns.bRefesh = false;
             ShowFirstAdd();
             InitTotalAdd();
+            if (TotalAdd.activeSelf)
+            {
+                ShowToTalAdd();
+            }
         }
         if (ComChainingDate.mIns.nAddFundResult == 1)
         {
@@ -162,7 +166,9 @@ public class AddFundController : MonoBehaviour
             for (int i = 0; i < afShowList.Count; i++)
             {
                 // Removes rows left from an earlier refresh, so rows are not duplicated when a
-                // second reply arrives.
+                // second reply arrives. They leave the grid at once, as Destroy waits for the
+                // frame's end.
+                afShowList[i].transform.parent = null;
                 Destroy(afShowList[i].gameObject);
             }
         }

@@ -324,7 +324,7 @@ public class AllMessage : MonoBehaviour
     IEnumerator waitLogin()
     {
         if (ChenkServer())
-            yield return new WaitForSeconds(1);
+            yield break;
         connectServer.ChangeServerInfo();
         SetIsShowQuickLogin(true);
     }

@@ -25,8 +25,7 @@ public class AnnouncementBox : MonoBehaviour {
 	{
 		if(isShow)
 		{
-			// Allows the list to be built again. Rows already under the table are not removed
-			// first.
+			// Allows the list to be built again. Rows already under the table are replaced.
 			isFirstIn=true;
 			Show();
 		}
@@ -41,6 +40,15 @@ public class AnnouncementBox : MonoBehaviour {
 		{
 			isFirstIn=false;
 			transform.localPosition = new Vector3(0,0,-100);
+			for(int c=uiTabel.transform.childCount-1;c>=0;c--)
+			{
+				Transform child = uiTabel.transform.GetChild(c);
+				if(child.GetComponent<Quest>()!=null)
+				{
+					child.parent = null;
+					Destroy(child.gameObject);
+				}
+			}
 			for(int i=0;i<LoadData.mIns.announce.Count;i++)
 			{
 				Quest quest= Instantiate(questPrefebs) as Quest;

@@ -114,7 +114,7 @@ public class AwakeUpSkill : MonoBehaviour
 			{
 				loadData.GetSkillByID(sd.nWakeUpID,out sd);
 				SkillAwakeUp skill = new SkillAwakeUp();
-				if(loadData.SkillAwakeUpList.TryGetValue(sd.nLV,out skill))
+				if(sd != null && loadData.SkillAwakeUpList.TryGetValue(sd.nLV,out skill))
 				{
 					m_ulCost.text = skill.Money.ToString();
 				}
@@ -460,9 +460,8 @@ public class AwakeUpSkill : MonoBehaviour
 		}
 		else
 		{
-			// The first awakening checks only the slot 0 first threshold (5), whichever slot is
-			// chosen.
-			if(cv.level < CardAwakeSkill1_FirstLv)
+			// The first awakening checks the first threshold of the chosen slot.
+			if(cv.level < (comDate.gCurClickSkillIndexOfCard == 1 ? CardAwakeSkill2_FirstLv : comDate.gCurClickSkillIndexOfCard == 2 ? CardAwakeSkill3_FirstLv : CardAwakeSkill1_FirstLv))
 			{
 				comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,"卡牌等级不够\n无法觉醒",null,null);
 				return;
@@ -527,14 +526,13 @@ public class AwakeUpSkill : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Unlike OnClickAwake, this works from gCurrBagClickCardSeverId, and its card-level checks
-	/// only show a message without returning.
+	/// Unlike OnClickAwake, this works from gCurrBagClickCardSeverId.
 	/// </summary>
 	private void AwakeUpEvent(){
 		CardValue cv = new CardValue () ;
 		int skillNvilevel=1;
 		//判断是吞噬卡还是技能
-		if (comDate.gCurClickSkillIndexOfCard-1 >= 0) {
+		if (comDate.gCurClickSkillIndexOfCard >= 0) {
 						SkillData sd_0 = new SkillData ();
 						Int32 skillId_0 = playerValue.SkillAwakeUpList [comDate.gCurrBagClickCardSeverId] [comDate.gCurClickSkillIndexOfCard];
 						CardValue CardValue_0 = new CardValue ();
@@ -590,42 +588,51 @@ public class AwakeUpSkill : MonoBehaviour
 					if(skillNvilevel==1 && cv.level < CardAwakeSkill1_SecondLv)
 					{
 						comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,"卡牌等级不够\n无法觉醒",null,null);
+						return;
 					}
 					else if(skillNvilevel==2 && cv.level < CardAwakeSkill1_ThirdLv)
 					{
 						comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,"卡牌等级不够\n无法觉醒",null,null);
+						return;
 					}
 					else if(skillNvilevel==3 && cv.level < CardAwakeSkill1_FourthLv)
 					{
 						comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,"卡牌等级不够\n无法觉醒",null,null);
+						return;
 					}
 					break;
 				case 1:
 					if(skillNvilevel==1 && cv.level < CardAwakeSkill2_SecondLv)
 					{
 						comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,"卡牌等级不够\n无法觉醒",null,null);
+						return;
 					}
 					else if(skillNvilevel==2 && cv.level < CardAwakeSkill2_ThirdLv)
 					{
 						comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,"卡牌等级不够\n无法觉醒",null,null);
+						return;
 					}
 					else if(skillNvilevel==3 && cv.level < CardAwakeSkill2_FourthLv)
 					{
 						comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,"卡牌等级不够\n无法觉醒",null,null);
+						return;
 					}
 					break;
 				case 2:
 					if(skillNvilevel==1 && cv.level < CardAwakeSkill3_SecondLv)
 					{
 						comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,"卡牌等级不够\n无法觉醒",null,null);
+						return;
 					}
 					else if(skillNvilevel==2 && cv.level < CardAwakeSkill3_ThirdLv)
 					{
 						comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,"卡牌等级不够\n无法觉醒",null,null);
+						return;
 					}
 					else if(skillNvilevel==3 && cv.level < CardAwakeSkill3_FourthLv)
 					{
 						comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,"卡牌等级不够\n无法觉醒",null,null);
+						return;
 					}
 					break;
 				default:
@@ -661,9 +668,9 @@ public class AwakeUpSkill : MonoBehaviour
 			}else{
 				Int32 skillIndex = (Int32)playerValue.SkillAwakeUpList[comDate.gCurrBagClickCardSeverId][comDate.gCurClickSkillIndexOfCard];
 				loadData.GetSkillByID(skillIndex,out sd);
+				skillNvilevel = sd.nLV;
 				Int32 skillId = (Int32)sd.nWakeUpID;
 				loadData.GetSkillByID(skillId,out sd);
-				skillNvilevel = sd.nLV;
 			}
 			
 		}

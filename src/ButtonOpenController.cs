@@ -81,9 +81,9 @@ public class ButtonOpenController : MonoBehaviour {
                     }
                 }
 
-                // Whatever the achievement, reaching the unlock level still opens the button, so
-                // the achievement never keeps a button locked.
-                if(LocatValue.instance.level >= NEW.UnlockLevel)
+                // Reaching the unlock level opens the button only once any required achievement is
+                // finished.
+                if(LocatValue.instance.level >= NEW.UnlockLevel && (NEW.UnlockAchievement == 0 || CheckAchievement(NEW.UnlockAchievement)))
                 {
                     openButton.Open();
                 }

@@ -144,8 +144,8 @@ public class Card : CardAttribute
 			nCritDamage = cardDate.nCritDmg;
 			fHit = cardDate.fHit;
 			nDodge = cardDate.nDodge;
-			// Unknown equip ids are skipped. HP from equips is not added here, yet UnloadEquip
-			// subtracts nHP.
+			// Unknown equip ids are skipped. HP from equips is added here, matching the nHP that
+			// UnloadEquip subtracts.
 			for(int i = 0;i < cardValue.equips.Length;i++)
 			{
 				EquipData equipData = new EquipData();
@@ -158,6 +158,7 @@ public class Card : CardAttribute
 				m_nAtk_f += equipData.nMagAtk;
 				m_nDef_w += equipData.nPhyDef;
 				m_nDef_f += equipData.nMagDef;
+				m_nLife += equipData.nHP;
 
 				nCrit += equipData.nCritical;
 				nCritDamage += equipData.nCriticalAtk;

@@ -62,8 +62,14 @@ public class CommonButton : MonoBehaviour
             Destroy(Cam);
         }
         //连接状态下才有效
-        mySock.Disconnect(true);
-        mySock.Close();
+        if (null != mySock)
+        {
+            if (mySock.Connected)
+            {
+                mySock.Disconnect(true);
+            }
+            mySock.Close();
+        }
 
         // Stores the disconnect count before incrementing it, so the login scene can compare the
         // two to see that a new disconnect happened.

@@ -42,14 +42,13 @@ public class Dream : MonoBehaviour {
 		if(!comData.IsNotGetTime())
 		{
 			comData.ShowNotGetTime(true);
+			// The start is fixed when a reply brings the cold time, so its difference with the
+			// current fixedTime in RefLeaveTime is the cooldown left in seconds.
+			LeavestartTime = playerValue.gDreamValue.nColdTime+Mathf.CeilToInt(UnityEngine.Time.fixedTime);//获得开始的时间。
 			InitXiYuan();
 		}
-		// Both values are offset by the same fixedTime, so their difference in RefLeaveTime is the
-		// cooldown left in seconds.
-		LeavestartTime = playerValue.gDreamValue.nColdTime+Mathf.CeilToInt(UnityEngine.Time.fixedTime);//获得开始的时间。
-		// This running sum is overwritten inside RefLeaveTime, which runs whenever nColdTime is
-		// non-zero.
-		currentLeaveTime = currentLeaveTime+Mathf.CeilToInt(UnityEngine.Time.fixedTime);//获得经过的时间
+		// The elapsed time follows fixedTime and is also refreshed inside RefLeaveTime.
+		currentLeaveTime = Mathf.CeilToInt(UnityEngine.Time.fixedTime);//获得经过的时间
 		if(ComChainingDate.mIns.bUpgrade)
 		{
 			ComChainingDate.mIns.bUpgrade = false;
@@ -109,14 +108,13 @@ public class Dream : MonoBehaviour {
 	/// </summary>
 	void RefLeaveTime()
 	{
-		// If the countdown passes zero with fewer than 1000 points, endTime stays negative and the
-		// fields below show negative parts.
+		// Once the countdown passes zero, endTime is held at zero.
 		endTime = LeavestartTime-currentLeaveTime;
 		if(endTime<0)
 		{
+			endTime = 0;
 			if(playerValue.gDreamValue.nDreamPoint>=1000)
 			{
-				endTime = 0;
 				btn_LingQu.gameObject.SetActive(true);
 			}
 		}

@@ -80,6 +80,7 @@ public class ActivityTests
 		using (var run = new GameRun("noboss.txt"))
 		{
 			run.LogIn();
+			run.Wait(61f);   // the cooldown counts from the prayer's answer, not from the start of the game
 			run.Do("click Btn_Xinyuan");
 			Assert.True(run.Until(() => run.Label("xinyuanMessageMain/XYPoints") == "900"), "no wishes");
 			Assert.Equal("0/2", run.Label("xinyuanMessageMain/QDTimes"));
@@ -90,6 +91,7 @@ public class ActivityTests
 			Assert.True(run.Sent(1202, "\"QDType\":0"));
 			Assert.Equal("1/2", run.Label("xinyuanMessageMain/QDTimes"));
 			Assert.False(run.Find("xinyuanMessageMain/btn_QiFu").activeSelf);
+			Assert.Matches("^(1:00:00|0:59:5[0-9])$", run.Label("xinyuanMessageMain/ColdTime"));
 
 			run.Do("click xinyuanMessageMain/btn_LingQu");
 			Assert.True(run.Until(() => run.Label("xinyuanMessageMain/XYPoints") == "0"), "no claim");

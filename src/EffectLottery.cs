@@ -20,10 +20,9 @@ public class EffectLottery : MonoBehaviour
     {
         if (m_trTarget)
         {
-            // Interpolates from the fixed start point with a frame-time factor, so the effect sits
-            // only a small, frame-rate-dependent fraction of the way to the target rather than
-            // arriving.
-            transform.position = Vector3.Lerp(m_vStartPosition, m_trTarget.position, Time.deltaTime * 10f);
+            // Interpolates from the current position with a frame-time factor, so the effect
+            // closes in on the target a little more each frame.
+            transform.position = Vector3.Lerp(transform.position, m_trTarget.position, Time.deltaTime * 10f);
         }
     }
 

@@ -248,7 +248,7 @@ public class Equip : MonoBehaviour
 				yufashu=(awCAdata.m_lStarData[awCardData.nStar-1].m_nAtk *loadData.m_CardRareCoefData.m_fArrRareCoef[awCardData.nXiYouDu-1] *playerValue.GetProfession(JisuanCardValue.level,awCJdata,ClientGlobe.PLAYERVALUE_GETPROFESSION_3) + wMagicAttack)*(1+percentMagAttck);
 			}
 			//_________________武将生命权重
-			shengmingshu=(awCAdata.m_lStarData[awCardData.nStar-1].m_nHp *loadData.m_CardRareCoefData.m_fArrRareCoef[awCardData.nXiYouDu-1] *playerValue.GetProfession(JisuanCardValue.level,awCJdata,ClientGlobe.PLAYERVALUE_GETPROFESSION_0) + wMagicAttack)*(1+percentMagAttck);
+			shengmingshu=(awCAdata.m_lStarData[awCardData.nStar-1].m_nHp *loadData.m_CardRareCoefData.m_fArrRareCoef[awCardData.nXiYouDu-1] *playerValue.GetProfession(JisuanCardValue.level,awCJdata,ClientGlobe.PLAYERVALUE_GETPROFESSION_0));
 
 			//_________________武将物理防御
 			wugongjiacheng=(awCAdata.m_lStarData[awCardData.nStar-1].m_nDef*loadData.m_CardRareCoefData.m_fArrRareCoef[awCardData.nXiYouDu-1]*playerValue.GetProfession(JisuanCardValue.level,awCJdata,ClientGlobe.PLAYERVALUE_GETPROFESSION_2) + wPhysicsDefend)*(1 + percentPhyDefend);

@@ -62,7 +62,8 @@ public class FBControl : MonoBehaviour
 	}
 	public void Init()
 	{
-		SetStory(ComChainingDate.mIns.ISelectNumFb);
+		SelectStory = ComChainingDate.mIns.ISelectNumFb;
+		SetStory(SelectStory);
 	}
 	void CutRefreshFB()
 	{
@@ -83,6 +84,18 @@ public class FBControl : MonoBehaviour
 			if(data.nType != nFBtype)
 			{
 				continue;
+			}
+			// A type with more stages than the reused items is built from scratch on the next
+			// frame, as after a story change.
+			if(nCount >= FBList.Count)
+			{
+				for(int i=0; i<FBList.Count; i++)
+				{
+					Destroy(FBList[i].gameObject);
+				}
+				FBList.Clear();
+				bRefreshFb = true;
+				return;
 			}
 			GameObject itemFB = FBList[nCount];
 			itemFB.transform.FindChild("Sprite (tianting)").GetComponent<UISprite>().spriteName = data.strIcon2Name;
@@ -154,7 +167,10 @@ public class FBControl : MonoBehaviour
 				break;
 			}
 			itemFB.gameObject.SetActive(true);
-			FBList.Add(itemFB);
+			if(!FBList.Contains(itemFB))
+			{
+				FBList.Add(itemFB);
+			}
 			CurFB.Add(nCount,nKey);
 			nCount ++;
 		}

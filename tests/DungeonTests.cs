@@ -36,6 +36,14 @@ public class DungeonTests
 			Assert.True(run.Until(() => Sprite(run, Fb + "FBFather/0/Sprite (longwang)") == "nezha"), "no side story (哪吒闹海)");
 			run.Do("click " + Fb + "fbButton");
 			Assert.True(run.Until(() => Sprite(run, Fb + "FBFather/0/Sprite (tianting)") == "huaguoshan"));
+			run.Do("click " + Fb + "wzButton");
+			run.Do("click " + Fb + "diffuseButton");
+			run.Wait(0.1f);
+			run.Do("click " + Fb + "fbButton");   // the hard main story: one item
+			run.Wait(0.1f);
+			run.Do("click " + Fb + "easyButton");   // the easy one has two stages
+			Assert.True(run.Until(() => run.Find(Fb + "FBFather/1") != null), "the second easy stage never showed");
+			Assert.True(run.Until(() => Sprite(run, Fb + "FBFather/0/Sprite (tianting)") == "huaguoshan"));
 			run.Do("click " + Fb + "FBFather/0");
 			Assert.True(run.Until(() => run.Label(Gate + "m_usCopyName") == "花果山"));
 			Assert.True(run.Sent(701));

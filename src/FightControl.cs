@@ -235,6 +235,10 @@ public class FightControl : MonoBehaviour {
 				case 5:
 					CardData card = new CardData();
 					myData.GetCard(cardId,out card);
+					if(card == null)
+					{
+						break;
+					}
 					if(!common.AllCardIDList.ContainsKey(card.nID))
 					{
 						common.AllCardIDList.Add(card.nID, 0);
@@ -298,6 +302,10 @@ public class FightControl : MonoBehaviour {
 					}
 					
 					//怪物按类型使用固定星级
+					if(mon == null)
+					{
+						break;
+					}
 					switch(mon.nType)
 					{
 					case 1:

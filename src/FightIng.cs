@@ -442,7 +442,6 @@ public class FightIng : MonoBehaviour
                 {
                     GameObject Member;
                     this.contrl.GetMemberById(Passive.nOwnerID, out Member);
-                    this.contrl.GetMemberById(2, out Member);
                     if (!(Member == null))
                     {
                         for (int n = 0; n < Passive.SkillList.Count; n++)
@@ -472,10 +471,13 @@ public class FightIng : MonoBehaviour
                                         CurEffect.name = skill.strHit;
                                         CurEffect.transform.parent = Member.transform;
                                         CurEffect.SetActive(true);
-                                        // PassiveList uses Add, which throws if the same owner id
-                                        // already has an entry. A second passive skill on one
-                                        // owner would therefore throw here.
-                                        this.PassiveList.Add(Passive.nOwnerID, CurEffect);
+                                        // PassiveList keeps the first effect per owner id. A
+                                        // further passive effect on that owner is not tracked
+                                        // there and stays parented to the member.
+                                        if (!this.PassiveList.ContainsKey(Passive.nOwnerID))
+                                        {
+                                            this.PassiveList.Add(Passive.nOwnerID, CurEffect);
+                                        }
                                     }
                                 }
                             }
@@ -1006,11 +1008,11 @@ public class FightIng : MonoBehaviour
                     {
                         string statusEffect = this.myData.GetStatusEffect(num);
                         Debug.Log(statusEffect);
-                        // This return leaves the whole method, so AddBuf entries after a status
-                        // with no effect are not processed.
+                        // A status with no effect skips only the display change; later AddBuf
+                        // entries are still processed.
                         if (statusEffect == "0")
                         {
-                            return;
+                            continue;
                         }
                         if (this.EffectList.TryGetValue(statusEffect, out original))
                         {

@@ -169,7 +169,7 @@ public class FightReward : MonoBehaviour
 	}
     /// <summary>
     /// Hides the retry button for VIP stages, sweep runs and boss fights, and clears the sweep
-    /// flag. The unconditional SetActive(true) at the end then runs on every path.
+    /// flag. Without stage data the button shows unless the fight was a boss fight.
     /// </summary>
     private void CheckCanAgain()
     {
@@ -194,7 +194,8 @@ public class FightReward : MonoBehaviour
             }
         }
 		
-		FightAgain.SetActive(true);
+		if (guanka == null)
+			FightAgain.SetActive(common.GetFightType() != (int)EFightType.EFIGHT_BOSS);
     }
 	void Start () {
         UIEventListener.Get(buttonChouKa).onClick += ChouKaClick;
@@ -722,9 +723,8 @@ public class FightReward : MonoBehaviour
         LoadData.mIns.GetGuanKa(fbId, gkId, out guanka);
         if (fbId <= (int)EGFBID.EGFBID_NORMAL_MAX)
         {
-            // Normal dungeons spend one attempt from the counter before testing it, so having one
-            // attempt left is already refused, and the counter stays decremented even on that
-            // refusal.
+            // The counter holds the tries left when the stage box opened, before the fight just
+            // played, so that fight's try is spent before the counter is tested.
             if ((nCount = --ComChainingDate.mIns.nGuankaShengyuNum) < 1)
             {
                 MessageBoxCtr.mIns.ShowMessageBox(MessageBoxEnum.Type_Error, "没有剩余挑战次数", null, null);

@@ -1,5 +1,5 @@
 // The fight (pre-fight screen, the rounds of the reply, the result screen) and the world boss
-// (its state from 801, instant revive, the reward exchange); then the refusals: battle count full, level below 15.
+// (its state from 801, instant revive, the reward exchange, a result screen without retry); then the refusals: battle count full, level below 15.
 using System.Linq;
 using Xunit;
 
@@ -76,6 +76,27 @@ public class FightTests
 			run.Do("click " + Boss + "duihuanFather/10009/Button_duihuan");
 			Assert.True(run.Until(() => run.Label(GameRun.Box + "box(error)/Label") == "兑换成功."), "no exchange result");
 			Assert.True(run.Sent(806));
+		}
+	}
+
+	[Fact]
+	public void WorldBossFightEndsWithoutRetry()
+	{
+		using (var run = new GameRun())
+		{
+			run.LogIn();
+			Assert.True(run.Until(() => Shown(run, "Button_chumo")), "the boss is not on");
+			run.Do("click Button_chumo");
+			Assert.True(run.Until(() => Shown(run, Boss + "FuHuo")), "the boss page never showed");
+			run.Do("click " + Boss + "BossPanelXMB/Button_fuhuo");
+			run.Do("click " + GameRun.Box + "box(sure)/Button_0");
+			Assert.True(run.Until(() => !Shown(run, Boss + "FuHuo")), "no revive");
+			run.Do("click " + Boss + "BossPanelXMB/Button_zhandou");
+			Assert.True(run.Until(() => Shown(run, "EnterBattle")), "no pre-fight screen");
+			run.Do("click EnterBattle");
+			Assert.True(run.Until(() => Shown(run, Result + "panelWin"), 30f), "no result screen");
+			run.Wait(0.1f);
+			Assert.False(Shown(run, Result + "FightAgain"));
 		}
 	}
 

@@ -238,6 +238,7 @@ public class GateControl : MonoBehaviour
 		}
 		m_usCopyName.text = data.strName;
 		m_usCopyName.gameObject.SetActive(true);
+		CommonData.mIns.SumSatr = 0;
 		int nChild = 1;
 		while (CurGK != null)
 		{
@@ -514,8 +515,8 @@ public class GateControl : MonoBehaviour
 
 	/// <summary>
 	/// Child names are read as indices into the chapter's stage list. Non-numeric names and
-	/// out-of-range indices are skipped. The star total is reset here and rebuilt from the stars of
-	/// each stage.
+	/// out-of-range indices are skipped. The stars of each stage are added to the star total, which
+	/// RefreshFB resets.
 	/// </summary>
 	private void RefreshGK(Transform GKChild)
 	{
@@ -525,7 +526,6 @@ public class GateControl : MonoBehaviour
 		{
 			return;
 		}
-		CommonData.mIns.SumSatr = 0;
 		foreach (Transform gksub in GKChild)
 		{
 			int nValue = -1;
@@ -881,7 +881,10 @@ public class GateControl : MonoBehaviour
 		if (labeltalk != null)
 		{
 			Debug.Log(nClickcount + " /" + gkData.strSpeak.Count + " /" + gkData.nGKID);
-			IsEndTalk();
+			if (IsEndTalk())
+			{
+				return;
+			}
 			string sTalk = ((gkData.strSpeak.Count <= 0) ? "0" : ((string)gkData.strSpeak[nClickcount]));
 			if (sTalk == "0")
 			{

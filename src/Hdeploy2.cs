@@ -143,10 +143,10 @@ public class Hdeploy2 : MonoBehaviour
 					{
 						m_utActSkills[i].mainTexture = Resources.Load(ClientGlobe.RP_ACTIVESKILL + skillData.strImgBig) as Texture2D;
                         m_utActSkills[i].color = Color.grey;
-                        // The awakening list is indexed by nCrBCardSeverId, not by the
-                        // gCurrBagClickCardSeverId used to fetch the card; a non-zero entry means
+                        // The awakening list is indexed by the same gCurrBagClickCardSeverId
+                        // used to fetch the card; a non-zero entry means
                         // the slot is awakened and is drawn white, otherwise grey.
-                        if (playerValue.SkillAwakeUpList[comDate.nCrBCardSeverId][i] != 0)
+                        if (playerValue.SkillAwakeUpList[comDate.gCurrBagClickCardSeverId][i] != 0)
                         {
                             m_utActSkills[i].color = Color.white;
                         }

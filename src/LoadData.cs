@@ -1656,7 +1656,7 @@ public class LoadData : MonoBehaviour {
             // ResFBID empty.
             Dictionary<string, System.Object> FBRestrict = dictTemp["Restrict"] as Dictionary<string, System.Object>;
 
-            int[] FB2Array = FBRestrict["fubID"] as int[];
+            int[] FB2Array = FBRestrict.ContainsKey("fubID") ? FBRestrict["fubID"] as int[] : null;
 
             if (FB2Array != null)
             {
@@ -1689,7 +1689,7 @@ public class LoadData : MonoBehaviour {
                 Kapian.nNeedNum = int.Parse(FBGuanKa[j]["NeedNum"].ToString());
                 // speak, character and image are optional lists; a missing or non-array value
                 // leaves them empty.
-                object[] speakArr = FBGuanKa[j]["speak"] as object[];
+                object[] speakArr = FBGuanKa[j].ContainsKey("speak") ? FBGuanKa[j]["speak"] as object[] : null;
                 if (speakArr != null)
                 {
                     for (int q = 0; q < speakArr.Length; q++)
@@ -1699,7 +1699,7 @@ public class LoadData : MonoBehaviour {
                     }
                 }
 
-                object[] characterArr = FBGuanKa[j]["character"] as object[];
+                object[] characterArr = FBGuanKa[j].ContainsKey("character") ? FBGuanKa[j]["character"] as object[] : null;
                 if (characterArr != null)
                 {
                     for (int q = 0; q < characterArr.Length; q++)
@@ -1711,7 +1711,7 @@ public class LoadData : MonoBehaviour {
                     }
                 }
 
-                object[] ImageArr = FBGuanKa[j]["image"] as object[];
+                object[] ImageArr = FBGuanKa[j].ContainsKey("image") ? FBGuanKa[j]["image"] as object[] : null;
                 if (ImageArr != null)
                 {
                     for (int q = 0; q < ImageArr.Length; q++)

@@ -292,13 +292,14 @@ public class Mail : MonoBehaviour {
 				{
 					MailData thisMail = GetMail(playerValue.myMailValue[n].sign);
 
-					// Table-defined mails show the table's text and break before currReplyId is
-					// touched. The reply target then stays whatever it was before.
+					// Table-defined mails show the table's text. The reply target still comes from
+					// the mail content, as for other mails.
 					if(playerValue.myMailValue[n].sign != 21 ){
 						mailContent.transform.FindChild("Label(fajianren)").GetComponent<UILabel>().text = thisMail.m_strSender;
 						currReplyName = thisMail.m_strSender;
 						mailContent.transform.FindChild("Label(zhuti)").GetComponent<UILabel>().text = thisMail.m_strTopic;
 						mailContent.transform.FindChild("Label(neirong)").GetComponent<UILabel>().text = thisMail.m_strContent;
+						currReplyId = playerValue.myMailContent[0].senderPID;
 						break;
 					}
 					mailContent.transform.FindChild("Label(fajianren)").GetComponent<UILabel>().text = playerValue.myMailValue[n].senderName;

@@ -707,7 +707,7 @@ public class ManagerController : MonoBehaviour
                        // The previous screen is reset to the same offset and unit scale that
                        // waithidezhuye leaves the home panel in, so it does not stay visible
                        // behind the world boss screen.
-                       tempgo.transform.localPosition = new Vector3(0, 279471.2f, 0); tempgo.transform.localScale = Vector3.one;
+                       if (tempgo != null) { tempgo.transform.localPosition = new Vector3(0, 279471.2f, 0); tempgo.transform.localScale = Vector3.one; }
                        UserMessage.SetActive(false);
                        if (!isshijieboss)
                        {

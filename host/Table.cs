@@ -66,7 +66,6 @@ namespace Host
 					+ " HideLevelMsgBox.FightBtn=@" + MsgBox + "box(hideLevel)/Button_zhandou, HideLevelMsgBox.CloseBtn=@" + MsgBox + "box(hideLevel)/Button_close,"
 					+ LevelInfo() + ")",
 				MsgBox + "box(levelInfo)/Spritejiabut: UIButtonMessage(target=@UI_MessageBox, functionName=AddCiShu)",   // buys a stage's tries
-				MsgBox + "box(pvpRewards): off",   // CloseAllBox does not hide it: the prefab has it hidden
 			}),
 
 			// Loading screen. LoadingSlider shows the download progress, then the start button; LoadingLogin.LoadLogin

@@ -358,6 +358,7 @@ public class MessageBoxCtr : MonoBehaviour
             }
             else 
             {
+                m_SpWupingSprite[0].transform.parent.gameObject.SetActive(true);
                 m_SpWupingSprite[0].gameObject.SetActive(true);
                 m_LbWupingShuzi[0].gameObject.SetActive(true);
                 NeedKey.SetActive(true);
@@ -771,7 +772,7 @@ public class MessageBoxCtr : MonoBehaviour
             {
                 if (Tar == null || string.IsNullOrEmpty(strFun))
                 {
-                    ConnectNetMsgBox.Set(strInfo, null, this.gameObject, strMess1);
+                    PVPRewardsMsgBox.Set(strInfo, null, this.gameObject, strMess1);
                 }
                 else
                 {
@@ -836,6 +837,7 @@ public class MessageBoxCtr : MonoBehaviour
 		SureMsgBox.MsgBoxMainObj.SetActive(_b);
         LevelInfoMsgBox.MsgBoxMainObj.SetActive(_b);
         ConnectNetMsgBox.MsgBoxMainObj.SetActive(_b);
+        PVPRewardsMsgBox.MsgBoxMainObj.SetActive(_b);
         this.gameObject.SetActive(true); 
 	}
 	public bool MsgBoxIsActive()
@@ -851,11 +853,7 @@ public class MessageBoxCtr : MonoBehaviour
             LevelInfoMsgBox.MsgBoxMainObj.activeSelf
             )
 		{
-			if (DuiHuangMsgBox.MsgBoxMainObj.activeSelf)
-			{
-				return true;
-			}
-			return false;
+			return true;
 		}
 		return false;
 	}

@@ -24,8 +24,9 @@ public class ArenaTests
 		run.Do("click PVPPlayerShow(Clone)/buttonChallenge");
 		Assert.True(run.Until(() => run.Find("EnterBattle") != null && run.Find("EnterBattle").activeInHierarchy), "no pre-fight screen");
 		run.Do("click EnterBattle");
-		Assert.True(run.Until(() => run.Label(GameRun.Box + "box(conNet)/Label") == "钱币+10000   点卷+3", 30f), "never back in the arena");
-		run.Do("click " + GameRun.Box + "box(conNet)/Button_0");
+		Assert.True(run.Until(() => run.Label(GameRun.Box + "box(pvpRewards)/Label") == "钱币+10000   点卷+3", 30f), "never back in the arena");
+		run.Do("click " + GameRun.Box + "box(pvpRewards)/Button_0");
+		Assert.False(run.Find(GameRun.Box + "box(pvpRewards)").activeInHierarchy);
 	}
 
 	[Fact]

@@ -1093,10 +1093,10 @@ public class MsgReceipt : MonoBehaviour
 			}
 			case MessageAll.Bag_AddEquip_S2C:
 			{
-				this.tempEquip = new equip();
 				Dictionary<string, object>[] equips = dictionary["AllEquips"] as Dictionary<string, object>[];
 				for (int i = 0; i < equips.Length; i++)
 				{
+					this.tempEquip = new equip();
 					this.tempEquip.index = int.Parse(equips[i]["ServerID"].ToString());
 					this.tempEquip.id = int.Parse(equips[i]["Id"].ToString());
 					this.tempEquip.locket = int.Parse(equips[i]["Locked"].ToString());
@@ -1366,9 +1366,9 @@ public class MsgReceipt : MonoBehaviour
 				fbInfo.nID = int.Parse(dictionary["FBID"].ToString());
 				fbInfo.bComplete = (finished != 0);
 				fbInfo.EndTime = int.Parse(dictionary["LeftTime"].ToString());
-				// The GuanQia cast runs before the key check. A missing key makes the indexer
-				// throw and the whole update is skipped.
-				Dictionary<string, object>[] guanQia = dictionary["GuanQia"] as Dictionary<string, object>[];
+				// GuanQia is read only when the key is present. Without it the stage lists stay
+				// empty.
+				Dictionary<string, object>[] guanQia = dictionary.ContainsKey("GuanQia") ? dictionary["GuanQia"] as Dictionary<string, object>[] : null;
 				if (dictionary.ContainsKey("GuanQia") && dictionary["GuanQia"] != null)
 				{
 					for (int i = 0; i < guanQia.Length; i++)

@@ -49,8 +49,9 @@ public class NoticeCtr : MonoBehaviour
 				//推迟滚动条的出场
 				if((xManagerController.zhuye != null && xManagerController.zhuye.active) || (xManagerController.Fight != null && xManagerController.Fight.active)){
 					Notice.gameObject.SetActive(true);
+					Notice.enabled = true;
 				}else{
-					Notice.gameObject.SetActive(false);
+					Notice.enabled = false;
 					// The notice is left pending, so it is shown once either screen becomes
 					// active.
 					return;

@@ -278,9 +278,13 @@ public class PVPInfoController : MonoBehaviour
 			print("BeginBattle0");
 			MessageBoxCtr.mIns.ShowMessageBox(MessageBoxEnum.Type_Buy, "挑战次数已用完!用10元宝购买额外挑战次数？", gameObject, "StartBattle");
 		}
-		else
+		else if(LocatValue.instance.pvpTimes > 6)
 		{
 			CDStartBattle();
+		}
+		else
+		{
+			MessageBoxCtr.mIns.ShowMessageBox(MessageBoxEnum.Type_ConNet, "挑战次数已用完!", null, null);
 		}
 
 	}

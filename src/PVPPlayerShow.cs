@@ -33,7 +33,7 @@ public class PVPPlayerShow : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The challenge button is only hidden, never re-shown, so a reused row keeps it hidden.
+	/// The challenge button is shown or hidden to match the opponent, so a reused row stays correct.
 	/// </summary>
 	public void UpdateInfo(PVPData data)
 	{
@@ -47,10 +47,7 @@ public class PVPPlayerShow : MonoBehaviour
 			spriteHead.spriteName= (gen.strImg+"icon");
 		}
 
-		if(!data.canBeChanenge)
-		{
-			buttonChallenge.SetActive(false);
-		}
+		buttonChallenge.SetActive(data.canBeChanenge);
 	}
 	
 	#region

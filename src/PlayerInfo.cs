@@ -200,6 +200,8 @@ public class PlayerInfo : MonoBehaviour
             else
             {
                playerMoney.GetComponent<UILabel>().text = playerValue.gold.ToString();
+               curEXP = playerValue.nowExp;
+               maxEXP = playerValue.fullExp;
                // There is no guard here, so a maxEXP of 0 gives a non-finite fill.
                ChangeEXPBar((float)curEXP / (float)maxEXP);
             }

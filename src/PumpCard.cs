@@ -949,6 +949,7 @@ public class PumpCard : MonoBehaviour
                     return;
                 }
                 StatePumpCard = 300;
+                cardtypeval = 3;
                 // The confirmation calls SendBuyXiyouCard by name. StatePumpCard is set first so
                 // the request carries the right pool code.
                 msgctr.ShowMessageBox(MessageBoxEnum.Type_Sure, "本次抽奖花费" + (int)E_PumpXiyouKaPaiNeedGold.PumpThrCardNeedGold + "元宝", this.gameObject, "SendBuyXiyouCard");
@@ -982,6 +983,7 @@ public class PumpCard : MonoBehaviour
                 }
                 Debug.Log(400 +"testlog");
                 StatePumpCard = 400;
+                cardtypeval = 4;
                 msgctr.ShowMessageBox(MessageBoxEnum.Type_Sure, "本次抽奖花费" + (int)E_PumpXiyouKaPaiNeedGold.PumpFourCardNeedGold + "元宝", this.gameObject, "SendBuyXiyouCard");
             }
 

@@ -64,8 +64,14 @@ public class RecommendFriend : MonoBehaviour
             // refresh request arrives or after an add removes an entry.
             if (currRecommendCounter != playerValue.myRecommendFriends.Count)
             {
+                maxPage = playerValue.myRecommendFriends.Count / ONEPAGECOUNTER + 1;
+                if (currPageCounter > maxPage)
+                {
+                    currPageCounter = maxPage;
+                }
                 RefreshRecommendFriend(currPageCounter);
                 currRecommendCounter = playerValue.myRecommendFriends.Count;
+                ShowPage();
             }            
         }
     }
@@ -115,11 +121,17 @@ public class RecommendFriend : MonoBehaviour
                     {
                         if (friendValue.friendName == applyfriendValue.friendName)
                         {
-                            // Destroy only takes effect at the end of the frame, so the code below
-                            // still configures this row and adds it to allFriends.
+                            // Destroy only takes effect at the end of the frame, so the row is
+                            // dropped here and skipped below.
                             Destroy(friend.gameObject);
+                            friend = null;
+                            break;
                         }
                     }
+                }
+                if (friend == null)
+                {
+                    continue;
                 }
                 friend.name = nIndex.ToString();
                 friend.transform.FindChild("Cardlv").GetComponent<UILabel>().text = friendValue.mainCardLv.ToString();

@@ -153,9 +153,9 @@ public class School : MonoBehaviour {
     private void SearchSchool()
     {
         school_msg_box.SetActive(true);
-        // This name ends in an ASCII bracket, unlike line 309, so it is found only if the child is
-        // named that way.
-        school_msg_box.transform.FindChild("box(menpaichuanjian)").gameObject.SetActive(false);
+        // This name ends in a full-width bracket, as the other box names here do; the lookup
+        // matches only the exact name.
+        school_msg_box.transform.FindChild("box(menpaichuanjian）").gameObject.SetActive(false);
         school_msg_box.transform.FindChild("box(zhiweiguanli）").gameObject.SetActive(true);
     }
 
@@ -467,13 +467,12 @@ public class School : MonoBehaviour {
         }
         else if (playerValue.school_data.job_id == 2) 
         {
-            // Job ids 2 and up look up "Lable_zhiwei", spelled unlike the "Label_zhiwei" used for
-            // ids 0 and 1.
-            obj.FindChild("Lable_zhiwei").GetComponent<UILabel>().text = "长老";
+            // Job ids 2 and up look up "Label_zhiwei", as ids 0 and 1 do.
+            obj.FindChild("Label_zhiwei").GetComponent<UILabel>().text = "长老";
         }
         else
         {
-            obj.FindChild("Lable_zhiwei").GetComponent<UILabel>().text = "普通成员";
+            obj.FindChild("Label_zhiwei").GetComponent<UILabel>().text = "普通成员";
         }
         obj.FindChild("Label_chengyuanshu").GetComponent<UILabel>().text = playerValue.school_data.cur_num.ToString() + "/" + playerValue.school_data.max_num.ToString();
         obj.FindChild("Label_zhandouli").GetComponent<UILabel>().text = playerValue.school_data.fight_num.ToString();

@@ -5,8 +5,8 @@ using System.Net.Sockets;
 using LitJson;
 
 /// <summary>
-/// Builds the guild request messages as JSON strings. Each one carries a numeric "Type" code, plus
-/// the field values set on this component before the call.
+/// Builds the guild request messages as JSON strings and sends them on the socket. Each one carries
+/// a numeric "Type" code, plus the field values set on this component before the call.
 /// </summary>
 public class SchoolSendMsg : MonoBehaviour 
 {
@@ -208,6 +208,12 @@ public class SchoolSendMsg : MonoBehaviour
                 }
 
         }
+
+		if(sendMsg != null && mySock != null)
+		{
+			buffer = System.Text.Encoding.UTF8.GetBytes(sendMsg);
+			mySock.Send(buffer);
+		}
 	}
 
 

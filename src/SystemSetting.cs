@@ -277,9 +277,9 @@ public class SystemSetting : MonoBehaviour
 
         try
         {
-            for (int i = 0; i <= 2; i++)
+            for (int i = 0; i < 2; i++)
             {
-                string infos = PlayerPrefs.GetString("sys_info" + (i + 1).ToString());
+                reslult[i] = PlayerPrefs.GetString("sys_info" + (i + 1).ToString());
             }
         }
         catch (Exception e)

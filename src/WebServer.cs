@@ -89,6 +89,10 @@ public class WebServer: IWebServer
             else
                 UnityEngine.Debug.Log("No callback specified in post to URL: " + post.url);
         }
+        else
+        {
+            UnityEngine.Debug.Log("Post error " + post.error + ": " + post.url);
+        }
         
         post.Dispose();
     }

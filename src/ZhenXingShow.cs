@@ -64,6 +64,8 @@ public class ZhenXingShow : MonoBehaviour
             }
         }
 
+        lab_zxNeed.text = str;
+
         int id = zxData.nID;
 
         ZhenXingValue zhenxinvalue = LocatValue.instance.ZhenXinList.Find(m => m.nID == id);

@@ -104,6 +104,7 @@ public class ArenaTests
 			run.Wait(0.2f);
 			Assert.Equal("100/100", run.Label("Grid/80000/lab_zxExp"));
 			Assert.True(run.Find("Grid/80000/spr_ChuZhan").activeSelf);
+			Assert.Equal("阵法残卷  灵石  ", run.Label("Grid/80002/lab_zxNeed"));
 
 			run.Do("click Grid/80001/btn_Active");
 			Assert.True(run.Until(() => run.Sent(114, "\"ZXId\":80001")), "not sent");

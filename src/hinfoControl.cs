@@ -715,6 +715,7 @@ public class hinfoControl : MonoBehaviour
 			int rMgaAtk = 0;//固定魔法攻击
 			int rPhyDef = 0;//固定物理防御
 			int rMagDef = 0;//固定魔法防御
+			double rHp = 0;//固定生命
 
 			int n = 0;
 			int p = 0;
@@ -752,6 +753,7 @@ public class hinfoControl : MonoBehaviour
 					rMgaAtk = EquipDataList.nMagAtk;
 					rPhyDef = EquipDataList.nPhyDef;
 					rMagDef = EquipDataList.nMagDef;
+					rHp = EquipDataList.nHP;
 					break;
 
 				}
@@ -782,7 +784,7 @@ public class hinfoControl : MonoBehaviour
 			{
 				Mtk = ((TempCardAblity.m_lStarData[TempData.nStar - 1].m_nAtk) * MyData.m_CardRareCoefData.m_fArrRareCoef[TempData.nXiYouDu-1] * playerValue.GetProfession(JisuanCardValue.level, tempJob, 3) + rMgaAtk) * (1 + rMaper);//((当前物攻 * 稀有度系数 * 职业系数) + 装备) * 百分比
 			}
-			Hp = ((TempCardAblity.m_lStarData[TempData.nStar - 1].m_nHp) * MyData.m_CardRareCoefData.m_fArrRareCoef[TempData.nXiYouDu-1] * playerValue.GetProfession(JisuanCardValue.level, tempJob, 0) + rMgaAtk) * (1 + rMaper);
+			Hp = (TempCardAblity.m_lStarData[TempData.nStar - 1].m_nHp) * MyData.m_CardRareCoefData.m_fArrRareCoef[TempData.nXiYouDu-1] * playerValue.GetProfession(JisuanCardValue.level, tempJob, 0) + rHp;
 			Pdef = ((TempCardAblity.m_lStarData[TempData.nStar - 1].m_nDef) * MyData.m_CardRareCoefData.m_fArrRareCoef[TempData.nXiYouDu-1] * playerValue.GetProfession(JisuanCardValue.level, tempJob, 2) + rPhyDef) * (1 + rPdPercent);//((当前防御 * 稀有度系数 * 职业系数) + 装备) * 百分比
 			Mdef = ((TempCardAblity.m_lStarData[TempData.nStar - 1].m_nDef) * MyData.m_CardRareCoefData.m_fArrRareCoef[TempData.nXiYouDu-1] * playerValue.GetProfession(JisuanCardValue.level, tempJob, 1) + rMagDef) * (1 + rMdpercent);//((当前防御 * 稀有度系数 * 职业系数) + 装备) * 百分比
 			// Combat score base, e.g. Hp 1000, Atk 200, Pdef 100 and Mdef 100 give 1000*0.18 +
@@ -827,7 +829,7 @@ public class hinfoControl : MonoBehaviour
 			CardAbilityData CardAblityData = LoadData.mIns.CardAbilityList[(int)Data.nequiplevel];
 			Atk = CardAblityData.m_lStarData[2].m_nAtk;
 		}
-		MaxValue = nMaxValue * 1.05f + (Data.nPhyDef + Data.nMagDef) * 1.2f + Data.nHP * 0.18f + Atk * 1.05f * (Data.nCritical / 1000) * (1 + Data.nCriticalAtk + Atk * 1.05f * (Data.fExact + Data.dodge) / 1000f) * 0.25f * 0.5f * (Data.speed / 500) * 1.1f;
+		MaxValue = (nMaxValue * 1.05f + (Data.nPhyDef + Data.nMagDef) * 1.2f + Data.nHP * 0.18f + Atk * 1.05f * (Data.nCritical / 1000f) * (1 + Data.nCriticalAtk) + Atk * 1.05f * (Data.fExact + Data.dodge) / 1000f * 0.25f) * 0.5f * (1 + Data.speed / 500f * 0.1f);
 		return (int)MaxValue;
 	}
 	/// <summary>
@@ -955,7 +957,8 @@ public class hinfoControl : MonoBehaviour
 	}
 	public void OnActivate(bool bChecked)
 	{
-		print(XinShouYinDao.my.sequence + ">>>>>>>>>>>>>");
+		if (XinShouYinDao.my != null)
+			print(XinShouYinDao.my.sequence + ">>>>>>>>>>>>>");
 		// During these tutorial steps, any toggle is treated as an add.
 		if (XinShouYinDao.my != null && XinShouYinDao.my.sequence != 0)
 		{
@@ -972,7 +975,9 @@ public class hinfoControl : MonoBehaviour
 		{
 			for (int i = 0; i < this.allHinfoCards.Count; i++)
 			{
-				int Num = int.Parse(this.allHinfoCards[i].gameObject.transform.name);
+				int Num;
+				if (!int.TryParse(this.allHinfoCards[i].gameObject.transform.name, out Num))
+					continue;
 				if (DMySelectHinfo.ContainsValue(Num))
 				{
 					if (allHinfoCards[i].gameObject.transform.FindChild("Checkbox").parent.active)

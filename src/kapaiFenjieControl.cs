@@ -106,10 +106,10 @@ public class kapaiFenjieControl : MonoBehaviour
 			{
 				CardData xCardData = new CardData();
 				
-				// GetCardIndex returns -1 when the UID is not among the player's cards, and that
-				// index is used directly on myCards.
+				// GetCardIndex returns -1 when the UID is not among the player's cards, and such a
+				// slot is not looked up in myCards.
 				int index = GetCardIndex(ComDate.m_nArrSelectFenjieCardUID[i]);
-				if(MyData.GetCard(playerValue.myCards[index].id,out xCardData))
+				if(index >= 0 && MyData.GetCard(playerValue.myCards[index].id,out xCardData))
 				{
 					Debug.Log("xCardData    " + xCardData.nLZpoint);
 					Debug.Log("xCardDatax    " + xCardData.nLZmoney);

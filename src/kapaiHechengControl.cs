@@ -342,8 +342,10 @@ public class kapaiHechengControl : MonoBehaviour
 		// Card id for the chosen tier is base plus tier offset, e.g. 1001 + 2 = 1003; if that id
 		// has no data the screen keeps the previous card.
 		ISelectCardID = ICardID + IParentName;		//1003
-		if(myData.GetCard(ISelectCardID,out xCardData))
+		CardData xSelectData;
+		if(myData.GetCard(ISelectCardID,out xSelectData))
 		{
+			xCardData = xSelectData;
 			OnShowJuhunMsg();
 		}
 	}
@@ -486,8 +488,9 @@ public class kapaiHechengControl : MonoBehaviour
 			xCommonData.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Buy, myData.MsgBoxInfoList[MsgBoxInfo.MoreHero2HourDelete].Content, gameObject, "BuyCardAsk");  
 			return;
 		}
-		// The id sent is base plus tier offset, the same id shown by OnRefSelectCardClick.
-		this.xkapaiHechengMsgCtoS.SetHeChengCardId(ICardID+IParentName);
+		// The id sent is that of the card shown, which OnRefSelectCardClick keeps when a tier has
+		// no data.
+		this.xkapaiHechengMsgCtoS.SetHeChengCardId(xCardData.nID);
 		this.xkapaiHechengMsgCtoS.SendMsg(MessageAll.CardHecheng_C2S);
 		
 	}

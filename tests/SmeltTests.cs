@@ -97,8 +97,10 @@ public class SmeltTests
 			run.Do("click " + Hub + "buttonhHecheng");
 			Assert.True(run.Until(() => run.Find(Hecheng + "juhunPanel/GridPanel/Grid/10032") != null));
 			run.Do("click " + Hecheng + "juhunPanel/GridPanel/Grid/10032");
+			run.Do("click " + Hecheng + "hechengpanel/Quality/1");   // 10033 has no data: the card shown stays
 			run.Do("click " + Hecheng + "xBtn_juhun");
 			Assert.True(run.Until(() => run.Label(GameRun.Box + "box(sure)/Label") == "合成卡牌成功"));
+			Assert.True(run.Sent(236, "\"CardID\":10032"));
 			Assert.Equal("0", run.Label(Hecheng + "xLabel_cysh"));
 			Assert.True(LocatValue.instance.myCards.Exists(c => c.index == 26 && c.id == 10032));
 		}

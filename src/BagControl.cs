@@ -1106,10 +1106,10 @@ public class BagControl : MonoBehaviour
 
     /// <summary>
     /// Gets the equipment power score shown on each row. It uses the larger of physical and magic
-    /// attack times 1.05, total defence times 1.20 and HP times 0.18, plus a crit term. highAtk
-    /// comes from the ability table for the equipment level and stays 0 if that level has no entry.
-    /// With attack 100, defences 50 and 50 and HP 1000, the first three terms give 105 + 120 + 180
-    /// = 405 before the crit term.
+    /// attack times 1.05, total defence times 1.20 and HP times 0.18, plus crit and hit terms; the
+    /// sum is halved and raised by speed, as for a card. highAtk comes from the ability table for
+    /// the equipment level and stays 0 if that level has no entry. With attack 100, defences 50
+    /// and 50 and HP 1000, the first three terms give 105 + 120 + 180 = 405 before the crit term.
     /// </summary>
     public int  ZDvlaue(EquipData Data)
     {
@@ -1122,7 +1122,7 @@ public class BagControl : MonoBehaviour
 			highAtk = cad.m_lStarData[2].m_nAtk;
         }
        
-        zdf = tempAtk * 1.05f + (Data.nPhyDef + Data.nMagDef) * 1.20f + Data.nHP * 0.18f + highAtk * 1.05f * (Data.nCritical /1000) * (1 + Data.nCriticalAtk + highAtk * 1.05f * (Data.fExact + Data.dodge) / 1000f) * 0.25f * 0.5f * (Data.speed / 500) * 1.10f;
+        zdf = (tempAtk * 1.05f + (Data.nPhyDef + Data.nMagDef) * 1.20f + Data.nHP * 0.18f + highAtk * 1.05f * (Data.nCritical / 1000f) * (1 + Data.nCriticalAtk) + highAtk * 1.05f * (Data.fExact + Data.dodge) / 1000f * 0.25f) * 0.5f * (1 + Data.speed / 500f * 0.1f);
 
             return (int)zdf;
     }

@@ -297,11 +297,9 @@ public class Equip : MonoBehaviour
 			CardAbilityData disCard =(CardAbilityData)LoadData.mIns.CardAbilityList[(int)Data.nequiplevel];
 			S=disCard.m_lStarData[2].m_nAtk;
 		}
-		// nCritical/1000 and speed/500 are evaluated before the float products; for int fields
-		// they truncate, so values under 1000 or 500 zero the whole second term.
-		v =	A*1.05f+(Data.nPhyDef+Data.nMagDef)*1.2f+Data.nHP*0.18f
-			+S*1.05f*(Data.nCritical/1000)*(1+Data.nCriticalAtk+S*1.05f*(Data.fExact+Data.dodge)/1000f)*0.25f*0.5f
-				*	(Data.speed/500)*1.1f;
+		v =	(A*1.05f+(Data.nPhyDef+Data.nMagDef)*1.2f+Data.nHP*0.18f
+			+S*1.05f*(Data.nCritical/1000f)*(1+Data.nCriticalAtk)+S*1.05f*(Data.fExact+Data.dodge)/1000f*0.25f)*0.5f
+				*	(1+Data.speed/500f*0.1f);
 		return (int)v;
 	}
 	void RefreshEquip(CardValue cardValue)

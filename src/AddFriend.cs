@@ -86,7 +86,13 @@ public class AddFriend : MonoBehaviour
             if (currApplyCounter != playerValue.myApplyFriends.Count)
             {
                 currApplyCounter = playerValue.myApplyFriends.Count;
+                maxPage = playerValue.myApplyFriends.Count / ONEPAGECOUNTER + 1;
+                if (currPageCounter > maxPage)
+                {
+                    currPageCounter = maxPage;
+                }
                 RefreshAddFriend(currPageCounter);
+                ShowPage();
             }
 
             // strSearchName acts as a one-shot mailbox filled elsewhere: "None" means the search
@@ -247,8 +253,7 @@ public class AddFriend : MonoBehaviour
     /// </summary>
     void LeftArrow()
     {
-        // Page is updated before rebuilding so the label and rows agree; maxPage is fixed at Start
-        // and does not follow later list changes.
+        // Page is updated before rebuilding so the label and rows agree.
         if (currPageCounter > 1)
         {
             currPageCounter--;

@@ -72,7 +72,13 @@ public class Friend : MonoBehaviour
         if ((playerValue != null) && (currFriendCounter != playerValue.myFriends.Count))
         {
             currFriendCounter = playerValue.myFriends.Count;
+            maxPage = playerValue.myFriends.Count / ONEPAGECOUNTER + 1;
+            if (currPageCounter > maxPage)
+            {
+                currPageCounter = maxPage;
+            }
             RefreshFriend(currPageCounter);
+            ShowPage();
         }
     }
 

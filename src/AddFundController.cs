@@ -107,13 +107,13 @@ public class AddFundController : MonoBehaviour
         {
             case MessageAll.AddFund_Enter_C2S:
                 msgDict = new Hashtable();
-                msgDict["Type"] = 20;
+                msgDict["Type"] = (int)MessageAll.AddFund_Enter_C2S;
                 // Each message is JSON followed by a carriage return.
                 sendMsg = Manager.WebServer.Json(msgDict)+"\r";
                 break;
             case MessageAll.AddFund_GetRequest_C2S:
                 msgDict = new Hashtable();
-                msgDict["Type"] = 22;
+                msgDict["Type"] = (int)MessageAll.AddFund_GetRequest_C2S;
                 msgDict["Id"] = nAddID;
                 sendMsg = Manager.WebServer.Json(msgDict) + "\r";
                 break;

@@ -1081,7 +1081,7 @@ public class AllMessage : MonoBehaviour
         switch (msg)
         {
             case MessageAll.Login_C2S:
-                table["Type"] = 1;
+                table["Type"] = (int)MessageAll.Login_C2S;
                 table["Name"] = account;
                 table["Password"] = password;
 				PlayerPrefs.SetString("username",account);
@@ -1089,7 +1089,7 @@ public class AllMessage : MonoBehaviour
                 sendMsg = Manager.WebServer.Json(table)+"\r";
                 break;
             case MessageAll.CreatePlayer_C2S:
-                table["Type"] = 4;
+                table["Type"] = (int)MessageAll.CreatePlayer_C2S;
                 table["PlayerName"] = playerName;
                 table["PlyHead"] = int.Parse(selectRole.myTouxiang);
                 table["SelectCardID"] = selectRole.SelectCardId;
@@ -1102,21 +1102,21 @@ public class AllMessage : MonoBehaviour
                 Debug.Log("AAAAAAAAAAAAAAAAAA   " + sendMsg);
                 break;
             case MessageAll.Login_Quick_Req:
-                table["Type"] = 8;
+                table["Type"] = (int)MessageAll.Login_Quick_Req;
                 sendMsg = Manager.WebServer.Json(table)+"\r";
 				break;
 			case MessageAll.Login_Normal_Req:
-                table["Type"] = 6;
+                table["Type"] = (int)MessageAll.Login_Normal_Req;
                 table["AccName"] = account;
                 table["Password"] = password;
                 sendMsg = Manager.WebServer.Json(table) + "\r";
 				break;
             case MessageAll.Login_Return:
-                table["Type"] = 10;
+                table["Type"] = (int)MessageAll.Login_Return;
                 sendMsg = Manager.WebServer.Json(table)+"\r";
 				break;
             case MessageAll.Dream_Enter_C2S:
-                table["Type"] = 1200;
+                table["Type"] = (int)MessageAll.Dream_Enter_C2S;
                 sendMsg = Manager.WebServer.Json(table) + "\r";
                 break;
         }

@@ -2588,7 +2588,7 @@ public class BagControl : MonoBehaviour
     private void Exchange()
     {
         Hashtable send = new Hashtable();
-        send["Type"] = 806;
+        send["Type"] = (int)MessageAll.Boss_DuiHuanJiangLi_C2S;
         send["ID"] = nid;
         // The request is JSON followed by a carriage return, which separates messages on the
         // connection. The success text is shown right after sending, without waiting for a reply.
@@ -2599,7 +2599,7 @@ public class BagControl : MonoBehaviour
     private void ExchangeAll()
     {
         Hashtable send = new Hashtable();
-        send["Type"] = 808;
+        send["Type"] = (int)MessageAll.Boss_DuiHuanJiangLiAll_C2S;
         send["ID"] = nid;
         string str_Msg = Manager.WebServer.Json(send) + "\r";
         gameMain.GetComponent<ConnectServer>().AsyncSend(str_Msg);

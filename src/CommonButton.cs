@@ -248,7 +248,7 @@ public class CommonButton : MonoBehaviour
         string jsonData = string.Empty;
         Hashtable t = new Hashtable();
         // Messages are JSON tables keyed by "Type", terminated by a carriage return.
-        t["Type"] = 701;
+        t["Type"] = (int)MessageAll.FB_Load;
         t["FBID"] = _FBID;
         jsonData = Manager.WebServer.Json(t) + "\r";
         GameObject dds = GameObject.Find("DontDestory");
@@ -322,7 +322,7 @@ public class CommonButton : MonoBehaviour
     public void Get81NanMassage()
     {
         Hashtable t = new Hashtable();
-        t["Type"] = 130;
+        t["Type"] = (int)MessageAll.EightyOne_DifCrisisCrisisInfoReqC2S;
         string jsonData = Manager.WebServer.Json(t) + "\r";
         ConnectServer.mIns.AsyncSend(jsonData);
     }
@@ -355,7 +355,7 @@ public class CommonButton : MonoBehaviour
                 // Returning to a dungeon stage asks the server for the current dungeon's info
                 // again before showing the Gate screen.
                 Hashtable t = new Hashtable();
-                t["Type"] = 701;
+                t["Type"] = (int)MessageAll.FB_Load;
                 t["FBID"] = CommonData.mIns.GetCurFBID();
                 string jsonData = Manager.WebServer.Json(t) + "\r";
                 ConnectServer.mIns.AsyncSend(jsonData);
@@ -384,7 +384,7 @@ public class CommonButton : MonoBehaviour
     {
         string jsonData = string.Empty;
         Hashtable t = new Hashtable();
-        t["Type"] = 1200;
+        t["Type"] = (int)MessageAll.Dream_Enter_C2S;
         jsonData = Manager.WebServer.Json(t) + "\r";
         GameObject dds = GameObject.Find("DontDestory");
         ConnectServer ct = dds.GetComponent<ConnectServer>();

@@ -13,7 +13,7 @@ public class DreamController : MonoBehaviour {
 	void DreamButtonClick(GameObject go)
 	{
 		Hashtable value = new Hashtable();
-		value["Type"] = 1200;
+		value["Type"] = (int)MessageAll.Dream_Enter_C2S;
 		
 		// The request goes out as JSON ending in a carriage return, and then the scene changes.
 		string str = Manager.WebServer.Json(value) + "\r";

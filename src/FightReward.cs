@@ -213,7 +213,7 @@ public class FightReward : MonoBehaviour
     {
         // Message type 110 is sent to the server just before the formation screen opens.
         Hashtable ht = new Hashtable();
-        ht["Type"] = 110;
+        ht["Type"] = (int)MessageAll.ZhenXing_GetInfo_C2S;
 
         // Each outgoing JSON message is terminated with "\r".
         string jsonStr = Manager.WebServer.Json(ht) + "\r";
@@ -683,7 +683,7 @@ public class FightReward : MonoBehaviour
 	{
 		string jsonStr = string.Empty;
 		Hashtable ht = new Hashtable();
-		ht["Type"] = 701;
+		ht["Type"] = (int)MessageAll.FB_Load;
 		ht["FBID"] = _FBID;
 		jsonStr = Manager.WebServer.Json(ht) + "\r";
 		GameObject.Find("DontDestory").GetComponent<ConnectServer>().AsyncSend(jsonStr);

@@ -59,7 +59,7 @@ public class HinfoMsgCtoS : MonoBehaviour {
             case MessageAll.Team_Hinfo_Change_C2S:
                 {
                     Hashtable hashtable = new Hashtable();
-                    hashtable["Type"] = 209;
+                    hashtable["Type"] = (int)MessageAll.Team_Hinfo_Change_C2S;
                     hashtable["TeamIndex"] = ChangeIndex;
                     hashtable["ServerID"] = HinfoServerId;
                     str = Manager.WebServer.Json(hashtable) + "\r";
@@ -69,7 +69,7 @@ public class HinfoMsgCtoS : MonoBehaviour {
                 {
                     int nZhenxingId = -1;
                     Hashtable hashtable = new Hashtable();
-                    hashtable["Type"] = 114;
+                    hashtable["Type"] = (int)MessageAll.ZhenXing_ChangeReq_C2S;
                     // An id of zero or below falls back to formation 80000.
                     if (playerValue.zxValue.nId <= 0)
                     {
@@ -110,7 +110,7 @@ public class HinfoMsgCtoS : MonoBehaviour {
             case MessageAll.Card_LvUp_C2S:
                 {
                     Hashtable hashtable = new Hashtable();
-                    hashtable["Type"] = 207;
+                    hashtable["Type"] = (int)MessageAll.Card_LvUp_C2S;
                     hashtable["CardServerID"] = ChangeIndex;
                     // The array is the same length as the selection, in the same order. The target
                     // card goes separately as CardServerID.

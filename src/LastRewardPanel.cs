@@ -63,7 +63,7 @@ public class LastRewardPanel : MonoBehaviour
 	void ButtonGetClick(GameObject go)
 	{
 		Hashtable data = new Hashtable();  
-		data["Type"] = 275;
+		data["Type"] = (int)MessageAll.C2S_ArenaGetRewardReq;
 		string msg = Manager.WebServer.Json(data);
 		msg += '\r';
 		ConnectServer.mIns.AsyncSend(msg);  

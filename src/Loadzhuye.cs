@@ -108,7 +108,7 @@ public class Loadzhuye : MonoBehaviour
 		string jString="";
 
         Hashtable date = new Hashtable(); 
-		date["Type"] = 800;
+		date["Type"] = (int)MessageAll.Boss_C2S;
 		date["WorldBossID"] = worldBossID;
 		jString = Manager.WebServer.Json(date);
         // Each JSON message sent to the server ends with a carriage return.
@@ -542,7 +542,7 @@ public class Loadzhuye : MonoBehaviour
             // TaskID changes between sends.
             for (int i = 0; i < ListQianDaoId.Count; i++)
             {
-                date["Type"] = 603;
+                date["Type"] = (int)MessageAll.Achievement_Reward_C2S;
                 date["TaskID"] = ListQianDaoId[i];
                 Debug.Log(ListQianDaoId[i]);
                 string jString = Manager.WebServer.Json(date);

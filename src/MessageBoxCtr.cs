@@ -899,7 +899,7 @@ public class MessageBoxCtr : MonoBehaviour
         // dungeon and stage ids is the message this code uses for a stage reset; the reply is not
         // handled here.
         var obj = new System.Collections.Hashtable();
-        obj["Type"] = 107;
+        obj["Type"] = (int)MessageAll.Battle_Req_ReRet;
         obj["FB"] = _FBID;
         obj["GQ"] = _GKID;
         string str = Manager.WebServer.Json(obj) + "\r"; ;

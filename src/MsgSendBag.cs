@@ -174,7 +174,7 @@ public class MsgSendBag : MonoBehaviour
                 Hashtable BagSellCard = new Hashtable();
                 // Each request carries a numeric "Type" that the server uses to pick the handler;
                 // these numbers must match the server's.
-                BagSellCard["Type"] = 203;
+                BagSellCard["Type"] = (int)MessageAll.Bag_SellCard_C2S;
                 
                 // The sell list is copied to a plain int array before serialising; an empty list
                 // sends an empty array.
@@ -196,7 +196,7 @@ public class MsgSendBag : MonoBehaviour
             case MessageAll.Bag_SellItem_C2S:
              //id = 客户端-》服务器
                 Hashtable BagSellItem = new Hashtable();
-                BagSellItem["Type"] = 206;
+                BagSellItem["Type"] = (int)MessageAll.Bag_SellItem_C2S;
                 int[] b = new int[bagControl.sellDaoJuList.Count];
                 for (int i = 0; i < bagControl.sellDaoJuList.Count; i++)
                 {
@@ -211,7 +211,7 @@ public class MsgSendBag : MonoBehaviour
             case MessageAll.Bag_SellEquip_C2S:
                 
                 Hashtable BagSellEquip = new Hashtable();
-                BagSellEquip["Type"] = 212;
+                BagSellEquip["Type"] = (int)MessageAll.Bag_SellEquip_C2S;
 
                 int[] c = new int[bagControl.sellZhuangBeiList.Count];
                 for (int i = 0; i < bagControl.sellZhuangBeiList.Count; i++)
@@ -228,7 +228,7 @@ public class MsgSendBag : MonoBehaviour
             case MessageAll.Bag_KaPaiSetLock_C2S:
                 //id = 客户端-》服务器
                 Hashtable BagKaPaiSetLock = new Hashtable();
-                BagKaPaiSetLock["Type"] = 215;
+                BagKaPaiSetLock["Type"] = (int)MessageAll.Bag_KaPaiSetLock_C2S;
                 // Sends whatever lock id and flag were last set through the properties; stale
                 // values go out if the caller sets neither.
                 BagKaPaiSetLock["ServerID"] = kaPaiLockSeverId;
@@ -240,7 +240,7 @@ public class MsgSendBag : MonoBehaviour
             case MessageAll.Bag_DaoJuSetLock_C2S:
               
                 Hashtable BagDaoJuSetLock = new Hashtable();
-                BagDaoJuSetLock["Type"] = 217;
+                BagDaoJuSetLock["Type"] = (int)MessageAll.Bag_DaoJuSetLock_C2S;
                 BagDaoJuSetLock["ServerID"] = daoJuLockSeverId;
                 BagDaoJuSetLock["Lock"] = daoJuIsLock;
               
@@ -251,7 +251,7 @@ public class MsgSendBag : MonoBehaviour
             case MessageAll.Bag_ZhuangBeiSetLock_C2S:
               
                 Hashtable BagZhuangBeiSetLock = new Hashtable();
-                BagZhuangBeiSetLock["Type"] = 219;
+                BagZhuangBeiSetLock["Type"] = (int)MessageAll.Bag_ZhuangBeiSetLock_C2S;
                 BagZhuangBeiSetLock["ServerID"] = zhuangBeiLockSeverId;
                 BagZhuangBeiSetLock["Lock"] = zhuangBeiIsLock;
                
@@ -262,7 +262,7 @@ public class MsgSendBag : MonoBehaviour
             case MessageAll.Bag_UseDaoJu_C2S:
              //id = 客户端-》服务器
                 Hashtable BagUseDaoJu = new Hashtable();
-                BagUseDaoJu["Type"] = 221;
+                BagUseDaoJu["Type"] = (int)MessageAll.Bag_UseDaoJu_C2S;
                 BagUseDaoJu["ServerID"] = useDaoJuSeverId;
               
                 sendMsg = Manager.WebServer.Json(BagUseDaoJu) + '\r';
@@ -270,7 +270,7 @@ public class MsgSendBag : MonoBehaviour
                 break;
             case MessageAll.Card_AddEquip_C2S:
                 Hashtable CardAddEquip = new Hashtable();
-				CardAddEquip["Type"] = 213;
+				CardAddEquip["Type"] = (int)MessageAll.Card_AddEquip_C2S;
 				// The card and equipment ids come from the shared state recorded when the bag
 				// entries were clicked, so both clicks must happen before this send.
 				CardAddEquip["CardID"] = comDate.gCurrBagClickCardSeverId;

@@ -48,21 +48,21 @@ public class MsgSendDream : MonoBehaviour {
 			case MessageAll.Dream_Enter_C2S:
 			{
 				Hashtable MyHash= new Hashtable();
-				MyHash["Type"] = 1200;
+				MyHash["Type"] = (int)MessageAll.Dream_Enter_C2S;
 				this.sendMsg = Manager.WebServer.Json(MyHash)+"\r";
 			}
 				break;
 			case MessageAll.Dream_LingQu_C2S:
 			{
 				Hashtable MyHash = new Hashtable();
-				MyHash["Type"] = 1204;
+				MyHash["Type"] = (int)MessageAll.Dream_LingQu_C2S;
 				this.sendMsg = Manager.WebServer.Json(MyHash)+"\r";
 			}
 				break;
 			case MessageAll.Dream_QiFu_C2S:
 			{
 				Hashtable MyHash = new Hashtable();
-				MyHash["Type"] = 1202;
+				MyHash["Type"] = (int)MessageAll.Dream_QiFu_C2S;
 				MyHash["QDType"] = 0;
 				this.sendMsg = Manager.WebServer.Json(MyHash)+"\r";
 			}

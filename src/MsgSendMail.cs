@@ -82,7 +82,7 @@ public class MsgSendMail : MonoBehaviour {
 		{			
 
 			Hashtable root = new Hashtable();	
-			root["Type"] = 504;
+			root["Type"] = (int)MessageAll.Mail_DelMail_C2S;
 			
 			//初始化字符数组
 			string[] strID = new string[delMailIdList.Count];
@@ -106,7 +106,7 @@ public class MsgSendMail : MonoBehaviour {
 		case MessageAll.Mail_Send_C2S:
 		{
 			Hashtable root = new Hashtable();	
-			root["Type"] = 501;
+			root["Type"] = (int)MessageAll.Mail_Send_C2S;
 			root["ReceiverPID"] = replyId.ToString();
 			root["Title"] = replyTitle;
 			root["Content"] = replyContent;
@@ -121,7 +121,7 @@ public class MsgSendMail : MonoBehaviour {
 		{
 			Hashtable root = new Hashtable();	
 			
-			root["Type"] = 506;
+			root["Type"] = (int)MessageAll.Mail_ReadMail_C2S;
 			root["ID"] = contentMailId;
 			
 			sendMsg = Manager.WebServer.Json(root)+"\r";
@@ -132,7 +132,7 @@ public class MsgSendMail : MonoBehaviour {
 		{
 			Hashtable root = new Hashtable();	
 			
-			root["Type"] = 508;
+			root["Type"] = (int)MessageAll.Mail_WriteMail_C2S;
 			
 			root["Name"] = sendName;
 			root["Title"] = replyTitle;
@@ -146,7 +146,7 @@ public class MsgSendMail : MonoBehaviour {
 		{
 			Hashtable root = new Hashtable();	
 			
-			root["Type"] = 510;
+			root["Type"] = (int)MessageAll.Mail_GetMailItem_C2S;
 			root["ID"] = getMailItem;
 			sendMsg = Manager.WebServer.Json(root)+"\r";
 		}
@@ -155,7 +155,7 @@ public class MsgSendMail : MonoBehaviour {
 		{
 			Hashtable root = new Hashtable();	
 			
-			root["Type"] = 511;
+			root["Type"] = (int)MessageAll.Mail_GetMailItemResult_C2S;
 			root["Result"] = 1;
 			sendMsg = Manager.WebServer.Json(root)+"\r";
 		

@@ -62,7 +62,7 @@ public class MsgSendPaiHangBang : MonoBehaviour
                 {
                     Hashtable request = new Hashtable();
 
-                    request["Type"] = 1700;
+                    request["Type"] = (int)MessageAll.PaiHangBang_Require_C2S;
 
                     // Only rank types 1 to 3 are copied into the request; any other value sends it
                     // without a "Rank" key.

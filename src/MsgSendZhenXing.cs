@@ -79,7 +79,7 @@ public class MsgSendZhenXing : MonoBehaviour
                 {
                     Hashtable htIn = new Hashtable();
 
-                    htIn["Type"] = 110;
+                    htIn["Type"] = (int)MessageAll.ZhenXing_GetInfo_C2S;
 
                     sendMsg = Manager.WebServer.Json(htIn) + "\r";
                 }
@@ -88,7 +88,7 @@ public class MsgSendZhenXing : MonoBehaviour
                 {
                     Hashtable htIn = new Hashtable();
 
-                    htIn["Type"] = 112;
+                    htIn["Type"] = (int)MessageAll.ZhenXing_UnlockReq_C2S;
                     htIn["ID"] = ComChainingDate.mIns.nUnlockFormationID;
 
                     sendMsg = Manager.WebServer.Json(htIn) + "\r";
@@ -97,7 +97,7 @@ public class MsgSendZhenXing : MonoBehaviour
             case MessageAll.ZhenXing_ChangeReq_C2S:     //切换当前阵形
                 {
                     Hashtable htIn = new Hashtable();
-                    htIn["Type"] = 114;
+                    htIn["Type"] = (int)MessageAll.ZhenXing_ChangeReq_C2S;
                     htIn["ZXId"] = ComChainingDate.mIns.nZhenXingID;
 
                     // Always sends exactly nine slots; -1 marks an empty slot and any other value
@@ -126,7 +126,7 @@ public class MsgSendZhenXing : MonoBehaviour
             case MessageAll.ZhenXing_LevelUpReq_C2S:  //阵形升级
                 {
                     Hashtable htIn = new Hashtable();
-                    htIn["Type"] = 115;
+                    htIn["Type"] = (int)MessageAll.ZhenXing_LevelUpReq_C2S;
                     htIn["ZXID"] = ComChainingDate.mIns.nZhenXingID;
 
                     // 0 pays with the item, 1 pays with premium currency; the caller sets this

@@ -339,7 +339,7 @@ public class PumpCard : MonoBehaviour
         {
             case MessageAll.EnterLottery_C2S:                           //请求进入抽奖
                 Hashtable ticketHash4 = new Hashtable();
-                ticketHash4["Type"] = 1304;
+                ticketHash4["Type"] = (int)MessageAll.EnterLottery_C2S;
                 // Every request is a JSON object with a numeric Type and ends with a carriage
                 // return.
                 SendMsg = Manager.WebServer.Json(ticketHash4) + "\r";
@@ -348,12 +348,12 @@ public class PumpCard : MonoBehaviour
             case MessageAll.LoadPumpCard_C2S:                           //请求载入所有抽命中拥有的卡牌
 
                 Hashtable ticketHash = new Hashtable();
-                ticketHash["Type"] = 1300;
+                ticketHash["Type"] = (int)MessageAll.LoadPumpCard_C2S;
                 SendMsg = Manager.WebServer.Json(ticketHash) + "\r";
                 break;
             case MessageAll.PumpCard_C2S:                               //请求抽卡信息
                 Hashtable ticketHash2 = new Hashtable();
-                ticketHash2["Type"] = 1302;
+                ticketHash2["Type"] = (int)MessageAll.PumpCard_C2S;
                 // LOTTERY is 0 for a single draw and 1 for "draw all". CT sends StatePumpCard: 0
                 // for the regular pool, 300 or 400 for the 3-star or 4-star pool, and 200 for the
                 // free draw.

@@ -48,7 +48,7 @@ public class RonglianCtoSMsg : MonoBehaviour {
             //请求炼化
             case MessageAll.Ronglian_LianHua_C2S:
                 Hashtable ht = new Hashtable();
-                ht["Type"] = 222;
+                ht["Type"] = (int)MessageAll.Ronglian_LianHua_C2S;
                 int nIndex = -1;
                 nIndex = CurrentSelectItem;
                 ht["SXDChips"] = nIndex;
@@ -65,7 +65,7 @@ public class RonglianCtoSMsg : MonoBehaviour {
                 }
                 Hashtable htShengXing = new Hashtable();
 
-                htShengXing["Type"] = 224;
+                htShengXing["Type"] = (int)MessageAll.Ronglian_ShengXing_C2S;
                 int nIndex2 = -1;
                 nIndex2 = ShengXingSelectItem;
                 //背包中选中的物品

@@ -78,7 +78,7 @@ public class SchoolSendMsg : MonoBehaviour
             case (MessageAll.LoadSchoolApply_C2S):
                 {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 1400;
+				        objData["Type"] = (int)MessageAll.LoadSchoolApply_C2S;
 				        // Each message ends in "\r". A Type 1400 request becomes the Json output
 				        // of {"Type":1400} followed by "\r".
 				        sendMsg = Manager.WebServer.Json(objData) + "\r";
@@ -87,7 +87,7 @@ public class SchoolSendMsg : MonoBehaviour
             case (MessageAll.CreatSchool_C2S):
                 {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 1402;
+				        objData["Type"] = (int)MessageAll.CreatSchool_C2S;
                         objData["Name"] = CreatSchoolName;
 				        sendMsg = Manager.WebServer.Json(objData) + "\r";
                         break;
@@ -95,7 +95,7 @@ public class SchoolSendMsg : MonoBehaviour
             case (MessageAll.SearchSchool_C2S):
                 {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 1404;
+				        objData["Type"] = (int)MessageAll.SearchSchool_C2S;
                         objData["Name"] = SearchSchoolName;
 				        sendMsg = Manager.WebServer.Json(objData) + "\r";
                         break;
@@ -103,7 +103,7 @@ public class SchoolSendMsg : MonoBehaviour
             case (MessageAll.ApplyToAddSchool_C2S):
                {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 1406;
+				        objData["Type"] = (int)MessageAll.ApplyToAddSchool_C2S;
                         objData["ID"] = ApplySchoolID;
 				        sendMsg = Manager.WebServer.Json(objData) + "\r";
                         break;
@@ -111,28 +111,28 @@ public class SchoolSendMsg : MonoBehaviour
             case (MessageAll.LoadSchoolMain_C2S):
                {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 1408;
+				        objData["Type"] = (int)MessageAll.LoadSchoolMain_C2S;
 				        sendMsg = Manager.WebServer.Json(objData) + "\r";
                         break;
                 }
               case (MessageAll.ExitSchool_C2S):
                {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 1410;
+				        objData["Type"] = (int)MessageAll.ExitSchool_C2S;
 				        sendMsg = Manager.WebServer.Json(objData) + "\r";
                         break;
                 }
             case (MessageAll.LoadSchoolMgr_C2S):
                 {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 1411;
+				        objData["Type"] = (int)MessageAll.LoadSchoolMgr_C2S;
 				        sendMsg = Manager.WebServer.Json(objData) + "\r";
                         break;
                 }
              case (MessageAll.Friend_RecAddFri_C2S):
                 {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 402;
+				        objData["Type"] = (int)MessageAll.Friend_RecAddFri_C2S;
 				        // SelectMemberID is a long while Agree_PID and Refuse_PID are int, so the
 				        // "PID" value's JSON number type depends on which field fills it.
 				        objData["PID"] = SelectMemberID;
@@ -143,7 +143,7 @@ public class SchoolSendMsg : MonoBehaviour
              case (MessageAll.KickOutSchool_C2S):
                 {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 1413;
+				        objData["Type"] = (int)MessageAll.KickOutSchool_C2S;
 				        objData["PID"] = SelectMemberID;
 				        sendMsg = Manager.WebServer.Json(objData) + "\r";
                         break;
@@ -151,7 +151,7 @@ public class SchoolSendMsg : MonoBehaviour
               case (MessageAll.ChangeBoss_C2S):
                 {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 1414;
+				        objData["Type"] = (int)MessageAll.ChangeBoss_C2S;
 				        objData["PID"] = SelectMemberID;
 				        sendMsg = Manager.WebServer.Json(objData) + "\r";
                         break;
@@ -159,7 +159,7 @@ public class SchoolSendMsg : MonoBehaviour
             case (MessageAll.SetJob_C2S):
                 {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 1415;
+				        objData["Type"] = (int)MessageAll.SetJob_C2S;
 				        objData["PID"] = SelectMemberID;
 				        // "ZW" carries JobID, the role given to the member chosen in
 				        // SelectMemberID.
@@ -170,21 +170,21 @@ public class SchoolSendMsg : MonoBehaviour
             case (MessageAll.LoadMembersActive_C2S):
                 {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 1416;
+				        objData["Type"] = (int)MessageAll.LoadMembersActive_C2S;
 				        sendMsg = Manager.WebServer.Json(objData) + "\r";
                         break;
                 }
             case (MessageAll.LoadApplyMemebers_C2S):
                 {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 1418;
+				        objData["Type"] = (int)MessageAll.LoadApplyMemebers_C2S;
 				        sendMsg = Manager.WebServer.Json(objData) + "\r";
                         break;
                 }
             case (MessageAll.AgreeApply_C2S):
                 {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 1420;
+				        objData["Type"] = (int)MessageAll.AgreeApply_C2S;
 				        // Agree and refuse each read their own PID field, not SelectMemberID.
 				        objData["PID"] = Agree_PID;
 				        sendMsg = Manager.WebServer.Json(objData) + "\r";
@@ -193,7 +193,7 @@ public class SchoolSendMsg : MonoBehaviour
             case (MessageAll.RefuseApply_C2S):
                 {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 1421;
+				        objData["Type"] = (int)MessageAll.RefuseApply_C2S;
 				        objData["PID"] = Refuse_PID;
 				        sendMsg = Manager.WebServer.Json(objData) + "\r";
                         break;
@@ -202,7 +202,7 @@ public class SchoolSendMsg : MonoBehaviour
             case (MessageAll.LoadFightInfo_C2S):
                 {
 				        Hashtable objData=new Hashtable();
-				        objData["Type"] = 1422;
+				        objData["Type"] = (int)MessageAll.LoadFightInfo_C2S;
 				        sendMsg = Manager.WebServer.Json(objData) + "\r";
                         break;
                 }

@@ -77,7 +77,7 @@ public class SendMsgToServer : MonoBehaviour
 		{
              case MessageAll.LoadShop_C2S:
                 Hashtable LoadShop_C2S = new Hashtable();
-                LoadShop_C2S["Type"] = 900;
+                LoadShop_C2S["Type"] = (int)MessageAll.LoadShop_C2S;
                 // Every request is one JSON object ended by "\r". 900 loads the shop and 902 buys
                 // GoodsID.
                 sendMsg = Manager.WebServer.Json(LoadShop_C2S) + "\r";

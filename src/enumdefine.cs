@@ -748,7 +748,7 @@ public enum MessageAll
     Login_ACK_Return,
     Login_Repeat_S2C,
     /// <summary>
-    /// Skips from 14 to 15 explicitly; codes 13 and 14 are fixed by the members before it.
+    /// Set to 15, so 13 and 14 are skipped.
     /// </summary>
     Login_Platform_C2S = 15,
     Login_NewPlayer = 17,
@@ -921,7 +921,7 @@ public enum MessageAll
     Dream_LingQu_C2S,                 //发请求领取兑奖
     Dream_ReLingQu_S2C,				//服务器收到领取兑奖请求后返回
     /// <summary>
-    /// Set to 1208, so 1207 is skipped.
+    /// Set to 1208, so 1206 and 1207 are skipped.
     /// </summary>
     Dream_CanLingQu_S2C = 1208,             //服务器推送可领取兑奖
 

@@ -26,8 +26,8 @@ public class MailTests
 			Assert.True(run.Until(() => run.Label(M + "GoodsNum1") == "X2"));
 			Assert.Equal("这是您的竞技场排名奖励，请查收附件。", run.Label(M + "mailContent/Label(neirong)"));
 			run.Do("click " + M + "lingquButton");
-			LocatValue bag = GameObject.Find("DontDestory").GetComponent<LocatValue>();
-			Assert.True(run.Until(() => bag.myItems[0].num == 7 && bag.myMailValue.Count == 2));
+			LocatValue player = GameObject.Find("DontDestory").GetComponent<LocatValue>();
+			Assert.True(run.Until(() => player.myItems[0].num == 7 && player.myMailValue.Count == 2));
 			run.Do("click " + M + "objMailContent/Button_fanhui");
 			run.Do("click " + M + "objGetMail/Grid/3/Button_delete");
 			run.Do("click " + GameRun.Box + "box(sure)/Button_0");

@@ -586,7 +586,7 @@ public class AllMessage : MonoBehaviour
             m_goLoading.SetActive(true);
 
             Hashtable table = new Hashtable();
-            table["Type"] = 15;
+            table["Type"] = (int)MessageAll.Login_Platform_C2S;
             table["ID"] = loadData.payinterfaceList[0].pay_code;
             table["Name"] = name;
             connectServer.UserName = name;
@@ -608,7 +608,7 @@ public class AllMessage : MonoBehaviour
         m_goLoading.SetActive(true);
 
         Hashtable table = new Hashtable();
-        table["Type"] = 15;
+        table["Type"] = (int)MessageAll.Login_Platform_C2S;
         table["ID"] = loadData.payinterfaceList[0].pay_code;
         table["Name"] = mid;
         connectServer.UserName = mid;
@@ -629,7 +629,7 @@ public class AllMessage : MonoBehaviour
         m_goLoading.SetActive(true);
 
         Hashtable table = new Hashtable();
-        table["Type"] = 15;
+        table["Type"] = (int)MessageAll.Login_Platform_C2S;
         table["ID"] = loadData.payinterfaceList[0].pay_code;
         table["Name"] = mid;
         connectServer.UserName = mid;
@@ -650,7 +650,7 @@ public class AllMessage : MonoBehaviour
         m_goLoading.SetActive(true);
 
         Hashtable table = new Hashtable();
-        table["Type"] = 15;
+        table["Type"] = (int)MessageAll.Login_Platform_C2S;
         table["ID"] = loadData.payinterfaceList[0].pay_code;
         table["Name"] = mid;
         connectServer.UserName = mid;
@@ -671,7 +671,7 @@ public class AllMessage : MonoBehaviour
         m_goLoading.SetActive(true);
 
         Hashtable table = new Hashtable();
-        table["Type"] = 15;
+        table["Type"] = (int)MessageAll.Login_Platform_C2S;
         table["ID"] = loadData.payinterfaceList[0].pay_code;
         table["Name"] = mid;
         connectServer.UserName = mid;
@@ -715,8 +715,8 @@ public class AllMessage : MonoBehaviour
                 ChangeUI(tm.gameObject);
                 account = PlayerPrefs.GetString("username", null);
                 password = PlayerPrefs.GetString("userPassWord", null);
-				((GameObject)uiStart.transform.FindChild("Landing").Find("Panel/Input_userName").transform.FindChild("Label").gameObject).GetComponent<UILabel>().text = account;
-				((GameObject)uiStart.transform.FindChild("Landing").Find("Panel/Input_passWord").transform.FindChild("Label").gameObject).GetComponent<UILabel>().text = password;
+				uiStart.transform.FindChild("Landing").Find("Panel/Input_userName").transform.FindChild("Label").gameObject.GetComponent<UILabel>().text = account;
+				uiStart.transform.FindChild("Landing").Find("Panel/Input_passWord").transform.FindChild("Label").gameObject.GetComponent<UILabel>().text = password;
             }
             else
             {
@@ -754,8 +754,8 @@ public class AllMessage : MonoBehaviour
             ChangeUI(tm.gameObject);
             account = PlayerPrefs.GetString("username", null);
             password = PlayerPrefs.GetString("userPassWord", null);
-			((GameObject)uiStart.transform.FindChild("Landing").Find("Panel/Input_userName").transform.FindChild("Label").gameObject).GetComponent<UILabel>().text = account;
-			((GameObject)uiStart.transform.FindChild("Landing").Find("Panel/Input_passWord").transform.FindChild("Label").gameObject).GetComponent<UILabel>().text = password;
+			uiStart.transform.FindChild("Landing").Find("Panel/Input_userName").transform.FindChild("Label").gameObject.GetComponent<UILabel>().text = account;
+			uiStart.transform.FindChild("Landing").Find("Panel/Input_passWord").transform.FindChild("Label").gameObject.GetComponent<UILabel>().text = password;
         }
 	}
 

@@ -19,8 +19,8 @@ public class AotoScale : MonoBehaviour {
 			{
 				// Example: a 1080x2160 screen gives 640 * 2.0 = 1280, then 1280 * 800 / 960 = 1066
 				// when isOld is set.
-				int width=(int)(defaultWeight*((float)Screen.height/(float)Screen.width));
-				root.manualHeight=width*oldHeight/defaultHeight;
+				int height=(int)(defaultWeight*((float)Screen.height/(float)Screen.width));
+				root.manualHeight=height*oldHeight/defaultHeight;
 			}
 			else
 			{

@@ -487,11 +487,11 @@ public class AwakeUpSkill : MonoBehaviour
 		
 		if(sd != null)
 		{
-			SkillData sd0 = new SkillData();
-			loadData.GetSkillByID(sd.nWakeUpID,out sd0);
+			SkillData nextSkill = new SkillData();
+			loadData.GetSkillByID(sd.nWakeUpID,out nextSkill);
 			// A skill with no nWakeUpID, or one whose next skill cannot be found, is at its top
 			// tier.
-			if (sd.nWakeUpID == 0 || sd0 == null) {
+			if (sd.nWakeUpID == 0 || nextSkill == null) {
 				comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error, "技能已到宗师级\n无法觉醒", null, null);	
 				return;
 			}
@@ -533,17 +533,17 @@ public class AwakeUpSkill : MonoBehaviour
 		int skillNvilevel=1;
 		//判断是吞噬卡还是技能
 		if (comDate.gCurClickSkillIndexOfCard >= 0) {
-						SkillData sd_0 = new SkillData ();
-						Int32 skillId_0 = playerValue.SkillAwakeUpList [comDate.gCurrBagClickCardSeverId] [comDate.gCurClickSkillIndexOfCard];
-						CardValue CardValue_0 = new CardValue ();
-						playerValue.GetCardBySeverID (comDate.gCurrBagClickCardSeverId, ref CardValue_0);
-						loadData.GetSkillByID (skillId_0, out sd_0);
+						SkillData awakenedSkill = new SkillData ();
+						Int32 awakenedSkillId = playerValue.SkillAwakeUpList [comDate.gCurrBagClickCardSeverId] [comDate.gCurClickSkillIndexOfCard];
+						CardValue bagCard = new CardValue ();
+						playerValue.GetCardBySeverID (comDate.gCurrBagClickCardSeverId, ref bagCard);
+						loadData.GetSkillByID (awakenedSkillId, out awakenedSkill);
 
-						if (sd_0 != null) {
-								SkillData sd_1 = new SkillData ();
+						if (awakenedSkill != null) {
+								SkillData nextSkill = new SkillData ();
 				
-								loadData.GetSkillByID (sd_0.nWakeUpID, out sd_1);
-								if (sd_0.nWakeUpID == 0 || sd_1 == null) {
+								loadData.GetSkillByID (awakenedSkill.nWakeUpID, out nextSkill);
+								if (awakenedSkill.nWakeUpID == 0 || nextSkill == null) {
 										comDateMsgBox.msgBoxCtr.ShowMessageBox (MessageBoxEnum.Type_Error, "技能已到宗师级\n无法觉醒", null, null);	
 										return;
 								}
@@ -570,7 +570,7 @@ public class AwakeUpSkill : MonoBehaviour
 			CardData cd= new CardData();
 			loadData.GetCard(cv.id,out cd);
 
-			Int32 skillId = (Int32)playerValue.SkillAwakeUpList[comDate.gCurrBagClickCardSeverId][comDate.gCurClickSkillIndexOfCard];
+			Int32 skillId = playerValue.SkillAwakeUpList[comDate.gCurrBagClickCardSeverId][comDate.gCurClickSkillIndexOfCard];
 
 			loadData.GetSkillByID(skillId,out sd);
 
@@ -666,10 +666,10 @@ public class AwakeUpSkill : MonoBehaviour
 					}
 				}
 			}else{
-				Int32 skillIndex = (Int32)playerValue.SkillAwakeUpList[comDate.gCurrBagClickCardSeverId][comDate.gCurClickSkillIndexOfCard];
+				Int32 skillIndex = playerValue.SkillAwakeUpList[comDate.gCurrBagClickCardSeverId][comDate.gCurClickSkillIndexOfCard];
 				loadData.GetSkillByID(skillIndex,out sd);
 				skillNvilevel = sd.nLV;
-				Int32 skillId = (Int32)sd.nWakeUpID;
+				Int32 skillId = sd.nWakeUpID;
 				loadData.GetSkillByID(skillId,out sd);
 			}
 			

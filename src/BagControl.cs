@@ -641,8 +641,7 @@ public class BagControl : MonoBehaviour
             }
             if (skillLV < xCardData.nWakeUpIDs.Count)
             {
-                int barCardID = xCardData.nWakeUpIDs[skillLV];
-                return barCardID;
+                return xCardData.nWakeUpIDs[skillLV];
             }
         }
       
@@ -1242,11 +1241,11 @@ public class BagControl : MonoBehaviour
 
         int walk = 0; //已经展示的数据
         int empty = 0;//判断是否循环了100次都没有找到数据
-        CardData kcdd = new CardData();
-        CardValue kcvv = new CardValue();//获取选中卡牌服务器ID
-        if (playerValue.GetCardBySeverID(comDate.gCurrBagClickCardSeverId, ref kcvv))
+        CardData clickCardData = new CardData();
+        CardValue clickCardValue = new CardValue();//获取选中卡牌服务器ID
+        if (playerValue.GetCardBySeverID(comDate.gCurrBagClickCardSeverId, ref clickCardValue))
         {
-            MyData.GetCard(kcvv.id, out kcdd);
+            MyData.GetCard(clickCardValue.id, out clickCardData);
         }
         for (; walk < playerValue.myEquips.Count && empty < 100; walk++, empty++)
         {
@@ -1261,8 +1260,8 @@ public class BagControl : MonoBehaviour
             
             // Equipment with attack type 0 fits any card. Otherwise it must match the clicked
             // card's attack type.
-            if (barItemData != null && kcdd != null)
-                if (barItemData.natktype == kcdd.m_nAtkType || barItemData.natktype == 0)
+            if (barItemData != null && clickCardData != null)
+                if (barItemData.natktype == clickCardData.m_nAtkType || barItemData.natktype == 0)
                 {
                 }
                 else continue;
@@ -1802,8 +1801,8 @@ public class BagControl : MonoBehaviour
                 if (itemID == 49512 || itemID == 49513 || itemID == 49514 || itemID == 49515 || itemID == 49516 || itemID == 49517 || itemID == 49518 || itemID == 49519)
                 {
                     int itemMax = playerValue.ItemBagMax;
-                    int itemName = playerValue.myItems.Count;
-                    if (itemName >= itemMax)
+                    int itemCount = playerValue.myItems.Count;
+                    if (itemCount >= itemMax)
                     {
                         comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error, "请先清理包裹再使用道具", null, null);
                         return;

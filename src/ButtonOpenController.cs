@@ -29,24 +29,24 @@ public class ButtonOpenController : MonoBehaviour {
             for (int i = 0; i < buttons.Length; i++)
             {
 
-                var ttt = new LockButton();
+                var row = new LockButton();
 
-                ttt.ID = int.Parse(buttons[i]["ID"].ToString());
-                ttt.Name = buttons[i]["Name"].ToString();
-                ttt.Descript = buttons[i]["Descript"].ToString();
-                ttt.UnlockLevel = int.Parse(buttons[i]["UnlockLevel"].ToString());
-                ttt.UnlockAchievement = int.Parse(buttons[i]["UnlockAchievement"].ToString());
+                row.ID = int.Parse(buttons[i]["ID"].ToString());
+                row.Name = buttons[i]["Name"].ToString();
+                row.Descript = buttons[i]["Descript"].ToString();
+                row.UnlockLevel = int.Parse(buttons[i]["UnlockLevel"].ToString());
+                row.UnlockAchievement = int.Parse(buttons[i]["UnlockAchievement"].ToString());
 
 
-                lockButtons.Add(ttt);
+                lockButtons.Add(row);
                 
                 
 
 
-                var pp = buttonList.Find(b => b.gameObject.name == ttt.Name);
-                if (null != pp)
+                var button = buttonList.Find(b => b.gameObject.name == row.Name);
+                if (null != button)
                 {
-                    pp.lockButton = ttt;
+                    button.lockButton = row;
                 }
 
                 
@@ -65,31 +65,30 @@ public class ButtonOpenController : MonoBehaviour {
     {
         foreach (var but in buttonList)
         {
-            var openButton = but;
-            var NEW = lockButtons.Find(jia => jia.Name == but.gameObject.name);
-            if (null != NEW)
+            var lockButton = lockButtons.Find(b => b.Name == but.gameObject.name);
+            if (null != lockButton)
             {
 
                 // Above the unlock level, a required achievement must also be finished, unless the
                 // id is 0.
-                if (LocatValue.instance.level > NEW.UnlockLevel)
+                if (LocatValue.instance.level > lockButton.UnlockLevel)
                 {
-                    if((NEW.UnlockAchievement != 0 && CheckAchievement(NEW.UnlockAchievement)) || NEW.UnlockAchievement == 0)
+                    if((lockButton.UnlockAchievement != 0 && CheckAchievement(lockButton.UnlockAchievement)) || lockButton.UnlockAchievement == 0)
                     {
-                        openButton.Open();
+                        but.Open();
                         continue;
                     }
                 }
 
                 // Reaching the unlock level opens the button only once any required achievement is
                 // finished.
-                if(LocatValue.instance.level >= NEW.UnlockLevel && (NEW.UnlockAchievement == 0 || CheckAchievement(NEW.UnlockAchievement)))
+                if(LocatValue.instance.level >= lockButton.UnlockLevel && (lockButton.UnlockAchievement == 0 || CheckAchievement(lockButton.UnlockAchievement)))
                 {
-                    openButton.Open();
+                    but.Open();
                 }
                 else
                 {
-                    openButton.Lock();
+                    but.Lock();
                 }
             }
         }
@@ -100,10 +99,10 @@ public class ButtonOpenController : MonoBehaviour {
     /// </summary>
     public static bool CheckAchievement(int ID)
     {
-        var Find = new AchievementValue();
-        if (LocatValue.instance.myAchievement.TryGetValue(ID, out Find))
+        var achievement = new AchievementValue();
+        if (LocatValue.instance.myAchievement.TryGetValue(ID, out achievement))
         {
-            if(Find.finished)
+            if(achievement.finished)
             {
                 print("成就已完成+" + ID);
                 return true;

@@ -41,7 +41,7 @@ public class CDKController : MonoBehaviour
 
         //* {"Type":1710,"KEY":"12345678901234567"}
         Hashtable htOut = new Hashtable();
-        htOut["Type"] = 1710;
+        htOut["Type"] = (int)MessageAll.CDK_C2S;
         htOut["KEY"] = KEY;
         string data = Manager.WebServer.Json(htOut) + "\r";
 

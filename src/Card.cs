@@ -116,22 +116,22 @@ public class Card : CardAttribute
 					// truncated. For example base 200, coefficient 1.5 and rarity 1.2 give
 					// (int)360.0 = 360. nStar and nXiYouDu are 1-based and must be at least 1, or
 					// the index goes out of range.
-					m_nAtk_w = (int)(int.Parse(cardAbilityDate.m_lStarData[cardDate.nStar - 1].m_nAtk.ToString()) * GetProfession(cardValue.level , cardJobDate , 4) * LoadData.mIns.m_CardRareCoefData.m_fArrRareCoef[cardDate.nXiYouDu - 1]);
+					m_nAtk_w = (int)(cardAbilityDate.m_lStarData[cardDate.nStar - 1].m_nAtk * GetProfession(cardValue.level , cardJobDate , 4) * LoadData.mIns.m_CardRareCoefData.m_fArrRareCoef[cardDate.nXiYouDu - 1]);
 
 					m_nAtk_f = cardDate.nMagAtk;
 				}
 				else if(cardDate.nPro > 11 && cardDate.nPro <= 22)
 				{
-					m_nAtk_f = (int)(int.Parse(cardAbilityDate.m_lStarData[cardDate.nStar - 1].m_nAtk.ToString()) * GetProfession(cardValue.level , cardJobDate , 3) * LoadData.mIns.m_CardRareCoefData.m_fArrRareCoef[cardDate.nXiYouDu - 1]);
+					m_nAtk_f = (int)(cardAbilityDate.m_lStarData[cardDate.nStar - 1].m_nAtk * GetProfession(cardValue.level , cardJobDate , 3) * LoadData.mIns.m_CardRareCoefData.m_fArrRareCoef[cardDate.nXiYouDu - 1]);
 
 					m_nAtk_w = cardDate.nPhyAtk;
 				}
 
-				m_nLife = (int)(int.Parse(cardAbilityDate.m_lStarData[cardDate.nStar - 1].m_nHp.ToString()) * GetProfession(cardValue.level , cardJobDate , 0) * LoadData.mIns.m_CardRareCoefData.m_fArrRareCoef[cardDate.nXiYouDu - 1]); 
+				m_nLife = (int)(cardAbilityDate.m_lStarData[cardDate.nStar - 1].m_nHp * GetProfession(cardValue.level , cardJobDate , 0) * LoadData.mIns.m_CardRareCoefData.m_fArrRareCoef[cardDate.nXiYouDu - 1]); 
 				
-				m_nDef_w = (int)(int.Parse(cardAbilityDate.m_lStarData[cardDate.nStar - 1].m_nDef.ToString()) * GetProfession(cardValue.level , cardJobDate , 2) * LoadData.mIns.m_CardRareCoefData.m_fArrRareCoef[cardDate.nXiYouDu - 1]);
+				m_nDef_w = (int)(cardAbilityDate.m_lStarData[cardDate.nStar - 1].m_nDef * GetProfession(cardValue.level , cardJobDate , 2) * LoadData.mIns.m_CardRareCoefData.m_fArrRareCoef[cardDate.nXiYouDu - 1]);
 				
-				m_nDef_f = (int)(int.Parse(cardAbilityDate.m_lStarData[cardDate.nStar - 1].m_nDef.ToString()) * GetProfession(cardValue.level , cardJobDate , 1) * LoadData.mIns.m_CardRareCoefData.m_fArrRareCoef[cardDate.nXiYouDu - 1]);
+				m_nDef_f = (int)(cardAbilityDate.m_lStarData[cardDate.nStar - 1].m_nDef * GetProfession(cardValue.level , cardJobDate , 1) * LoadData.mIns.m_CardRareCoefData.m_fArrRareCoef[cardDate.nXiYouDu - 1]);
 			}
 			else
 			{

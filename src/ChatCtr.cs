@@ -229,10 +229,10 @@ public class ChatCtr : MonoBehaviour
             // The sensitive-word pattern is rebuilt from Mydata on every send. Any match changes
             // the length of the text and rejects the message.
             Regex re = new Regex(Mydata.builder.ToString());
-            string str2 = re.Replace(str, MyStr);
-            if (str.Length != str2.Length)
+            string filtered = re.Replace(str, MyStr);
+            if (str.Length != filtered.Length)
             { 
-                Debug.Log("str.Length   "+str.Length+"MyStr.Length     "+str2.Length);
+                Debug.Log("str.Length   "+str.Length+"MyStr.Length     "+filtered.Length);
 
                 MessageBoxCtr.mIns.ShowMessageBox(MessageBoxEnum.Type_Error, "输入字符含有敏感词!\n请重新输入");
                 uiinput.text = string.Empty;
@@ -244,12 +244,12 @@ public class ChatCtr : MonoBehaviour
             {
                 Debug.Log("GM命令 不屏蔽");
 
-                str2 = str;
+                filtered = str;
             }
-            Debug.Log(str2 + "     MyStr ");
+            Debug.Log(filtered + "     MyStr ");
 
-            str2 = str2.Trim();
-            if (string.IsNullOrEmpty(str2))
+            filtered = filtered.Trim();
+            if (string.IsNullOrEmpty(filtered))
             {
                 uiinput.selected = true;
                 return;
@@ -257,7 +257,7 @@ public class ChatCtr : MonoBehaviour
             if (sendMsg != null)
             {
                 // The all view (0) sends on channel 1, so messages always go to a real channel.
-                sendMsg.SendChatMsg(str2, nChatType ==0? 1: nChatType);
+                sendMsg.SendChatMsg(filtered, nChatType ==0? 1: nChatType);
                 uiinput.text = string.Empty;
             }
             

@@ -427,7 +427,7 @@ public class ComChainingDate : MonoBehaviour {
 	public int 					ShengXingCardServerID = -1;
 	public int 					ShengxingResult = -1;
 	
-	public int 					WhereToShengXing = 4;
+	public int 					WhereToShengXing = (int)enumWhereToShengXing.ENUM_TO_DEFAULT;
 	
 	public int                  WhereToLianHua;
 	public bool                 LianHuaMessageChange;

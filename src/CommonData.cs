@@ -523,56 +523,52 @@ public class CommonData : MonoBehaviour {
     #endregion
 
     #region 抢夺到的东西
-    /// <summary>
-    /// This "Get" method stores the value and the matching "Set" method returns it. The same
-    /// inverted naming runs through all the rob loot members below.
-    /// </summary>
-    public void GetRobID(long index)
+    public void SetRobID(long index)
     {
         Rob_id = index;
     }
 
-    public long SetRobID()
+    public long GetRobID()
     {
         return Rob_id;
     }
 
-    public void GetRobResult(long index)
+    public void SetRobResult(long index)
     {
         RobResult = index;
     }
 
-    public long SetRobResult()
+    public long GetRobResult()
     {
         return RobResult;
     }
 
-    public void GetRobExp(int index)
+    public void SetRobExp(int index)
     {
         Rob_Exp = index;
     }
 
-    public int SetRobExp()
+    public int GetRobExp()
     {
         return Rob_Exp;
     }
 
-    public void GetRobMoney(int index)
+    public void SetRobMoney(int index)
     {
         Rob_Money = index;
     }
 
-    public int SetRobMoney()
+    public int GetRobMoney()
     {
         return Rob_Money;
     }
 
-    public void GetRobEquips(int[] index)
+    public void SetRobEquips(int[] index)
     {
         Equips = index;
     }
 
-    public int[] SetRobEquips()
+    public int[] GetRobEquips()
     {
         return Equips;
     }

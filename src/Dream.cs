@@ -28,12 +28,12 @@ public class Dream : MonoBehaviour {
 	CheckPackage        checkPackage;
 	public void Awake()
 	{
-		GameObject messageMain=GameObject.Find("DontDestory");
-		playerValue=messageMain.GetComponent<LocatValue>();
-		msgReceiptMgr=messageMain.GetComponent<MsgReceipt>();
-		myLoadData=messageMain.GetComponent<LoadData>();
-		comData=messageMain.GetComponent<CommonData>();
-		checkPackage = messageMain.GetComponent<CheckPackage>();
+		GameObject dontDestory=GameObject.Find("DontDestory");
+		playerValue=dontDestory.GetComponent<LocatValue>();
+		msgReceiptMgr=dontDestory.GetComponent<MsgReceipt>();
+		myLoadData=dontDestory.GetComponent<LoadData>();
+		comData=dontDestory.GetComponent<CommonData>();
+		checkPackage = dontDestory.GetComponent<CheckPackage>();
 		msgSendDream = this.gameObject.GetComponent<MsgSendDream>();
 
 	}

@@ -294,7 +294,7 @@ public class Equip : MonoBehaviour
 		if(LoadData.mIns.CardAbilityList.ContainsKey((int)Data.nequiplevel))
 		{
 			
-			CardAbilityData disCard =(CardAbilityData)LoadData.mIns.CardAbilityList[(int)Data.nequiplevel];
+			CardAbilityData disCard =LoadData.mIns.CardAbilityList[(int)Data.nequiplevel];
 			S=disCard.m_lStarData[2].m_nAtk;
 		}
 		v =	(A*1.05f+(Data.nPhyDef+Data.nMagDef)*1.2f+Data.nHP*0.18f
@@ -360,7 +360,7 @@ public class Equip : MonoBehaviour
 		}
 		else
 		{
-			comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,loadData.MsgBoxInfoList[(MsgBoxInfo)MsgBoxInfo.AddHeroCard].Content,null,null);
+			comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,loadData.MsgBoxInfoList[MsgBoxInfo.AddHeroCard].Content,null,null);
 		}
 	}
 	private void SelectZhuangBei()
@@ -374,7 +374,7 @@ public class Equip : MonoBehaviour
 		}
 		else
 		{
-			comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,loadData.MsgBoxInfoList[(MsgBoxInfo)MsgBoxInfo.AddHeroCard].Content,null,null);
+			comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,loadData.MsgBoxInfoList[MsgBoxInfo.AddHeroCard].Content,null,null);
 		}
 	}
 	private void SelectFaBao()
@@ -387,7 +387,7 @@ public class Equip : MonoBehaviour
 		}
 		else
 		{
-			comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,loadData.MsgBoxInfoList[(MsgBoxInfo)MsgBoxInfo.AddHeroCard].Content,null,null);
+			comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,loadData.MsgBoxInfoList[MsgBoxInfo.AddHeroCard].Content,null,null);
 		}
 	}
 	private void SelectZuoQi()
@@ -400,7 +400,7 @@ public class Equip : MonoBehaviour
 		}
 		else
 		{
-			comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,loadData.MsgBoxInfoList[(MsgBoxInfo)MsgBoxInfo.AddHeroCard].Content,null,null);
+			comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error,loadData.MsgBoxInfoList[MsgBoxInfo.AddHeroCard].Content,null,null);
 		}
 	}
 	/// <summary>
@@ -439,7 +439,7 @@ public class Equip : MonoBehaviour
 					break;
 				}
 				comDate.gCardUnsnatchEquipSeverId=tempCardValue.equips[_equipType-1];
-				comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_HZ,str,(GameObject)this.gameObject,"XieEquip",(GameObject)this.gameObject,"HZ2Bag");
+				comDateMsgBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_HZ,str,this.gameObject,"XieEquip",this.gameObject,"HZ2Bag");
 			}
 			else
 			{

@@ -48,8 +48,8 @@ public class EquipInfo : MonoBehaviour
     {
         // Marks the tip as opened from the bag, unlike EquipInfoShow which sets it false.
         ManagerController.my.TipsIsBag = true;
-        Transform temp1 = obj.transform.parent;
-        equip temp2 = null;
+        Transform row = obj.transform.parent;
+        equip bagEquip = null;
         EquipData data = new EquipData();
        
         // The stats panel is opened and the user and bag panels hidden before the lookup, so an
@@ -60,11 +60,11 @@ public class EquipInfo : MonoBehaviour
 
         // The parent object's name must be the item's server id as a decimal integer; int.Parse
         // throws on any other name, after the panels above are already toggled.
-        if (playerValue.GetZhuangBeiBySeverID(int.Parse(temp1.name), ref temp2))
+        if (playerValue.GetZhuangBeiBySeverID(int.Parse(row.name), ref bagEquip))
         {
             // Converts the bag entry's server id into its template id so the static stat table can
             // be read.
-            MyData.GetEquip(temp2.id, out data);
+            MyData.GetEquip(bagEquip.id, out data);
 
             SetEquipData(data);
         }

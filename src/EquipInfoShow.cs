@@ -45,13 +45,13 @@ public class EquipInfoShow : MonoBehaviour
         // Marks the tip as not opened from the bag, so bag-only actions can tell the two sources
         // apart.
         ManagerController.my.TipsIsBag = false;
-        Transform temp1 = obj.transform.parent;
+        Transform row = obj.transform.parent;
         equip temp2 = null;
         EquipData data = new EquipData();
       
         // Here the parent object's name is read as the template id directly, not a server id, and
         // int.Parse throws if it is not an integer.
-        MyData.GetEquip(int.Parse(temp1.name),out data);
+        MyData.GetEquip(int.Parse(row.name),out data);
         // The panel is opened only when a record comes back, so an unknown id leaves the screen
         // unchanged.
         if(data != null)

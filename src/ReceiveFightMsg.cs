@@ -152,7 +152,7 @@ public class ReciveFightMsg : MonoBehaviour
 			if(msg.ContainsKey("STAR")&&msg["STAR"]!=null){
 				fightData.Star = int.Parse(msg["STAR"].ToString());
 			}
-            common.GetRobResult(fightData.nWin);
+            common.SetRobResult(fightData.nWin);
             if (msg.ContainsKey("Passive") && msg["Passive"] != null)
             {
                 Dictionary<string, object>[] PassiveObj = msg["Passive"] as Dictionary<string, object>[];
@@ -165,8 +165,7 @@ public class ReciveFightMsg : MonoBehaviour
                     int[] SList = data["SID"] as int[];
                     for (int i = 0; i < SList.Length; i++)
                     {
-                        int nVal = int.Parse(SList[i].ToString());
-                        Passive.SkillList.Add(nVal);
+                        Passive.SkillList.Add(int.Parse(SList[i].ToString()));
                     }
                     fightData.PassiveList.Add(Passive);
                 }
@@ -260,10 +259,10 @@ public class ReciveFightMsg : MonoBehaviour
                             {
                                 for (int j = 0; j < TarList.Length; j++)
                                 {
-                                    Dictionary<string, object> dtata2 = TarList[j];
+                                    Dictionary<string, object> targetData = TarList[j];
                                     ResultData StrTarget = new ResultData();
-                                    StrTarget.nID = int.Parse(dtata2["DId"].ToString());
-                                    int MissFlag = int.Parse(dtata2["Miss"].ToString());
+                                    StrTarget.nID = int.Parse(targetData["DId"].ToString());
+                                    int MissFlag = int.Parse(targetData["Miss"].ToString());
                                     StrTarget.bStatus = (MissFlag == 0) ? false : true;
                                     // A miss keeps only the target ID, so damage, death and buff
                                     // changes are read only for hits.
@@ -273,33 +272,31 @@ public class ReciveFightMsg : MonoBehaviour
                                     }
                                     else
                                     {
-                                        int fPer = int.Parse(dtata2["Per"].ToString());
+                                        int fPer = int.Parse(targetData["Per"].ToString());
                                         StrTarget.fLifePer = fPer / 100.0f;
-                                        StrTarget.nValue = int.Parse(dtata2["HP"].ToString());
+                                        StrTarget.nValue = int.Parse(targetData["HP"].ToString());
                                         
-                                        int isDie = int.Parse(dtata2["Die"].ToString());
+                                        int isDie = int.Parse(targetData["Die"].ToString());
                                         StrTarget.bIsDie = isDie == 0 ? false : true;
 
-                                        int[] stDelBuf = dtata2["DB"] as int[];
+                                        int[] stDelBuf = targetData["DB"] as int[];
                                         if (stDelBuf != null && stDelBuf.Length > 0)
                                         {
                                             for (int k = 0; k < stDelBuf.Length; k++)
                                             {
-                                                int ed = int.Parse(stDelBuf[k].ToString());
-                                                StrTarget.DelBuf.Add(ed);
+                                                StrTarget.DelBuf.Add(int.Parse(stDelBuf[k].ToString()));
                                             }
                                         }
 
-                                        int[] stAddBuf = dtata2["AB"] as int[];
+                                        int[] stAddBuf = targetData["AB"] as int[];
                                         if (stAddBuf != null && stAddBuf.Length > 0)
                                         {
                                             for (int k = 0; k < stAddBuf.Length; k++)
                                             {
-                                                int add = int.Parse(stAddBuf[k].ToString());
-                                                StrTarget.AddBuf.Add(add);
+                                                StrTarget.AddBuf.Add(int.Parse(stAddBuf[k].ToString()));
                                             }
                                         }
-                                        StrTarget.isbj = int.Parse(dtata2["Critical"].ToString());
+                                        StrTarget.isbj = int.Parse(targetData["Critical"].ToString());
                                         Act.TargetList.Add(StrTarget);
                                     }
                                 }

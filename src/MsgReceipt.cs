@@ -105,14 +105,14 @@ public class MsgReceipt : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		GameObject gameObject = GameObject.Find("DontDestory");
-		this.MyData = gameObject.GetComponent<LoadData>();
-		this.playerValue = gameObject.GetComponent<LocatValue>();
-		this.conServer = gameObject.GetComponent<ConnectServer>();
+		GameObject gameMain = GameObject.Find("DontDestory");
+		this.MyData = gameMain.GetComponent<LoadData>();
+		this.playerValue = gameMain.GetComponent<LocatValue>();
+		this.conServer = gameMain.GetComponent<ConnectServer>();
 		this.conServer.ReceiveMsgEvent += this.MsgConduct;
-		this.commondata = gameObject.GetComponent<CommonData>();
-		this.ComDate = gameObject.GetComponent<ComChainingDate>();
-		this.notepalyerInfo = gameObject.GetComponent<NotesPlayerInfo>();
+		this.commondata = gameMain.GetComponent<CommonData>();
+		this.ComDate = gameMain.GetComponent<ComChainingDate>();
+		this.notepalyerInfo = gameMain.GetComponent<NotesPlayerInfo>();
 		// Clears any subscribers to MsgReceEvent at startup. ReciveFightMsg is not cleared here.
 		this.MsgReceEvent = null;
 		MsgReceipt.mIns = this;
@@ -495,8 +495,7 @@ public class MsgReceipt : MonoBehaviour
 						// IfRead is parsed a second time through Convert.ToBoolean, so any
 						// non-zero value counts as read. This overrides the ==1 test above: for
 						// example, IfRead 2 ends up true.
-						bool bRead = Convert.ToBoolean(int.Parse(mails[i]["IfRead"].ToString()));
-						mailValue.bRead = bRead;
+						mailValue.bRead = Convert.ToBoolean(int.Parse(mails[i]["IfRead"].ToString()));
 						if (mailValue.sign != 11 && mailValue.sign != 12 && mailValue.sign != 13)
 						{
 							this.playerValue.myMailValue.Add(mailValue);
@@ -741,8 +740,7 @@ public class MsgReceipt : MonoBehaviour
 								{
 									this.tempCard.Skill[j] = cardSkills[j];
 								}
-								string activeSkillKey = "AS";
-								int[] activeSkills = this.myCardss[i][activeSkillKey] as int[];
+								int[] activeSkills = this.myCardss[i]["AS"] as int[];
 								if (activeSkills != null)
 								{
 									this.tempCard.ActiveSkill = new int[activeSkills.Length];
@@ -887,8 +885,7 @@ public class MsgReceipt : MonoBehaviour
 								this.playerValue.ItemsIDs.Add(this.tempItem.id);
 							}
 							item existing;
-							bool found = this.playerValue.ItemsList.TryGetValue(this.tempItem.id, out existing);
-							if (!found)
+							if (!this.playerValue.ItemsList.TryGetValue(this.tempItem.id, out existing))
 							{
 								this.playerValue.ItemsList.Add(this.tempItem.id, this.tempItem);
 							}
@@ -916,8 +913,7 @@ public class MsgReceipt : MonoBehaviour
 							this.tempAchievement.nRewardYet = int.Parse(tasks[i]["RewardYet"].ToString());
 							this.tempAchievement.currentvalue = short.Parse(tasks[i]["Value"].ToString());
 							this.playerValue.myAchievement.Add(this.tempAchievement.id, this.tempAchievement);
-							int id = this.tempAchievement.id;
-							this.MyData.AchievementListNoAccess.Remove(id);
+							this.MyData.AchievementListNoAccess.Remove(this.tempAchievement.id);
 						}
 						foreach (KeyValuePair<int, AchievementData> pair in this.MyData.AchievementListNoAccess)
 						{
@@ -1013,8 +1009,7 @@ public class MsgReceipt : MonoBehaviour
 							this.playerValue.myCards.Remove(this.tempCard);
 						}
 						this.playerValue.myCards.Add(this.tempCard);
-						string activeSkillKey = "AS";
-						int[] activeSkills = cards[i][activeSkillKey] as int[];
+						int[] activeSkills = cards[i]["AS"] as int[];
 						if (activeSkills != null)
 						{
 							this.tempCard.ActiveSkill = new int[activeSkills.Length];
@@ -1083,8 +1078,7 @@ public class MsgReceipt : MonoBehaviour
 						this.playerValue.ItemsIDs.Add(newItem.id);
 					}
 					item existing;
-					bool found = this.playerValue.ItemsList.TryGetValue(newItem.id, out existing);
-					if (!found)
+					if (!this.playerValue.ItemsList.TryGetValue(newItem.id, out existing))
 					{
 						this.playerValue.ItemsList.Add(newItem.id, newItem);
 					}
@@ -1578,8 +1572,7 @@ public class MsgReceipt : MonoBehaviour
 				short sid = short.Parse(dictionary["SID"].ToString());
 				for (int i = 0; i < this.playerValue.myCards.Count; i++)
 				{
-					short index = this.playerValue.myCards[i].index;
-					if (sid == index)
+					if (sid == this.playerValue.myCards[i].index)
 					{
 						this.playerValue.myCards[i].index = short.Parse(dictionary["SID"].ToString());
 						this.playerValue.myCards[i].id = short.Parse(dictionary["Id"].ToString());
@@ -1976,16 +1969,16 @@ public class MsgReceipt : MonoBehaviour
 					for (int i = 0; i < targets.Length; i++)
 					{
 						Dictionary<string, object> target = targets[i];
-						string tempRank = target["NAME"].ToString();
-						// tempRank holds the name, not a rank. It is captured by the lambda so
+						string targetName = target["NAME"].ToString();
+						// targetName is captured by the lambda so
 						// each iteration searches for its own name.
-						PVPData existing = this.playerValue.PVPData.Find((PVPData p) => p.name == tempRank);
+						PVPData existing = this.playerValue.PVPData.Find((PVPData p) => p.name == targetName);
 						this.tempPVPData = new PVPData();
 						if (existing != null)
 						{
 							this.tempPVPData = existing;
 						}
-						this.tempPVPData.name = tempRank;
+						this.tempPVPData.name = targetName;
 						this.tempPVPData.rank = int.Parse(target["RANK"].ToString());
 						this.tempPVPData.battleValue = int.Parse(target["BV"].ToString());
 						this.tempPVPData.canBeChanenge = true;
@@ -2057,14 +2050,14 @@ public class MsgReceipt : MonoBehaviour
 					for (int i = 0; i < targets.Length; i++)
 					{
 						Dictionary<string, object> target = targets[i];
-						string tempRank = target["NAME"].ToString();
-						PVPData existing = this.playerValue.PVPData.Find((PVPData p) => p.name == tempRank);
+						string targetName = target["NAME"].ToString();
+						PVPData existing = this.playerValue.PVPData.Find((PVPData p) => p.name == targetName);
 						this.tempPVPData = new PVPData();
 						if (existing != null)
 						{
 							this.tempPVPData = existing;
 						}
-						this.tempPVPData.name = tempRank;
+						this.tempPVPData.name = targetName;
 						this.tempPVPData.rank = int.Parse(target["RANK"].ToString());
 						this.tempPVPData.battleValue = int.Parse(target["BV"].ToString());
 						this.tempPVPData.canBeChanenge = true;
@@ -2183,9 +2176,8 @@ public class MsgReceipt : MonoBehaviour
 				break;
 			case MessageAll.Battle_Ack_ReRet:
 			{
-				int res = int.Parse(dictionary["RES"].ToString());
 				// Only stores the code; Update shows the result once the level-info box exists.
-				this.isResNo = res;
+				this.isResNo = int.Parse(dictionary["RES"].ToString());
 				break;
 			}
 			case MessageAll.CDK_S2C:
@@ -2285,30 +2277,30 @@ public class MsgReceipt : MonoBehaviour
 	/// </summary>
 	public void OnAZClose(string val)
 	{
-		GameObject gameObject = GameObject.Find("Main Camera");
-		if (gameObject != null)
+		GameObject mainCamera = GameObject.Find("Main Camera");
+		if (mainCamera != null)
 		{
-			UnityEngine.Object.Destroy(gameObject);
+			UnityEngine.Object.Destroy(mainCamera);
 		}
-		GameObject gameObject2 = GameObject.Find("Fading texture");
-		if (gameObject2 != null)
+		GameObject fadingTexture = GameObject.Find("Fading texture");
+		if (fadingTexture != null)
 		{
-			UnityEngine.Object.Destroy(gameObject2);
+			UnityEngine.Object.Destroy(fadingTexture);
 		}
-		GameObject gameObject3 = GameObject.Find("MainThread");
-		if (gameObject3 != null)
+		GameObject mainThread = GameObject.Find("MainThread");
+		if (mainThread != null)
 		{
-			UnityEngine.Object.Destroy(gameObject3);
+			UnityEngine.Object.Destroy(mainThread);
 		}
-		GameObject gameObject4 = GameObject.Find("TransitionManager");
-		if (gameObject4 != null)
+		GameObject transitionManager = GameObject.Find("TransitionManager");
+		if (transitionManager != null)
 		{
-			UnityEngine.Object.Destroy(gameObject4);
+			UnityEngine.Object.Destroy(transitionManager);
 		}
-		GameObject gameObject5 = GameObject.Find("UI_MessageBox");
-		if (gameObject5 != null)
+		GameObject messageBox = GameObject.Find("UI_MessageBox");
+		if (messageBox != null)
 		{
-			UnityEngine.Object.Destroy(gameObject5);
+			UnityEngine.Object.Destroy(messageBox);
 		}
 		base.StartCoroutine(this.waitLogo());
 	}
@@ -2321,10 +2313,10 @@ public class MsgReceipt : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.5f);
 		Application.LoadLevel("LOGO");
-		GameObject gomain1 = GameObject.Find("DontDestory");
-		if (gomain1 != null)
+		GameObject gameMain = GameObject.Find("DontDestory");
+		if (gameMain != null)
 		{
-			UnityEngine.Object.Destroy(gomain1);
+			UnityEngine.Object.Destroy(gameMain);
 		}
 		yield break;
 	}

@@ -178,14 +178,14 @@ public class MsgSendBag : MonoBehaviour
                 
                 // The sell list is copied to a plain int array before serialising; an empty list
                 // sends an empty array.
-                int[] a = new int[bagControl.sellKaPaiList.Count];
+                int[] sellCardIds = new int[bagControl.sellKaPaiList.Count];
                 Debug.Log(bagControl.sellKaPaiList.Count + "     bagControl.sellKaPaiList.Count");
                 for (int i = 0; i < bagControl.sellKaPaiList.Count; i++)
                 {
-                    a[i] = bagControl.sellKaPaiList[i];
+                    sellCardIds[i] = bagControl.sellKaPaiList[i];
                 }
             
-                BagSellCard["CardServerID"] = a;
+                BagSellCard["CardServerID"] = sellCardIds;
                 
                 // Every message is one JSON object terminated by a carriage return, which delimits
                 // messages on the stream.
@@ -197,12 +197,12 @@ public class MsgSendBag : MonoBehaviour
              //id = 客户端-》服务器
                 Hashtable BagSellItem = new Hashtable();
                 BagSellItem["Type"] = (int)MessageAll.Bag_SellItem_C2S;
-                int[] b = new int[bagControl.sellDaoJuList.Count];
+                int[] sellItemIds = new int[bagControl.sellDaoJuList.Count];
                 for (int i = 0; i < bagControl.sellDaoJuList.Count; i++)
                 {
-                    b[i] = bagControl.sellDaoJuList[i];
+                    sellItemIds[i] = bagControl.sellDaoJuList[i];
                 }
-                BagSellItem["ItemServerID"] = b;
+                BagSellItem["ItemServerID"] = sellItemIds;
                 
                 sendMsg = Manager.WebServer.Json(BagSellItem) + '\r';
             
@@ -213,13 +213,13 @@ public class MsgSendBag : MonoBehaviour
                 Hashtable BagSellEquip = new Hashtable();
                 BagSellEquip["Type"] = (int)MessageAll.Bag_SellEquip_C2S;
 
-                int[] c = new int[bagControl.sellZhuangBeiList.Count];
+                int[] sellEquipIds = new int[bagControl.sellZhuangBeiList.Count];
                 for (int i = 0; i < bagControl.sellZhuangBeiList.Count; i++)
                 {
-                    c[i] = bagControl.sellZhuangBeiList[i];
+                    sellEquipIds[i] = bagControl.sellZhuangBeiList[i];
                 }
                 // Equipment sales use the key "AllEquips", unlike the card and item sale keys.
-                BagSellEquip["AllEquips"] = c;
+                BagSellEquip["AllEquips"] = sellEquipIds;
                 
                 sendMsg = Manager.WebServer.Json(BagSellEquip) + '\r';
 

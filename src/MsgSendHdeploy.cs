@@ -70,7 +70,7 @@ public class MsgSendHdeploy : MonoBehaviour
                 tableQualifyawake["Type"] = (int)MsgTypeEnum.MSG_LOGIC_SKILL_AWAKE;
                 tableQualifyawake["CardSvrId"] = ComCD.gCurrBagClickCardSeverId;
                 tableQualifyawake["SkillIndex"] = ComCD.gCurClickSkillIndexOfCard;
-                int selectSkillId = ComCD.gCurrBagClickCardId;
+                int selectCardId = ComCD.gCurrBagClickCardId;
                 // A zero awakening-list entry means the slot is not awakened yet, so the
                 // template's talent skill id is sent; otherwise the awakened skill's nWakeUpID is
                 // sent, giving the next stage.
@@ -78,7 +78,7 @@ public class MsgSendHdeploy : MonoBehaviour
                 if (skillid == 0)
                 {
                     CardData clientTemplateCard = new CardData();
-                    if (loadData.GetCard(selectSkillId, out clientTemplateCard))
+                    if (loadData.GetCard(selectCardId, out clientTemplateCard))
                     {
                         skillid = clientTemplateCard.TalentSkill[ComCD.gCurClickSkillIndexOfCard];
                     }
@@ -110,8 +110,8 @@ public class MsgSendHdeploy : MonoBehaviour
                 if (skillid == 0)
                 {
                     CardData clientTemplateCard = new CardData();
-                    CardValue skillValue = new CardValue();
-                    if (playerValue.GetCardBySeverID(ComCD.nCrBCardSeverId, ref skillValue) && loadData.GetCard(skillValue.id, out clientTemplateCard))
+                    CardValue cardValue = new CardValue();
+                    if (playerValue.GetCardBySeverID(ComCD.nCrBCardSeverId, ref cardValue) && loadData.GetCard(cardValue.id, out clientTemplateCard))
                     {
                         skillid = clientTemplateCard.TalentSkill[ComCD.gCurClickSkillIndexOfCard];
                     }

@@ -155,8 +155,7 @@ public class MsgSendZhenXing : MonoBehaviour
             return;
         }
         Debug.Log("MsgInZhenXing  " + sendMsg);
-        GameObject DontDestory = GameObject.Find("DontDestory");
-        DontDestory.GetComponent<ConnectServer>().AsyncSend(sendMsg);
+        GameObject.Find("DontDestory").GetComponent<ConnectServer>().AsyncSend(sendMsg);
         return;
 
     }

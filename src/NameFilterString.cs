@@ -76,9 +76,9 @@ public class NameFilterString : MonoBehaviour {
         // The list fills in a callback, so names typed before it arrives are not checked.
         Manager.WebServer.LoadResourcesJson<JsonFx.Json.JsonReader>("FilterString.txt", false, BaseJson =>
         {
-            Dictionary<string, object> tempHashtable1 = BaseJson.Deserialize() as Dictionary<string, object>;
-            Dictionary<string, object>[] AllBattle = tempHashtable1["FilterString"] as Dictionary<string, object>[];
-            AddNameFilterString(ref AllBattle);
+            Dictionary<string, object> root = BaseJson.Deserialize() as Dictionary<string, object>;
+            Dictionary<string, object>[] filterStrings = root["FilterString"] as Dictionary<string, object>[];
+            AddNameFilterString(ref filterStrings);
         });
     }
 

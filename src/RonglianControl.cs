@@ -136,7 +136,7 @@ public class RonglianControl : MonoBehaviour
 
         // The routing flags are overwritten after they are read, so a later reload of this screen
         // does not reopen a surface unless another screen sets them again.
-        ComDate.WhereToShengXing = 4;
+        ComDate.WhereToShengXing = (int)enumWhereToShengXing.ENUM_TO_DEFAULT;
         ComDate.WhereToLianHua = 0;
 
         ComDate.RonglianUIClickIndex = -1;
@@ -403,12 +403,12 @@ public class RonglianControl : MonoBehaviour
                 ComChainingDate.mIns.gIsLookProperty = 0;
                 ComChainingDate.mIns.gCurrBagClickCardSeverId = -1;
                 ComChainingDate.mIns.HeroCardSelected = null;
-                ComChainingDate.mIns.gHdeployReturnState = 8;
+                ComChainingDate.mIns.gHdeployReturnState = (int)HdeployReturnStateEnum.Ronglian;
                 ComChainingDate.mIns.gCurHdeployState = 1;
-                ComChainingDate.mIns.gCurrBagState = 1;
+                ComChainingDate.mIns.gCurrBagState = (int)BagStateEnum.BagCardState;
                 ComChainingDate.mIns.IsSelectHeroScene = true;
                 ComChainingDate.mIns.IsInitJIemian = true;
-                ComChainingDate.mIns.gCurrBagReturnState = 1;
+                ComChainingDate.mIns.gCurrBagReturnState = (int)BagReturnStateEnum.HdeployReturnState;
                 ManagerController.my.Go(scentype.Hdeploy, "Hdeploy", 0);
             }
         }

@@ -49,9 +49,7 @@ public class RonglianCtoSMsg : MonoBehaviour {
             case MessageAll.Ronglian_LianHua_C2S:
                 Hashtable ht = new Hashtable();
                 ht["Type"] = (int)MessageAll.Ronglian_LianHua_C2S;
-                int nIndex = -1;
-                nIndex = CurrentSelectItem;
-                ht["SXDChips"] = nIndex;
+                ht["SXDChips"] = CurrentSelectItem;
                 // The trailing "\r" ends each JSON request; every message sent from this class
                 // carries it.
                 str = Manager.WebServer.Json(ht) + "\r";//炼化请求
@@ -66,10 +64,8 @@ public class RonglianCtoSMsg : MonoBehaviour {
                 Hashtable htShengXing = new Hashtable();
 
                 htShengXing["Type"] = (int)MessageAll.Ronglian_ShengXing_C2S;
-                int nIndex2 = -1;
-                nIndex2 = ShengXingSelectItem;
                 //背包中选中的物品
-                htShengXing["Items"] = nIndex2;
+                htShengXing["Items"] = ShengXingSelectItem;
                 htShengXing["Card"] = ShengXingCardSID;//SID
                 // Read from the static RonglianControl.my at send time, so it must be set before
                 // this method runs.

@@ -216,15 +216,15 @@ public class School : MonoBehaviour {
             obj.transform.FindChild("Label_zhandouli").GetComponent<UILabel>().text = playerValue.school_member[i].FightPower.ToString();
             // Job codes: 0 leader, 1 deputy, 2 elder, anything else ordinary member;
             // RefreshMainPanel uses the same mapping.
-            if (playerValue.school_member[i].Job == 0)
+            if (playerValue.school_member[i].Job == (int)SchoolJobEnum.MenZhu)
             {
                 obj.transform.FindChild("Label_zhiwei").GetComponent<UILabel>().text = "门主";
             }
-            else if (playerValue.school_member[i].Job == 1)
+            else if (playerValue.school_member[i].Job == (int)SchoolJobEnum.FuMenZhu)
             {
                 obj.transform.FindChild("Label_zhiwei").GetComponent<UILabel>().text = "副门主";
             }
-            else if (playerValue.school_member[i].Job == 2) 
+            else if (playerValue.school_member[i].Job == (int)SchoolJobEnum.ZhangLao) 
             {
                 obj.transform.FindChild("Label_zhiwei").GetComponent<UILabel>().text = "长老";
             }
@@ -284,7 +284,7 @@ public class School : MonoBehaviour {
     private void ChangeBoss()
     {
         // Only the leader, job 0, may hand over leadership.
-        if (playerValue.school_data.job_id != 0)
+        if (playerValue.school_data.job_id != (int)SchoolJobEnum.MenZhu)
         {
             msgCtr.ShowMessageBox(MessageBoxEnum.Type_Error, loadData.MsgBoxInfoList[MsgBoxInfo.NoPowerToDo].Content, null, string.Empty);     
         }
@@ -457,15 +457,15 @@ public class School : MonoBehaviour {
         obj.FindChild("Label_menpaiming").GetComponent<UILabel>().text = playerValue.school_data.name;
         obj.FindChild("Label_dengji").GetComponent<UILabel>().text = playerValue.school_data.level.ToString();
         obj.FindChild("Label_menzhuming").GetComponent<UILabel>().text = playerValue.school_data.boss;
-        if (playerValue.school_data.job_id == 0)
+        if (playerValue.school_data.job_id == (int)SchoolJobEnum.MenZhu)
         {
             obj.FindChild("Label_zhiwei").GetComponent<UILabel>().text = "门主";
         }
-        else if (playerValue.school_data.job_id == 1) 
+        else if (playerValue.school_data.job_id == (int)SchoolJobEnum.FuMenZhu) 
         {
             obj.FindChild("Label_zhiwei").GetComponent<UILabel>().text = "副门主";
         }
-        else if (playerValue.school_data.job_id == 2) 
+        else if (playerValue.school_data.job_id == (int)SchoolJobEnum.ZhangLao) 
         {
             // Job ids 2 and up look up "Label_zhiwei", as ids 0 and 1 do.
             obj.FindChild("Label_zhiwei").GetComponent<UILabel>().text = "长老";
@@ -486,7 +486,7 @@ public class School : MonoBehaviour {
     {
         // The leader gets a different confirmation text; both paths go through OnSureExit on
         // msg_main.
-        if (playerValue.school_data.job_id == 0)//门主退出
+        if (playerValue.school_data.job_id == (int)SchoolJobEnum.MenZhu)//门主退出
         {
             if (msgCtr != null)
             {

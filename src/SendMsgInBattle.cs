@@ -106,8 +106,7 @@ public class SendMsgInBattle : MonoBehaviour
                 hashTable1["Type"] = (int)MessageAll.C2S_ArenaFightReq;
                 // The name is encoded to UTF-8 and back, giving the same text.
                 System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
-                string str1 = PVPInfoController.targetData.name;
-                byte[] Cname = encoding.GetBytes(str1);
+                byte[] Cname = encoding.GetBytes(PVPInfoController.targetData.name);
                 string newname = encoding.GetString(Cname);
                 hashTable1["TAR"] = newname;
                 hashTable1["RANK"] = PVPInfoController.targetData.rank;

@@ -13,7 +13,7 @@ public class SendMsgInGK : MonoBehaviour
     private LoadData loadData;
     private int nGkID;//关卡id
     private int nRwdId;
-    private bool bIsIsDouble = false;
+    private bool bIsDouble = false;
 
     public void Awake()
     {
@@ -55,8 +55,8 @@ public class SendMsgInGK : MonoBehaviour
 
     /// <summary>
     /// Builds one JSON request for msg and sends it through the ConnectServer on DontDestory. The
-    /// wire Type is not always msg: FB_Load sends FBTakeInfo_C2S and StarRewards_C2S sends
-    /// FBMissionStarRewardReqC2S_Long.
+    /// wire Type is always msg itself; the cases handled are FB_Load, Battle_ShaoDang,
+    /// StarRewards_C2S, Battle_Req_Teamer and EightyOne_DifCrisisThrowDiceReqC2S.
     /// </summary>
     public void SendMsg(MessageAll msg)
     {
@@ -94,7 +94,7 @@ public class SendMsgInGK : MonoBehaviour
             case MessageAll.EightyOne_DifCrisisThrowDiceReqC2S:
                 {
                     sended["Type"] = (int)MessageAll.EightyOne_DifCrisisThrowDiceReqC2S;
-                    sended["DBL"] = bIsIsDouble;
+                    sended["DBL"] = bIsDouble;
                     s = Manager.WebServer.Json(sended);
                 }
                 break;
@@ -102,7 +102,7 @@ public class SendMsgInGK : MonoBehaviour
         // Every call sends, including a msg with no case, which passes string.Empty.
         GameObject.Find("DontDestory").GetComponent<ConnectServer>().AsyncSend(s);
         // FBID and nGkID are reset after every send, so the setters must be called again before
-        // each request; nRwdId and bIsIsDouble are kept.
+        // each request; nRwdId and bIsDouble are kept.
         FBID = 0;
         nGkID = -1;
     }

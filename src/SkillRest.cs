@@ -331,9 +331,9 @@ public class SkillRest : MonoBehaviour
 	
 	void BtnAddProps()
 	{
-		comDate.gCurrBagState = 3;
-		comDate.gCurrBagReturnState = 4;
-		comDate.gBagPropsType = 1;
+		comDate.gCurrBagState = (int)BagStateEnum.BagPropsState;
+		comDate.gCurrBagReturnState = (int)BagReturnStateEnum.SkillRestReturnState;
+		comDate.gBagPropsType = (int)PropsType.SkillRest;
 		comDate.gFilterPropsLv = -1;
 		
 		ManagerController.my.Go(scentype.beibao, "beibao", 0);

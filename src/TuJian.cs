@@ -207,8 +207,8 @@ public class TuJian : MonoBehaviour
     {
         // These fields are set before the scene switch so the detail view opens with them.
         comDate.gIsLookProperty = 1;
-        comDate.gCurHdeployState = 4;
-        comDate.gHdeployReturnState = 7;
+        comDate.gCurHdeployState = (int)HdeployStateEnum.TuJian;
+        comDate.gHdeployReturnState = (int)HdeployReturnStateEnum.TuJian;
 
         // The thumbnail's name is the card ID set in RefreshAtlas, so renaming thumbnails breaks
         // this parse.

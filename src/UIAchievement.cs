@@ -281,9 +281,9 @@ public class UIAchievement : MonoBehaviour
         }
         // After all passes the arrows are updated and the SpringPanel pulls the grid to y 123.
         comDate.CheckPage(m_goArr_Left, m_goArr_Right);
-        SpringPanel temp1 = GridPanel.GetComponent<SpringPanel>();
-        temp1.enabled = true;
-        temp1.target.y = 123;
+        SpringPanel springPanel = GridPanel.GetComponent<SpringPanel>();
+        springPanel.enabled = true;
+        springPanel.target.y = 123;
     }
 
     /// <summary>
@@ -308,7 +308,7 @@ public class UIAchievement : MonoBehaviour
         }
         temp.transform.FindChild("Label_name").GetComponent<UILabel>().text = Data.strTaskName;
         temp.transform.FindChild("Label_chengjiushuoming").GetComponent<UILabel>().text = Data.describe;
-        UILabel temp1 = temp.transform.FindChild("Label_wupingshuliang").GetComponent<UILabel>();
+        UILabel quantityLabel = temp.transform.FindChild("Label_wupingshuliang").GetComponent<UILabel>();
         switch (Data.nRewardType)
         {
             case (int)RewardType.eCard:
@@ -320,17 +320,17 @@ public class UIAchievement : MonoBehaviour
                     return;
                 }
                 temp.transform.FindChild("Sprite (dikuang)").GetComponent<UITexture>().mainTexture = Resources.Load(ClientGlobe.RP_PUBLIC + ClientGlobe.RN_SKUANG + cData.nStar) as Texture2D;
-                temp1.text = "X" + Data.nRewardNum.ToString();
+                quantityLabel.text = "X" + Data.nRewardNum.ToString();
                 break;
             case (int)RewardType.eIngot:
                 // For POINT and TIEMS the shown amount is nRewardGoodId, not nRewardNum.
-                temp1.text = "X" + Data.nRewardGoodId.ToString();
+                quantityLabel.text = "X" + Data.nRewardGoodId.ToString();
                 break;
             case (int)RewardType.eGold:
-                temp1.text = "X" + Data.nRewardGoodId.ToString();
+                quantityLabel.text = "X" + Data.nRewardGoodId.ToString();
                 break;
             case (int)RewardType.eItem:
-                temp1.text = "X" + 1;
+                quantityLabel.text = "X" + 1;
                 break;
 
             case (int)RewardType.eEquip:
@@ -340,7 +340,7 @@ public class UIAchievement : MonoBehaviour
                     return;
                 }
                 temp.transform.FindChild("Sprite (dikuang)").GetComponent<UITexture>().mainTexture = Resources.Load(ClientGlobe.RP_PUBLIC + ClientGlobe.RN_SKUANG + eData.nQuality) as Texture2D;
-                temp1.text = "X" + 1;
+                quantityLabel.text = "X" + 1;
                 break;
 
         }

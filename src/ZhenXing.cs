@@ -411,9 +411,9 @@ public class ZhenXing : MonoBehaviour
     /// <summary>
     /// 显示阵形属性数据
     /// </summary>
-    void ShowAttribute(int nType, StatusData statusData, int nPos)
+    void ShowAttribute(int nSlot, StatusData statusData, int nPos)
     {
-        if (statusData.nArrtibute[nType] == -1)
+        if (statusData.nArrtibute[nSlot] == -1)
         {
             return;
         }
@@ -422,119 +422,119 @@ public class ZhenXing : MonoBehaviour
         switch (nPos)
         {
             case 1:
-                desText = AttributeFront[nType];
+                desText = AttributeFront[nSlot];
                 break;
             case 2:
-                desText = AttributeMid[nType];
+                desText = AttributeMid[nSlot];
                 break;
             case 3:
-                desText = AttributeBack[nType];
+                desText = AttributeBack[nSlot];
                 break;
         }
 
         // An nType of 0 shows a flat value; any other type shows the value times 100 as a percent,
         // so 0.05 displays as 5%.
-        switch (statusData.nArrtibute[nType])
+        switch (statusData.nArrtibute[nSlot])
         {
-            case 8:
-                if (statusData.nType[nType] == 0)
+            case (int)AttributeType.Crit:
+                if (statusData.nType[nSlot] == (int)AttributeStyle.Fix)
                 {
-                    desText.text = "暴击概率" + "：" + statusData.fValue[nType];
+                    desText.text = "暴击概率" + "：" + statusData.fValue[nSlot];
                 }
                 else
                 {
-                    desText.text = "暴击概率" + "：" + statusData.fValue[nType] * 100 + "%";
+                    desText.text = "暴击概率" + "：" + statusData.fValue[nSlot] * 100 + "%";
                 }
                 break;
-            case 7:
-                if (statusData.nType[nType] == 0)
+            case (int)AttributeType.CritDamage:
+                if (statusData.nType[nSlot] == (int)AttributeStyle.Fix)
                 {
-                    desText.text = "暴击伤害" + "：" + statusData.fValue[nType];
+                    desText.text = "暴击伤害" + "：" + statusData.fValue[nSlot];
                 }
                 else
                 {
-                    desText.text = "暴击伤害" + "：" + statusData.fValue[nType] * 100 + "%";
+                    desText.text = "暴击伤害" + "：" + statusData.fValue[nSlot] * 100 + "%";
                 }
                 break;
-            case 6:
-                if (statusData.nType[nType] == 0)
+            case (int)AttributeType.Dodge:
+                if (statusData.nType[nSlot] == (int)AttributeStyle.Fix)
                 {
-                    desText.text = "闪避" + "：" + statusData.fValue[nType];
+                    desText.text = "闪避" + "：" + statusData.fValue[nSlot];
                 }
                 else
                 {
-                    desText.text = "闪避" + "：" + statusData.fValue[nType] * 100 + "%";
+                    desText.text = "闪避" + "：" + statusData.fValue[nSlot] * 100 + "%";
                 }
                 break;
-            case 5:
-                if (statusData.nType[nType] == 0)
+            case (int)AttributeType.Hit:
+                if (statusData.nType[nSlot] == (int)AttributeStyle.Fix)
                 {
-                    desText.text = "命中" + "：" + statusData.fValue[nType];
+                    desText.text = "命中" + "：" + statusData.fValue[nSlot];
                 }
                 else
                 {
-                    desText.text = "命中" + "：" + statusData.fValue[nType] * 100 + "%";
+                    desText.text = "命中" + "：" + statusData.fValue[nSlot] * 100 + "%";
                 }
                 break;
-            case 0:
-                if (statusData.nType[nType] == 0)
+            case (int)AttributeType.HP:
+                if (statusData.nType[nSlot] == (int)AttributeStyle.Fix)
                 {
-                    desText.text = "生命" + "：" + statusData.fValue[nType];
+                    desText.text = "生命" + "：" + statusData.fValue[nSlot];
                 }
                 else
                 {
-                    desText.text = "生命" + "：" + statusData.fValue[nType] * 100 + "%";
+                    desText.text = "生命" + "：" + statusData.fValue[nSlot] * 100 + "%";
                 }
                 break;
-            case 2:
-                if (statusData.nType[nType] == 0)
+            case (int)AttributeType.MagicAttack:
+                if (statusData.nType[nSlot] == (int)AttributeStyle.Fix)
                 {
-                    desText.text = "法术攻击" + "：" + statusData.fValue[nType];
+                    desText.text = "法术攻击" + "：" + statusData.fValue[nSlot];
                 }
                 else
                 {
-                    desText.text = "法术攻击" + "：" + statusData.fValue[nType] * 100 + "%";
+                    desText.text = "法术攻击" + "：" + statusData.fValue[nSlot] * 100 + "%";
                 }
 
                 break;
-            case 4:
-                if (statusData.nType[nType] == 0)
+            case (int)AttributeType.MagicDefine:
+                if (statusData.nType[nSlot] == (int)AttributeStyle.Fix)
                 {
-                    desText.text = "法术防御" + "：" + statusData.fValue[nType];
+                    desText.text = "法术防御" + "：" + statusData.fValue[nSlot];
                 }
                 else
                 {
-                    desText.text = "法术防御" + "：" + statusData.fValue[nType] * 100 + "%";
+                    desText.text = "法术防御" + "：" + statusData.fValue[nSlot] * 100 + "%";
                 }
                 break;
-            case 1:
-                if (statusData.nType[nType] == 0)
+            case (int)AttributeType.PhysicsAttack:
+                if (statusData.nType[nSlot] == (int)AttributeStyle.Fix)
                 {
-                    desText.text = "物理攻击" + "：" + statusData.fValue[nType];
+                    desText.text = "物理攻击" + "：" + statusData.fValue[nSlot];
                 }
                 else
                 {
-                    desText.text = "物理攻击" + "：" + statusData.fValue[nType] * 100 + "%";
+                    desText.text = "物理攻击" + "：" + statusData.fValue[nSlot] * 100 + "%";
                 }
                 break;
-            case 3:
-                if (statusData.nType[nType] == 0)
+            case (int)AttributeType.PhysicsDefine:
+                if (statusData.nType[nSlot] == (int)AttributeStyle.Fix)
                 {
-                    desText.text = "物理防御" + "：" + statusData.fValue[nType];
+                    desText.text = "物理防御" + "：" + statusData.fValue[nSlot];
                 }
                 else
                 {
-                    desText.text = "物理防御" + "：" + statusData.fValue[nType] * 100 + "%";
+                    desText.text = "物理防御" + "：" + statusData.fValue[nSlot] * 100 + "%";
                 }
                 break;
-            case 9:
-                if (statusData.nType[nType] == 0)
+            case (int)AttributeType.Speed:
+                if (statusData.nType[nSlot] == (int)AttributeStyle.Fix)
                 {
-                    desText.text = "速度" + "：" + statusData.fValue[nType];
+                    desText.text = "速度" + "：" + statusData.fValue[nSlot];
                 }
                 else
                 {
-                    desText.text = "速度" + "：" + statusData.fValue[nType] * 100 + "%";
+                    desText.text = "速度" + "：" + statusData.fValue[nSlot] * 100 + "%";
                 }
                 break;
 

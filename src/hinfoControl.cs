@@ -723,37 +723,37 @@ public class hinfoControl : MonoBehaviour
 
 			//1:武器 2：饰品 3：防具
 
-			EquipData EquipDataList = new EquipData();
+			EquipData equipData = new EquipData();
 			// Types 1 to 3 each keep a score from ZDvlaue, and type 4 carries the percent and flat
 			// bonuses. A later equip of the same type overwrites the earlier one. Ids the table
 			// doesn't know are skipped.
 			for (int i = 0; i < JisuanCardValue.equips.Length; i++)
 			{
-				if (!MyData.GetEquip(JisuanCardValue.equips[i], out EquipDataList))
+				if (!MyData.GetEquip(JisuanCardValue.equips[i], out equipData))
 					continue;
-				switch (EquipDataList.nType)
+				switch (equipData.nType)
 				{
 				case 1:
-					n = ZDvlaue(EquipDataList);
+					n = ZDvlaue(equipData);
 					break;
 				case 2:
-					p = ZDvlaue(EquipDataList);
+					p = ZDvlaue(equipData);
 					break;
 				case 3:
-					r = ZDvlaue(EquipDataList);
+					r = ZDvlaue(equipData);
 					break;
 				case 4:
-					rPaper = EquipDataList.nPapercent;
-					rMaper = EquipDataList.nMapercent;
-					rPdPercent = EquipDataList.nPdpercent;
-					rMdpercent = EquipDataList.nMdpercent;
-					rHitpercent = EquipDataList.nhitpercent;
-					rDodgepercent = EquipDataList.ndodgepercent;
-					rPhyAtk = EquipDataList.nPhyAtk;
-					rMgaAtk = EquipDataList.nMagAtk;
-					rPhyDef = EquipDataList.nPhyDef;
-					rMagDef = EquipDataList.nMagDef;
-					rHp = EquipDataList.nHP;
+					rPaper = equipData.nPapercent;
+					rMaper = equipData.nMapercent;
+					rPdPercent = equipData.nPdpercent;
+					rMdpercent = equipData.nMdpercent;
+					rHitpercent = equipData.nhitpercent;
+					rDodgepercent = equipData.ndodgepercent;
+					rPhyAtk = equipData.nPhyAtk;
+					rMgaAtk = equipData.nMagAtk;
+					rPhyDef = equipData.nPhyDef;
+					rMagDef = equipData.nMagDef;
+					rHp = equipData.nHP;
 					break;
 
 				}
@@ -798,7 +798,7 @@ public class hinfoControl : MonoBehaviour
 			HitValue = Atk * ArrXishu * (TempData.fHit + TempData.nDodge) / 1000d * HitXishu;
 			// The sum is halved, then raised by speed: nSpeed 500 gives 1 + 500/500*0.1 = 1.1, so
 			// 630 becomes 630*0.5*1.1 = 346.5 when the crit and hit terms are zero.
-			TotalValue = (BaseValue + CritValue + HitValue) * 0.5 * (1d + TempData.nSpeed / 500d * SpeetXishu);
+			TotalValue = (BaseValue + CritValue + HitValue) * BiliXishu * (1d + TempData.nSpeed / 500d * SpeetXishu);
 			// Each skill level adds 5%: ZbSkilllv 4 gives 1.2 * (346.5 + n + p + r), cut to int.
 			return (int)((1d + SkillXishu * ZbSkilllv) * (TotalValue + n + p + r));
 		}
@@ -1094,8 +1094,8 @@ public class hinfoControl : MonoBehaviour
 	private void ClickFaceZhuJiang(GameObject objGame)
 	{
         ComDate.gIsLookProperty = 0;
-        ComDate.gCurHdeployState = 3;
-        ComDate.gHdeployReturnState = 1;
+        ComDate.gCurHdeployState = (int)HdeployStateEnum.HIfoState;
+        ComDate.gHdeployReturnState = (int)HdeployReturnStateEnum.Hinfo;
         // The face sprite's parent row is named with the hero's server id.
         ComDate.nCrBCardSeverId = int.Parse(objGame.transform.parent.name);
         ComDate.gCurrBagClickCardSeverId = int.Parse(objGame.transform.parent.name);
@@ -1104,8 +1104,8 @@ public class hinfoControl : MonoBehaviour
 	private void ClickFaceDuiYuan(GameObject objGame)
 	{
         ComDate.gIsLookProperty = 0;
-        ComDate.gCurHdeployState = 3;
-        ComDate.gHdeployReturnState = 1;
+        ComDate.gCurHdeployState = (int)HdeployStateEnum.HIfoState;
+        ComDate.gHdeployReturnState = (int)HdeployReturnStateEnum.Hinfo;
         ComDate.nCrBCardSeverId = int.Parse(objGame.transform.parent.name);
         ComDate.gCurrBagClickCardSeverId = int.Parse(objGame.transform.parent.name);
         ManagerController.my.Go(scentype.Hdeploy, "Hdeploy", 0);

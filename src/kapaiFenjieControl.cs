@@ -150,10 +150,10 @@ public class kapaiFenjieControl : MonoBehaviour
 
 	private void OnUiCardClick()			//卡牌界面--跳入背包界面
 	{
-		// Return state 9 and bag state 1 tell the bag screen which mode to open in and where to
-		// come back to.
-		ComDate.gCurrBagReturnState = 9;
-		ComDate.gCurrBagState = 1;
+		// The Fenjie return state and the card bag state tell the bag screen which mode to open in
+		// and where to come back to.
+		ComDate.gCurrBagReturnState = (int)BagReturnStateEnum.FenjieReturnState;
+		ComDate.gCurrBagState = (int)BagStateEnum.BagCardState;
 
 		ManagerController.my.Go(scentype.beibao,"beibao",0);
 	}
@@ -230,7 +230,7 @@ public class kapaiFenjieMsgCtoS : MonoBehaviour
 				}
 				Hashtable HechengTemp = new Hashtable();
 				HechengTemp["Type"] = (int)MessageAll.CardHecheng_C2S;
-				HechengTemp["CardID"] = (int)this.hechengCardId;
+				HechengTemp["CardID"] = this.hechengCardId;
 				Tempstr = Manager.WebServer.Json(HechengTemp) + "\r";
 				
 				Debug.Log("sendmsg就得知是   " + Tempstr);
@@ -243,27 +243,27 @@ public class kapaiFenjieMsgCtoS : MonoBehaviour
 				fenjiecardMsg["Type"] = (int)MessageAll.CardSmelting_C2S;
  				// The array has one entry per selection slot; slots holding -1 stay 0 in the
  				// array, so the server may receive zeros between real UIDs.
- 				int[] tempIDidd = new int[this.comDate.m_nArrSelectFenjieCardUID.Count];
+ 				int[] selectedUIDs = new int[this.comDate.m_nArrSelectFenjieCardUID.Count];
 
-				bool flag = false;
+				bool anySelected = false;
 				
 				for(int i=0; i<this.comDate.m_nArrSelectFenjieCardUID.Count; ++i)
 				{
 					if(this.comDate.m_nArrSelectFenjieCardUID[i] != -1)
 					{
-						flag = true;
-						tempIDidd[i] = this.comDate.m_nArrSelectFenjieCardUID[i];
+						anySelected = true;
+						selectedUIDs[i] = this.comDate.m_nArrSelectFenjieCardUID[i];
 						
 					}	
 				}
 				
 				// Returns without sending when every slot holds -1 or the list is empty.
-				if(flag == false)
+				if(anySelected == false)
 				{
 					return;
 				}
 
-				fenjiecardMsg["NeedCards"] = tempIDidd;
+				fenjiecardMsg["NeedCards"] = selectedUIDs;
 				Tempstr = Manager.WebServer.Json(fenjiecardMsg) + "\r";
 				break;
 		}
@@ -271,8 +271,7 @@ public class kapaiFenjieMsgCtoS : MonoBehaviour
 		
 		// For message types not handled above, Tempstr stays empty and that empty string is still
 		// passed to AsyncSend.
-		GameObject MainObject = GameObject.Find("DontDestory");
-		MainObject.GetComponent<ConnectServer>().AsyncSend(Tempstr);
+		GameObject.Find("DontDestory").GetComponent<ConnectServer>().AsyncSend(Tempstr);
 		Debug.Log(Tempstr + msg);
 	}
 }

@@ -51,7 +51,7 @@ public class kapaiHechengControl : MonoBehaviour
     public UILabel xnType;
     
     private int ICardID =0;	                                  //合成纯卡牌的id	
-    private int IParentName =0;                               //卡牌通用X             //卡牌的星级、{默认为无}
+    private int ISelectPZ =0;                                 //卡牌通用X             //卡牌的星级、{默认为无}
     private GameObject tempCard;                               //卡牌克隆
     private CardData xCardData;                                //卡牌数据
     
@@ -142,8 +142,8 @@ public class kapaiHechengControl : MonoBehaviour
 		ICardID = 0;
 		
 		// Tier 0 is selected by default and the other tier checkboxes are cleared.
-		IParentName =0;                                           //卡牌通用X             //卡牌的星级、{默认为无}
-		CB_LH_StateShow(IParentName);                             //卡牌通用X             //卡牌的星级、{默认为无}
+		ISelectPZ =0;                                             //卡牌通用X             //卡牌的星级、{默认为无}
+		CB_LH_StateShow(ISelectPZ);                               //卡牌通用X             //卡牌的星级、{默认为无}
 	}
 
     private void RefreshRen()
@@ -338,10 +338,10 @@ public class kapaiHechengControl : MonoBehaviour
 	}
 	void OnRefSelectCardClick()						//刷新
 	{			
-		Debug.Log("ICardID   " + ICardID + "   ISelectCardID  "  + ISelectCardID + "   IParentName    " + IParentName);
+		Debug.Log("ICardID   " + ICardID + "   ISelectCardID  "  + ISelectCardID + "   ISelectPZ    " + ISelectPZ);
 		// Card id for the chosen tier is base plus tier offset, e.g. 1001 + 2 = 1003; if that id
 		// has no data the screen keeps the previous card.
-		ISelectCardID = ICardID + IParentName;		//1003
+		ISelectCardID = ICardID + ISelectPZ;		//1003
 		CardData xSelectData;
 		if(myData.GetCard(ISelectCardID,out xSelectData))
 		{
@@ -567,12 +567,12 @@ public class kapaiHechengControl : MonoBehaviour
 		// the current tier refreshes, so clearing the other boxes does not trigger a reload.
 		if(Istrue)
 		{
-			IParentName = (int )ESelectCardPZ.E_ZeroCardPZ;
-			CB_LH_StateShow(IParentName);
+			ISelectPZ = (int )ESelectCardPZ.E_ZeroCardPZ;
+			CB_LH_StateShow(ISelectPZ);
 		}
 		else
 		{
-			if(IParentName != (int )ESelectCardPZ.E_ZeroCardPZ)
+			if(ISelectPZ != (int )ESelectCardPZ.E_ZeroCardPZ)
 			{
 				return;
 			}
@@ -585,12 +585,12 @@ public class kapaiHechengControl : MonoBehaviour
 	{
 		if(Istrue)
 		{
-			IParentName = (int )ESelectCardPZ.E_OneCardPZ;
-			CB_LH_StateShow(IParentName);
+			ISelectPZ = (int )ESelectCardPZ.E_OneCardPZ;
+			CB_LH_StateShow(ISelectPZ);
 		}
 		else
 		{
-			if(IParentName != (int )ESelectCardPZ.E_OneCardPZ)
+			if(ISelectPZ != (int )ESelectCardPZ.E_OneCardPZ)
 			{
 				return;
 			}
@@ -602,12 +602,12 @@ public class kapaiHechengControl : MonoBehaviour
 	{
 		if(Istrue)
 		{
-			IParentName = (int )ESelectCardPZ.E_TwoCardPZ;
-			CB_LH_StateShow(IParentName);
+			ISelectPZ = (int )ESelectCardPZ.E_TwoCardPZ;
+			CB_LH_StateShow(ISelectPZ);
 		}
 		else
 		{
-			if(IParentName != (int )ESelectCardPZ.E_TwoCardPZ)
+			if(ISelectPZ != (int )ESelectCardPZ.E_TwoCardPZ)
 			{
 				return;
 			}
@@ -619,12 +619,12 @@ public class kapaiHechengControl : MonoBehaviour
 	{
 		if(Istrue)
 		{
-			IParentName = (int )ESelectCardPZ.E_ThreeCardPZ;
-			CB_LH_StateShow(IParentName);
+			ISelectPZ = (int )ESelectCardPZ.E_ThreeCardPZ;
+			CB_LH_StateShow(ISelectPZ);
 		}
 		else
 		{
-			if(IParentName != (int )ESelectCardPZ.E_ThreeCardPZ)
+			if(ISelectPZ != (int )ESelectCardPZ.E_ThreeCardPZ)
 			{
 				return;
 			}
@@ -638,12 +638,12 @@ public class kapaiHechengControl : MonoBehaviour
 	{
 		if(Istrue)
 		{
-			IParentName = (int )ESelectCardPZ.E_ForeCardPZ;
-			CB_LH_StateShow(IParentName);
+			ISelectPZ = (int )ESelectCardPZ.E_ForeCardPZ;
+			CB_LH_StateShow(ISelectPZ);
 		}
 		else
 		{
-			if(IParentName != (int )ESelectCardPZ.E_ForeCardPZ)
+			if(ISelectPZ != (int )ESelectCardPZ.E_ForeCardPZ)
 			{
 				return;
 			}

@@ -55,7 +55,7 @@ public class kapaiHechengMsgCtoS : MonoBehaviour
 				}
 				Hashtable HechengTemp = new Hashtable();
 				HechengTemp["Type"] = (int)MessageAll.CardHecheng_C2S;
-				HechengTemp["CardID"] = (int)this.hechengCardId;
+				HechengTemp["CardID"] = this.hechengCardId;
 				Tempstr = Manager.WebServer.Json(HechengTemp) + "\r";
 				
 				Debug.Log("sendmsg就得知是   " + Tempstr);
@@ -68,34 +68,33 @@ public class kapaiHechengMsgCtoS : MonoBehaviour
 				fenjiecardMsg["Type"] = (int)MessageAll.CardSmelting_C2S;
  				// Slots holding -1 are left as 0 in the array, and nothing is sent when every slot
  				// is -1 or the list is empty.
- 				int[] tempIDidd = new int[this.comDate.m_nArrSelectFenjieCardUID.Count];
+ 				int[] selectedUIDs = new int[this.comDate.m_nArrSelectFenjieCardUID.Count];
 
-				bool flag = false;
+				bool anySelected = false;
 				
 				for(int i=0; i<this.comDate.m_nArrSelectFenjieCardUID.Count; ++i)
 				{
 					if(this.comDate.m_nArrSelectFenjieCardUID[i] != -1)
 					{
-						flag = true;
-						tempIDidd[i] = this.comDate.m_nArrSelectFenjieCardUID[i];
+						anySelected = true;
+						selectedUIDs[i] = this.comDate.m_nArrSelectFenjieCardUID[i];
 						
 					}	
 				}
 				
-				if(flag == false)
+				if(anySelected == false)
 				{
 					return;
 				}
 
-				fenjiecardMsg["NeedCards"] = tempIDidd;
+				fenjiecardMsg["NeedCards"] = selectedUIDs;
 				Tempstr = Manager.WebServer.Json(fenjiecardMsg) + "\r";
 				break;
 		}
 		
 		
 		// An unhandled message type still reaches AsyncSend, carrying an empty string.
-		GameObject MainObject = GameObject.Find("DontDestory");
-		MainObject.GetComponent<ConnectServer>().AsyncSend(Tempstr);
+		GameObject.Find("DontDestory").GetComponent<ConnectServer>().AsyncSend(Tempstr);
 		Debug.Log(Tempstr + msg);
 	}
 }

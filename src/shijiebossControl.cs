@@ -104,7 +104,7 @@ public class ShijiebossControl : MonoBehaviour
 
         Hashtable request = new Hashtable();
         request["Type"] = (int)BossMessageAll.Boss_C2S;
-		request["WorldBossID"] = (int)id;
+		request["WorldBossID"] = id;
 	
 		// Each request is a single JSON line ending in "\r", which marks where one message ends on
 		// the socket.
@@ -299,7 +299,7 @@ public class ShijiebossControl : MonoBehaviour
 				{
 			        Hashtable request = new Hashtable();
 			        request["Type"] = (int)BossMessageAll.JiangLiLiangQu_C2S;
-					request["WorldBossID"] = (int)id;
+					request["WorldBossID"] = id;
 				
 					message = Manager.WebServer.Json(request)+"\r";
 				}
@@ -309,7 +309,7 @@ public class ShijiebossControl : MonoBehaviour
 				{
 			        Hashtable request = new Hashtable();
 			        request["Type"] = (int)BossMessageAll.LiJiFuHuo_C2S;
-					request["WorldBossID"] = (int)id;
+					request["WorldBossID"] = id;
 				
 					message = Manager.WebServer.Json(request)+"\r";
 				}
@@ -319,7 +319,7 @@ public class ShijiebossControl : MonoBehaviour
 				{
 			        Hashtable request = new Hashtable();
 			        request["Type"] = (int)BossMessageAll.Boss_C2S;
-					request["WorldBossID"] = (int)id;
+					request["WorldBossID"] = id;
 				
 					message = Manager.WebServer.Json(request)+"\r";
 				}

@@ -232,7 +232,7 @@ public class FightControl : MonoBehaviour {
 				switch(common.GetFightType())
 				{
 				case 2:
-				case 5:
+				case (int)EFightType.EFIGHT_CHALLENGE:
 					CardData card = new CardData();
 					myData.GetCard(cardId,out card);
 					if(card == null)
@@ -280,9 +280,9 @@ public class FightControl : MonoBehaviour {
 					{
 					}
 					break;
-				case 1:
-				case 3:
-				case 4:
+				case (int)EFightType.EFIGHT_GK:
+				case (int)EFightType.EFIGHT_FB:
+				case (int)EFightType.EFIGHT_BOSS:
 					// Records the stage formation id now so the matchup check after the drop
 					// compares against it.
 					ComChainingDate.mIns.nOtherZhenXingID=GetFBZhenxingID();

@@ -310,19 +310,19 @@ public class FightIng : MonoBehaviour
         // so the bar width is 82.5.
         if (obj.transform.parent.name == "10")
         {
-            Transform transform = obj.transform.parent.parent.parent.FindChild("shijieboss(Clone)");
-            if (transform != null)
+            Transform worldBoss = obj.transform.parent.parent.parent.FindChild("shijieboss(Clone)");
+            if (worldBoss != null)
             {
-                Transform transform2 = obj.transform.FindChild("HP").FindChild("HP_value");
-                float num = (float)this.playerValue.BossLocalValue.CurHP / (float)this.playerValue.BossLocalValue.MaxHP;
-                transform2.localScale = new Vector3(330f * num, transform2.localScale.y, transform2.localScale.z);
+                Transform bossHpBar = obj.transform.FindChild("HP").FindChild("HP_value");
+                float bossHpRatio = (float)this.playerValue.BossLocalValue.CurHP / (float)this.playerValue.BossLocalValue.MaxHP;
+                bossHpBar.localScale = new Vector3(330f * bossHpRatio, bossHpBar.localScale.y, bossHpBar.localScale.z);
                 base.StartCoroutine(this.SetDieEffectShow(data, obj));
                 return;
             }
         }
-        Transform transform3 = obj.transform.FindChild("HP").FindChild("HP_value");
+        Transform hpBar = obj.transform.FindChild("HP").FindChild("HP_value");
         // 330 is the full bar width, so fLifePer 0.5 gives a width of 165.
-        transform3.localScale = new Vector3(330f * data.fLifePer, transform3.localScale.y, transform3.localScale.z);
+        hpBar.localScale = new Vector3(330f * data.fLifePer, hpBar.localScale.y, hpBar.localScale.z);
         base.StartCoroutine(this.SetDieEffectShow(data, obj));
     }
 
@@ -370,13 +370,13 @@ public class FightIng : MonoBehaviour
         // The effect sits 60 units in front of the card so it is not hidden by it. It is parented
         // to the card's parent rather than the card, so it does not inherit the card's scale
         // tweens.
-        GameObject gameObject = UnityEngine.Object.Instantiate(Hit, new Vector3(obj.transform.position.x, obj.transform.position.y, obj.transform.position.z - 60f), Quaternion.identity) as GameObject;
-        if (gameObject)
+        GameObject hitEffect = UnityEngine.Object.Instantiate(Hit, new Vector3(obj.transform.position.x, obj.transform.position.y, obj.transform.position.z - 60f), Quaternion.identity) as GameObject;
+        if (hitEffect)
         {
-            gameObject.name = "hitshow";
-            gameObject.SetActive(true);
-            gameObject.transform.parent = obj.transform.parent;
-            UnityEngine.Object.Destroy(gameObject, this.fEffectTime * this.fSpeed);
+            hitEffect.name = "hitshow";
+            hitEffect.SetActive(true);
+            hitEffect.transform.parent = obj.transform.parent;
+            UnityEngine.Object.Destroy(hitEffect, this.fEffectTime * this.fSpeed);
         }
     }
 
@@ -394,35 +394,35 @@ public class FightIng : MonoBehaviour
         Vector3 position = obj.transform.position;
         Vector3 to = new Vector3(position.x - 80f, position.y + 100f, position.z);
         System.Random random = new System.Random();
-        int num = random.Next(0, 150);
-        GameObject gameObject = UnityEngine.Object.Instantiate(this.FightInfo, new Vector3(position.x - 80f, position.y - (float)num, -150f), Quaternion.identity) as GameObject;
-        if (gameObject)
+        int randomDrop = random.Next(0, 150);
+        GameObject hitLabel = UnityEngine.Object.Instantiate(this.FightInfo, new Vector3(position.x - 80f, position.y - (float)randomDrop, -150f), Quaternion.identity) as GameObject;
+        if (hitLabel)
         {
-            gameObject.name = "hitinfo";
-            gameObject.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().text = strInfo;
+            hitLabel.name = "hitinfo";
+            hitLabel.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().text = strInfo;
             if (bAdd == 1)
             {
-                gameObject.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().effectColor = new Color(0f, 0f, 0f, 255f);
-                gameObject.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().color = new Color(0f, 255f, 0f, 1f);
+                hitLabel.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().effectColor = new Color(0f, 0f, 0f, 255f);
+                hitLabel.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().color = new Color(0f, 255f, 0f, 1f);
             }
             else if (bAdd == 2)
             {
-                gameObject.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().effectColor = new Color(0f, 0f, 0f, 255f);
-                gameObject.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().color = new Color(255f, 0f, 0f, 1f);
+                hitLabel.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().effectColor = new Color(0f, 0f, 0f, 255f);
+                hitLabel.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().color = new Color(255f, 0f, 0f, 1f);
             }
             else if (bAdd == 3)
             {
-                gameObject.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().effectColor = new Color(255f, 255f, 0f, 0f);
-                gameObject.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().color = new Color(255f, 0f, 0f, 1f);
+                hitLabel.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().effectColor = new Color(255f, 255f, 0f, 0f);
+                hitLabel.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().color = new Color(255f, 0f, 0f, 1f);
             }
             else if (bAdd == 4)
             {
-                gameObject.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().effectColor = new Color(0f, 0f, 0f, 255f);
-                gameObject.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().color = new Color(0f, 255f, 0f, 1f);
+                hitLabel.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().effectColor = new Color(0f, 0f, 0f, 255f);
+                hitLabel.transform.FindChild("Label_zhandoushuzhi").GetComponent<UILabel>().color = new Color(0f, 255f, 0f, 1f);
             }
-            gameObject.SetActive(true);
-            iTween.MoveTo(gameObject, to, this.fEffectTime * this.fSpeed);
-            UnityEngine.Object.Destroy(gameObject, this.fEffectTime * this.fSpeed);
+            hitLabel.SetActive(true);
+            iTween.MoveTo(hitLabel, to, this.fEffectTime * this.fSpeed);
+            UnityEngine.Object.Destroy(hitLabel, this.fEffectTime * this.fSpeed);
         }
     }
 
@@ -900,7 +900,7 @@ public class FightIng : MonoBehaviour
                 {
                     // bSpecialAct is cleared before the last action so it uses normal timing. A
                     // close last skill leaves special mode before its dash; a ranged one leaves it
-                    // after the loop, at line 801.
+                    // after the loop, in the !skill.bClose check below.
                     if (i == ActList.Count - 1)
                     {
                         ActionData actdata = (ActionData)ActList[i];
@@ -992,21 +992,21 @@ public class FightIng : MonoBehaviour
         {
             for (int i = 0; i < result.AddBuf.Count; i++)
             {
-                int num = (int)result.AddBuf[i];
-                int statusLv = this.myData.GetStatusLv(num);
+                int statusId = (int)result.AddBuf[i];
+                int statusLv = this.myData.GetStatusLv(statusId);
                 if (statusLv != -1)
                 {
-                    GameObject gameObject = null;
+                    GameObject curBufEffect = null;
                     int major;
-                    int num2;
-                    component.GetCurBuf(out num2, out major, out gameObject);
-                    if (!component.IsHaveBuf(num))
+                    int curBufId;
+                    component.GetCurBuf(out curBufId, out major, out curBufEffect);
+                    if (!component.IsHaveBuf(statusId))
                     {
-                        component.AddBufferByID(num, statusLv);
+                        component.AddBufferByID(statusId, statusLv);
                     }
                     if (statusLv > major)
                     {
-                        string statusEffect = this.myData.GetStatusEffect(num);
+                        string statusEffect = this.myData.GetStatusEffect(statusId);
                         Debug.Log(statusEffect);
                         // A status with no effect skips only the display change; later AddBuf
                         // entries are still processed.
@@ -1016,9 +1016,9 @@ public class FightIng : MonoBehaviour
                         }
                         if (this.EffectList.TryGetValue(statusEffect, out original))
                         {
-                            if (original != null && gameObject != null)
+                            if (original != null && curBufEffect != null)
                             {
-                                UnityEngine.Object.Destroy(gameObject);
+                                UnityEngine.Object.Destroy(curBufEffect);
                             }
                             Debug.Log(statusEffect);
                             float num3 = des.transform.position.x;
@@ -1026,11 +1026,11 @@ public class FightIng : MonoBehaviour
                             GameObject curEffect = (UnityEngine.Object.Instantiate(original, new Vector3(num3, num4, des.transform.position.z - 50f), Quaternion.identity) as GameObject);
                             if (curEffect)
                             {
-                                curEffect.name = num.ToString();
+                                curEffect.name = statusId.ToString();
                                 curEffect.transform.parent = des.transform;
                                 curEffect.SetActive(true);
                             }
-                            component.SetCurBuf(num, statusLv, curEffect);
+                            component.SetCurBuf(statusId, statusLv, curEffect);
                         }
                         else
                         {
@@ -1101,7 +1101,7 @@ public class FightIng : MonoBehaviour
             Application.LoadLevel("qiangduo");
             this.common.SetIsCanQDJieSuan(true);
         }
-        else if(this.common.GetFightType() == 5){
+        else if(this.common.GetFightType() == (int)EFightType.EFIGHT_CHALLENGE){
 			if(data.nWin==1){
 				LocatValue.instance.pvpInType = PVPInType.Sucess;
 			}else if(data.nWin==0){

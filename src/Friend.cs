@@ -24,7 +24,7 @@ public class Friend : MonoBehaviour
     public GameObject lblShowPage;                          //显示页数     
 
     private LocatValue playerValue;                         //存本机数据
-    private LoadData cardData;
+    private LoadData loadData;
     private MsgReceipt msgReceiptMgr;                       //消息ID管理类
     private GameObject messageMain;
     private ComChainingDate comDate;                        //切换场景
@@ -50,7 +50,7 @@ public class Friend : MonoBehaviour
 
         GameObject goDontDestroy = GameObject.Find("DontDestory");
         playerValue = goDontDestroy.GetComponent<LocatValue>();
-        cardData = goDontDestroy.GetComponent<LoadData>();
+        loadData = goDontDestroy.GetComponent<LoadData>();
         msgReceiptMgr = goDontDestroy.GetComponent<MsgReceipt>();
         comDate = goDontDestroy.GetComponent<ComChainingDate>();
 
@@ -112,11 +112,11 @@ public class Friend : MonoBehaviour
             GameObject tempObj;
             CardData cardInfo = new CardData();
             int nCardID = friendValue.mainCardID;
-            if (!cardData.GetCard(nCardID, out cardInfo))
+            if (!loadData.GetCard(nCardID, out cardInfo))
             {
                 continue;
             }
-            int starLv = cardData.CardList[nCardID].nStar;
+            int starLv = loadData.CardList[nCardID].nStar;
             tempObj = Instantiate(playerFriend, Vector3.zero, Quaternion.identity) as GameObject;
             // Rows are named by pid so grid sorting orders them by that name text, not by level or
             // online state.

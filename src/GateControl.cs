@@ -79,7 +79,7 @@ public class GateControl : MonoBehaviour
 		{
 			CurID = CData.GetCurFBID();
 		}
-		if (CurID > 70000 || CurID == -1)
+		if (CurID > (int)EGFBID.EGFBID_NORMAL_MAX || CurID == -1)
 		{
 			return;
 		}
@@ -150,7 +150,7 @@ public class GateControl : MonoBehaviour
 		{
 			CurID = CData.GetCurFBID();
 		}
-		if (CurID > 70000 || CurID == -1)
+		if (CurID > (int)EGFBID.EGFBID_NORMAL_MAX || CurID == -1)
 		{
 			return;
 		}
@@ -967,10 +967,10 @@ public class GateControl : MonoBehaviour
 				CData.SetFormation(i, monster[i]);
 			}
 		}
-		CData.SetFightType(1);
-		GameObject temp1 = null;
-		CData.GetFBEffect(CurID, out temp1);
-		CData.SetCurSeceneEffect(temp1);
+		CData.SetFightType((int)EFightType.EFIGHT_GK);
+		GameObject sceneEffect = null;
+		CData.GetFBEffect(CurID, out sceneEffect);
+		CData.SetCurSeceneEffect(sceneEffect);
 		ManagerController.my.isshowzdbuton = true;
 		if (!CheckPackage.mIns.CheckedPackage())
 		{
@@ -1001,11 +1001,11 @@ public class GateControl : MonoBehaviour
 			CData.SetCurFBID(CurID);
 			CData.SetCurGKID(nGkID);
 			MyData.GetGuanKa(CurID, nGkID, out gkData);
-			if (gkData.GuanQiaType == 1)
+			if (gkData.GuanQiaType == (int)EGuanQiaType.EGQ_TYPE_VIP)
 			{
 				namelist = null;
 				NumList = 0;
-				int nItemNum12 = 0;
+				int nItemNum = 0;
 				int nid = gkData.nNeedItem;
 				string Icon = MyData.ItemList[nid].strIcon;
 				if (playerValue.ItemsIDs.Contains(nid))
@@ -1014,11 +1014,11 @@ public class GateControl : MonoBehaviour
 					{
 						if (playerValue.myItems[i].id == nid)
 						{
-							nItemNum12 = playerValue.myItems[i].num;
+							nItemNum = playerValue.myItems[i].num;
 						}
 					}
 					namelist = Icon;
-					NumList = nItemNum12;
+					NumList = nItemNum;
 				}
 				else
 				{
@@ -1293,7 +1293,7 @@ public class GateControl : MonoBehaviour
 				CommonData.mIns.fightdata.nWin = 1;
 				GetDrop(msg);
 				bQuickFight = true;
-				CData.SetFightType(5);
+				CData.SetFightType((int)EFightType.EFIGHT_CHALLENGE);
 			}
 		}
 	}
@@ -1309,13 +1309,13 @@ public class GateControl : MonoBehaviour
 	/// </summary>
 	private void NotesInfo()
 	{
-		GameObject temp = GameObject.Find("DontDestory");
-		LocatValue temp2 = temp.GetComponent<LocatValue>();
-		NotesPlayerInfo temp3 = temp.GetComponent<NotesPlayerInfo>();
-		temp3.BeforeMoney = temp2.gold;
-		temp3.BeforeLevel = temp2.level;
-		temp3.BeforeExp = temp2.nowExp;
-		temp3.BeforeFullExp = temp2.fullExp;
+		GameObject dontDestroy = GameObject.Find("DontDestory");
+		LocatValue locatValue = dontDestroy.GetComponent<LocatValue>();
+		NotesPlayerInfo notes = dontDestroy.GetComponent<NotesPlayerInfo>();
+		notes.BeforeMoney = locatValue.gold;
+		notes.BeforeLevel = locatValue.level;
+		notes.BeforeExp = locatValue.nowExp;
+		notes.BeforeFullExp = locatValue.fullExp;
 	}
 
 	/// <summary>
@@ -1429,7 +1429,6 @@ public class GateControl : MonoBehaviour
 		{
 			return null;
 		}
-		string num = data.strIcon1Name.Substring(0, data.strIcon1Name.IndexOf('_'));
-		return num;
+		return data.strIcon1Name.Substring(0, data.strIcon1Name.IndexOf('_'));
 	}
 }

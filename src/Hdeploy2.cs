@@ -43,11 +43,11 @@ public class Hdeploy2 : MonoBehaviour
         messageMain = GameObject.Find("MessageMain");
 		
         GameObject objMD = GameObject.Find("DontDestory");
-        playerValue = (LocatValue)objMD.GetComponent<LocatValue>();
-        loadData = (LoadData)objMD.GetComponent<LoadData>();
-        comDate = (ComChainingDate)objMD.GetComponent<ComChainingDate>();
-		comDateMsgBox = (CommonData)objMD.GetComponent<CommonData>();
-		msgReceipt = (MsgReceipt)objMD.GetComponent<MsgReceipt>();
+        playerValue = objMD.GetComponent<LocatValue>();
+        loadData = objMD.GetComponent<LoadData>();
+        comDate = objMD.GetComponent<ComChainingDate>();
+		comDateMsgBox = objMD.GetComponent<CommonData>();
+		msgReceipt = objMD.GetComponent<MsgReceipt>();
 
         // Reset to -1 so no awakening skill slot counts as chosen when this screen opens.
         comDate.gCurClickSkillIndexOfCard = -1; //觉醒技能编号

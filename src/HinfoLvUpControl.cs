@@ -233,7 +233,7 @@ public class HinfoLvUpControl : MonoBehaviour {
                 int index = GetCardIndex(ComDate.m_nArrSelectEatCardUID[i]);
                 if (MyData.GetCard(playerValue.myCards[index].id, out cardData))
                 {
-                    m_HifoCards[i].m_usIcon.mainTexture = (Texture2D)Resources.Load<Texture2D>(ClientGlobe.RP_FACE + cardData.strIcon);
+                    m_HifoCards[i].m_usIcon.mainTexture = Resources.Load<Texture2D>(ClientGlobe.RP_FACE + cardData.strIcon);
                     m_HifoCards[i].m_usKuang.mainTexture = Resources.Load<Texture2D>(ClientGlobe.RP_PUBLIC + ClientGlobe.RN_SKUANG + cardData.nStar);
                 }
             }
@@ -370,13 +370,13 @@ public class HinfoLvUpControl : MonoBehaviour {
         }
         // The job id range picks which attack is recomputed: 1..11 physical, 12..22 magic. The
         // other attack keeps the card table's base value.
-        if (m_CardData.nPro > 0 && m_CardData.nPro <= 11)
+        if (m_CardData.nPro > 0 && m_CardData.nPro <= (int)E_Profession.Doctor)
         {
             // Indexes nStar - 1 and nXiYouDu - 1, so both values must be at least 1 and within the
             // table lengths.
             nPhyAtk = (int)(int.Parse(cardAbilityData.m_lStarData[m_CardData.nStar - 1].m_nAtk.ToString()) * playerValue.GetProfession(nLv, cardJobCoefData, 4) * MyData.m_CardRareCoefData.m_fArrRareCoef[m_CardData.nXiYouDu - 1]);
         }
-        else if (m_CardData.nPro > 11 && m_CardData.nPro <= 22)
+        else if (m_CardData.nPro > (int)E_Profession.Doctor && m_CardData.nPro <= (int)E_Profession.Abirthrone)
         {
             nMagAtk = (int)(int.Parse(cardAbilityData.m_lStarData[m_CardData.nStar - 1].m_nAtk.ToString()) * playerValue.GetProfession(nLv, cardJobCoefData, 3) * MyData.m_CardRareCoefData.m_fArrRareCoef[m_CardData.nXiYouDu - 1]);
         }
@@ -527,7 +527,7 @@ public class HinfoLvUpControl : MonoBehaviour {
         }
         // Return state handed to the bag screen so it comes back to this screen after picking
         // cards.
-        const int nHinfoType = 6;
+        const int nHinfoType = (int)BagReturnStateEnum.CardLevelup;
         if (ComDate.GetSelectHinfoServerID() == -1)
         {
             comDateBox.msgBoxCtr.ShowMessageBox(MessageBoxEnum.Type_Error, "请选择要升级的卡牌!", null, null);
@@ -535,7 +535,7 @@ public class HinfoLvUpControl : MonoBehaviour {
         else
         {
             ComDate.gCurrBagReturnState = nHinfoType;
-            ComDate.gCurrBagState = 1;
+            ComDate.gCurrBagState = (int)BagStateEnum.BagCardState;
             ManagerController.my.Go(scentype.beibao, "beibao");
         }
     }

@@ -79,11 +79,11 @@ public class HinfoPreviewControl : MonoBehaviour {
         CardJobCoefData cardJobCoefData = new CardJobCoefData();
         if (MyData.GetCardAbility(nLv, out cardAbilityData) && MyData.GetCardJobCoef(cardData.nPro, out cardJobCoefData))
         {
-            if (cardData.nPro > 0 && cardData.nPro <= 11)
+            if (cardData.nPro > 0 && cardData.nPro <= (int)E_Profession.Doctor)
             {
                 nPhyAtk = (int)(int.Parse(cardAbilityData.m_lStarData[cardData.nStar - 1].m_nAtk.ToString()) * playerValue.GetProfession(nLv, cardJobCoefData, 4) * MyData.m_CardRareCoefData.m_fArrRareCoef[cardData.nXiYouDu - 1]);
             }
-            else if (cardData.nPro > 11 && cardData.nPro <= 22)
+            else if (cardData.nPro > (int)E_Profession.Doctor && cardData.nPro <= (int)E_Profession.Abirthrone)
             {
                 nMagAtk = (int)(int.Parse(cardAbilityData.m_lStarData[cardData.nStar - 1].m_nAtk.ToString()) * playerValue.GetProfession(nLv, cardJobCoefData, 3) * MyData.m_CardRareCoefData.m_fArrRareCoef[cardData.nXiYouDu - 1]);
             }

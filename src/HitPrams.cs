@@ -11,13 +11,13 @@ public struct HitPrams
 	public GameObject tar;
 	public SkillData skill;
 
-	public HitPrams(ResultData parms,ActionData parms1,GameObject parms2,GameObject parms3,SkillData parms4)
+	public HitPrams(ResultData result,ActionData act,GameObject obj,GameObject tar,SkillData skill)
 	{
-		result = parms ;
-		Act = parms1;
-		obj = parms2;
-		tar = parms3;
-		skill = parms4;
+		this.result = result ;
+		Act = act;
+		this.obj = obj;
+		this.tar = tar;
+		this.skill = skill;
 
 	}
 }

@@ -111,7 +111,7 @@ public class HuoDong : MonoBehaviour {
 	    // CommonData to look up the reward.
 	    CData.SetCurFBID(CurID);
 	    CData.SetCurGKID(nGkID);
-		CommonData.mIns.SetFightType(1);//当前战斗类型为关卡
+		CommonData.mIns.SetFightType((int)EFightType.EFIGHT_GK);//当前战斗类型为关卡
 
         SetShowMessageboxClick();
 

@@ -1195,8 +1195,7 @@ public class LoadData : MonoBehaviour {
 			var dataTemp = new ItemData();
 			// TryGetValue replaces dataTemp, so the preallocated ItemData is discarded. The lookup
 			// only serves as a first-row-wins guard.
-			var bT = ItemList.TryGetValue(npa.nID,out dataTemp);
-			if(!bT)
+			if(!ItemList.TryGetValue(npa.nID,out dataTemp))
             	ItemList.Add(npa.nID, npa);
         }     
        
@@ -1440,8 +1439,7 @@ public class LoadData : MonoBehaviour {
             ChuMoDuiHuanData Test = new ChuMoDuiHuanData();
             // The exchange table is keyed by DemandItemId, not by ID, so rows sharing a demanded
             // item keep only the first. ID is kept only on the value.
-            var IsExit = ChuMoDuiHuanList.TryGetValue(npa.DemandItemId, out Test);
-            if (!IsExit)
+            if (!ChuMoDuiHuanList.TryGetValue(npa.DemandItemId, out Test))
                 ChuMoDuiHuanList.Add(npa.DemandItemId, npa);
         }
 
@@ -2110,7 +2108,7 @@ public class LoadData : MonoBehaviour {
             npa.dodge = int.Parse(dictTemp["dodge"].ToString());
 
             // hitpercent is stored twice: here as a whole number scaled by 100, for example 0.15
-            // becomes 15, and at line 1997 as the raw float. This line needs the key to be
+            // becomes 15, and further down in AddEquip as the raw float. This line needs the key to be
             // present, so the later ContainsKey check never matters for it.
             npa.hitpercent = (int)(float.Parse(dictTemp["hitpercent"].ToString()) * 100);
 
@@ -2285,7 +2283,7 @@ public class LoadData : MonoBehaviour {
 
     public bool GetCardJobCoef( int nProfession, out CardJobCoefData Data)
     {
-        return CardJobCoefList.TryGetValue((int)nProfession, out Data);
+        return CardJobCoefList.TryGetValue(nProfession, out Data);
     }
 
     public CardRareCoefData GetCardRareCoef()

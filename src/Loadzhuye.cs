@@ -25,7 +25,7 @@ public class Loadzhuye : MonoBehaviour
 	private ComChainingDate comDate;
 	private SendMsgInZY sendMsg;
 	private GameObject msgBox;
-	private GameObject temp;
+	private GameObject notOpenPopupPrefab;
 	private GameObject msg_main;
 	private GameObject msgObj;
 	public UISprite achievement;
@@ -59,7 +59,7 @@ public class Loadzhuye : MonoBehaviour
 		sendMsg = gameObject.GetComponent<SendMsgInZY>();
 		// This prefab is the template for the "not yet open" popup that HideMessage and
 		// ShowMessage create and destroy.
-		temp = Resources.Load("changjing/dengjitishi/dengjitishi") as GameObject;
+		notOpenPopupPrefab = Resources.Load("changjing/dengjitishi/dengjitishi") as GameObject;
 		MyData = obj.GetComponent<LoadData>();
 		connect = obj.GetComponent<ConnectServer>();
 		mySock = connect.mySock;
@@ -234,26 +234,26 @@ public class Loadzhuye : MonoBehaviour
 		{
 			return;
 		}
-        // An empty sceneError after the switch means no scene change. Cases that return early or
+        // An empty sceneName after the switch means no scene change. Cases that return early or
         // only start a coroutine leave it empty.
-        string sceneError = string.Empty;
+        string sceneName = string.Empty;
 		switch(obj.name)
 		{
 		case "Btn_ChongZhi":
-            sceneError = "AddFund";
+            sceneName = "AddFund";
 			break;
 		case "Btn_GongDe":
 			if (achievement && achievement.GetComponent<TweenAlpha>())
 			{
 				achievement.GetComponent<TweenAlpha>().enabled = false;	
 			}
-            sceneError = "chengjiu";
+            sceneName = "chengjiu";
 			break;
 		case "Btn_BaoGuo":
             ManagerController.my.isreset = true;
             comDate.gCurrBagState = 0;
             comDate.gCurrBagReturnState = 0;
-			sceneError = "beibao";
+			sceneName = "beibao";
 			// A pending bag state is used once and then reset to 0, so later bag visits start from
 			// the default state.
 			if (ComChainingDate.mIns.bagState != 0)
@@ -264,7 +264,7 @@ public class Loadzhuye : MonoBehaviour
             comDate.m_nArrSelectEatCardUID.Clear();
 			break;
 		case "Btn_ZhuanBei":
-            sceneError = "zhuangbei";
+            sceneName = "zhuangbei";
 			break;
         case "Btn_XinJian":
             if (flickerMail && flickerMail.GetComponent<TweenAlpha>())
@@ -273,14 +273,14 @@ public class Loadzhuye : MonoBehaviour
                 EffectXinjian.SetActive(false);
             }
 			comDate.gMailState = 0 ;
-            sceneError = "mail";
+            sceneName = "mail";
 			comDate.IsInitMailObj = true ;
 			break;
 		case "Button_chumo":
-			sceneError = "shijieboss" ;
+			sceneName = "shijieboss" ;
             break;
        case "Btn_QiangDuo":
-			sceneError = "qiangduo";  
+			sceneName = "qiangduo";  
 			break;
 		case "Btn_ShengJiang":
 			comDate.gIsLookProperty=0;
@@ -291,10 +291,10 @@ public class Loadzhuye : MonoBehaviour
 			comDate.gCurrBagState =1 ;
 			comDate.IsSelectHeroScene = true;
 			comDate.gCurrBagReturnState = 1;
-			sceneError = "beibao";
+			sceneName = "beibao";
 			break;
 		case "Btn_HuoDong":
-			sceneError = "huodong";
+			sceneName = "huodong";
 			break;
 		case "Btn_RongLing":
 			// The first visit after the level-10 unlock sets the key to -1, so the hint effect
@@ -303,31 +303,31 @@ public class Loadzhuye : MonoBehaviour
 			{
 				PlayerPrefs.SetInt("ISFirstShenggongfangYousuoKaiqi",-1);
 			}
-			sceneError ="Ronglian";
-			Debug.Log(sceneError);
+			sceneName ="Ronglian";
+			Debug.Log(sceneName);
 			break;
 		case "Btn_Xinyuan":
-			sceneError = "xinyuan";
+			sceneName = "xinyuan";
 			sendMsg.SendDreamEnterMsg();
 			break;
 		case "Button_School":
-			sceneError = "menpai";
+			sceneName = "menpai";
 			break;
 		case "Btn_XiuLian":
 			comDate.SetSelectHinfoServerID(-1);
 			comDate.m_nArrSelectEatCardUID.Clear();
-            sceneError = "Hupgrade2";	    
+            sceneName = "Hupgrade2";	    
 			comDate.IsShengjiBtnClick = true;
 			break;
         case "Button_tujian":
             StartCoroutine(ShowMessage("tujian"));
             break;
         case "Btn_PaiHangBang":
-            sceneError = "paihangbang";
+            sceneName = "paihangbang";
             break;
         case "Btn_ZhenFa":
             comDate.nBack = 1;
-            sceneError = "zhenxing";
+            sceneName = "zhenxing";
             // With no card placed in any formation slot, an error is shown and no scene change
             // happens.
             if (!IsHaveZhengxing())
@@ -347,7 +347,7 @@ public class Loadzhuye : MonoBehaviour
             OpenButton openBtn = obj.GetComponent<OpenButton>();
             if (openBtn != null)
             {
-                // At level 20 or above, only the PVP request is sent. sceneError stays empty, so
+                // At level 20 or above, only the PVP request is sent. sceneName stays empty, so
                 // no scene change is made here.
                 if (LocatValue.instance.level >= 20)
                 {
@@ -365,21 +365,21 @@ public class Loadzhuye : MonoBehaviour
             }
             break;
 		}
-        if (sceneError.Length > 0)
+        if (sceneName.Length > 0)
         {
             // "qiangduo" and "menpai" only show the not-open popup; every other target loads its
             // scene.
-            if (sceneError == "qiangduo")
+            if (sceneName == "qiangduo")
             {
-                StartCoroutine(ShowMessage(sceneError));
+                StartCoroutine(ShowMessage(sceneName));
             }
-            else if (sceneError == "menpai")
+            else if (sceneName == "menpai")
             {
                 StartCoroutine(HideMessage());
             }
-            else if (sceneError != "qiangduo" && sceneError != "menpai")
+            else if (sceneName != "qiangduo" && sceneName != "menpai")
             {
-                ManagerController.my.Go(scentype.zhuye, sceneError, 0);
+                ManagerController.my.Go(scentype.zhuye, sceneName, 0);
             }
         }
 		
@@ -403,7 +403,7 @@ public class Loadzhuye : MonoBehaviour
 	{
 		 // The popup is placed at y -1200 and doubled in scale. It is destroyed after 0.5 seconds.
 		 // msgObj is shared, so a second popup started within that time replaces the reference.
-		 msgObj = (GameObject)Instantiate(temp,new Vector3(0.0f,-1200.0f,-120f), Quaternion.identity);
+		 msgObj = (GameObject)Instantiate(notOpenPopupPrefab,new Vector3(0.0f,-1200.0f,-120f), Quaternion.identity);
 		msgObj.transform.localScale = new Vector3(2.0f,2.0f,1.0f);
 		msgObj.SetActive(true);
 		 msgObj.transform.FindChild("Sprite_kaifang").GetComponent<UISprite>().spriteName = "zanweikaifang";
@@ -415,7 +415,7 @@ public class Loadzhuye : MonoBehaviour
 
     IEnumerator ShowMessage(string str)
     {
-        msgObj = (GameObject)Instantiate(temp, new Vector3(0.0f, -1200.0f, -120f), Quaternion.identity);
+        msgObj = (GameObject)Instantiate(notOpenPopupPrefab, new Vector3(0.0f, -1200.0f, -120f), Quaternion.identity);
         msgObj.transform.localScale = new Vector3(2.0f, 2.0f, 1.0f);
         msgObj.SetActive(true);
         // Every case sets the same sprite; the cases differ only by the key that triggers them.

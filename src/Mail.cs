@@ -567,11 +567,9 @@ public class Mail : MonoBehaviour {
 	/// </summary>
 	private string FilterStr(string SelectStr)
 	{
-		string script=SelectStr;
-		string i = string.Empty;
 		Regex filter = new Regex(loadData.builder.ToString());
 		
-		string filterStr = filter.Replace(script,i); //用i 替换script 
+		string filterStr = filter.Replace(SelectStr,string.Empty); //用string.Empty 替换SelectStr 
 		
 		
 		Debug.Log(filterStr);

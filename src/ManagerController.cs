@@ -297,7 +297,7 @@ public class ManagerController : MonoBehaviour
                    }
                    else
                    {
-                       ((AudioSource)LocatValue.instance.audio).enabled = false;
+                       LocatValue.instance.audio.enabled = false;
                        ActiveTempGo();
                        UserMessage.SetActive(false);
                        ButtonControl.my.IsOpen(false);
@@ -316,8 +316,7 @@ public class ManagerController : MonoBehaviour
 
                        if (!isFight)
                        {
-                           GameObject go = Instantiate(CopyFight) as GameObject;
-                           Fight = go;
+                           Fight = Instantiate(CopyFight) as GameObject;
                            isFight = true;
                            Fight.SetActive(true);
 
@@ -351,7 +350,7 @@ public class ManagerController : MonoBehaviour
                            ActiveTempGo();
                        }
 
-                       ((AudioSource)LocatValue.instance.audio).enabled = true;
+                       LocatValue.instance.audio.enabled = true;
 
                        LocatValue.instance.audio.Play();
                        UserMessage.SetActive(false);

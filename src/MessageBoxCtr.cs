@@ -349,7 +349,7 @@ public class MessageBoxCtr : MonoBehaviour
             SetButtonMsg(FightBtn, _tar, _Fight_funcName);
             SetButtonMsg(MopUpBtn, _tar, _MopUp_funcName);
             MsgBoxMainObj.SetActive(true);
-            if (CommonData.mIns.GetCurFBID() > 70000)
+            if (CommonData.mIns.GetCurFBID() > (int)EGFBID.EGFBID_NORMAL_MAX)
             {
                 m_SpWupingSprite[0].gameObject.SetActive(false);
                 m_LbWupingShuzi[0].gameObject.SetActive(false);

@@ -12,22 +12,22 @@ public class SatrMeeage : MonoBehaviour {
 	/// Moves the stars to a fixed local position, then draws them; EInit draws them and leaves the
 	/// position alone.
 	/// </summary>
-	public void Init(int flag)
+	public void Init(int starCount)
     {
         this.gameObject.transform.localPosition = new Vector3(-5, 86, 10);
-        sinit(flag);
+        sinit(starCount);
     }
-    public void EInit(int flag)
+    public void EInit(int starCount)
     {
-        sinit(flag);
+        sinit(starCount);
     }
     /// <summary>
-    /// flag is the number of lit stars, 1 to 3: lit stars use "star2" and the rest "star1", so 2
-    /// gives star2, star2, star1.
+    /// starCount is the number of lit stars, 1 to 3: lit stars use "star2" and the rest "star1",
+    /// so 2 gives star2, star2, star1.
     /// </summary>
-    void sinit(int flag)
+    void sinit(int starCount)
     {
-        switch (flag)
+        switch (starCount)
         {
             case 1:
                 sp1.enabled = true;

@@ -144,6 +144,7 @@ public class ArenaTests
 			run.LogIn();
 			run.Do("click Btn_ZhenFa");
 			Assert.True(run.Until(() => run.Find("Grid/80001/btn_Active") != null && run.Find("Grid/80001/btn_Active").activeInHierarchy), "no list");
+			run.Wait(0.2f);   // the rows' buttons listen from ZhenXingShow.Start, a frame after they show
 			run.Do("click Grid/80001/btn_Active");   // 雁行阵 shows cells 1, 7, 12, 13, 14
 			Assert.True(run.Until(() => run.Sent(114, "\"ZXId\":80001", "\"ZhenXing\":[-1,0,-1,-1,1,-1,2,-1,-1]")), "not sent");
 			run.Do("click Grid/80001/btn_Embattle");

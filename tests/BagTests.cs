@@ -31,7 +31,7 @@ public class BagTests
 			Assert.True(run.Until(() => run.Sent(215)));
 			run.Do("click " + Cards + "4/Button_suo");
 			Assert.Equal("kaisuo", run.Find(Cards + "4/Button_suo/Sprite (suo)").GetComponent<UISprite>().spriteName);
-			Assert.True(run.Until(() => { lock (run.Server.Received) return run.Server.Received.Exists(m => m.Contains("\"Lock\":0")); }));
+			Assert.True(run.Until(() => LocatValue.instance.myCards.Find(c => c.index == 4).locket == 0));   // the answer is in: the card may be sold
 			run.Do("click " + Cards + "4/Checkbox");
 			run.Do("click " + Bag + "Button_chushou");
 			run.Do("click " + GameRun.Box + "box(sure)/Button_0");

@@ -1619,7 +1619,6 @@ public class MsgReceipt : MonoBehaviour
 				break;
 			}
 			case MessageAll.Team_HInfo_Change_S2C:
-				this.ComDate.HinfoTeamChange = true;
 				if (dictionary.ContainsKey("TeamInf") && dictionary["TeamInf"] != null)
 				{
 					Dictionary<string, object>[] teams = dictionary["TeamInf"] as Dictionary<string, object>[];
@@ -1642,6 +1641,9 @@ public class MsgReceipt : MonoBehaviour
 						}
 					}
 				}
+				// Raised once the team is stored: this runs on the socket's thread, and the main
+				// page redraws its team as soon as it sees the flag.
+				this.ComDate.HinfoTeamChange = true;
 				break;
 			case MessageAll.Ronglian_LianHua_S2C:
 			{

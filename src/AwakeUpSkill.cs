@@ -669,8 +669,6 @@ public class AwakeUpSkill : MonoBehaviour
 				Int32 skillIndex = playerValue.SkillAwakeUpList[comDate.gCurrBagClickCardSeverId][comDate.gCurClickSkillIndexOfCard];
 				loadData.GetSkillByID(skillIndex,out sd);
 				skillNvilevel = sd.nLV;
-				Int32 skillId = sd.nWakeUpID;
-				loadData.GetSkillByID(skillId,out sd);
 			}
 			
 		}

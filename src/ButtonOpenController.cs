@@ -68,18 +68,6 @@ public class ButtonOpenController : MonoBehaviour {
             var lockButton = lockButtons.Find(b => b.Name == but.gameObject.name);
             if (null != lockButton)
             {
-
-                // Above the unlock level, a required achievement must also be finished, unless the
-                // id is 0.
-                if (LocatValue.instance.level > lockButton.UnlockLevel)
-                {
-                    if((lockButton.UnlockAchievement != 0 && CheckAchievement(lockButton.UnlockAchievement)) || lockButton.UnlockAchievement == 0)
-                    {
-                        but.Open();
-                        continue;
-                    }
-                }
-
                 // Reaching the unlock level opens the button only once any required achievement is
                 // finished.
                 if(LocatValue.instance.level >= lockButton.UnlockLevel && (lockButton.UnlockAchievement == 0 || CheckAchievement(lockButton.UnlockAchievement)))

@@ -4,14 +4,9 @@ using System.Collections;
 public class EffectLottery : MonoBehaviour
 {
     public Transform m_trTarget;
-    
-    //Effect初始位置
-    private Vector3 m_vStartPosition;
 
     void Start()
     {
-        m_vStartPosition = transform.position;
-
         //0.5秒后删除自身
         StartCoroutine(DestroyEffect());
     }

@@ -643,10 +643,10 @@ public class AwakeUpSkill : MonoBehaviour
 
 
 
-		if (playerValue.GetCardBySeverID (comDate.gCurEatSkillOfCardServerId, ref cv)) {
+		if (playerValue.GetCardBySeverID (comDate.gCurrBagClickCardSeverId, ref cv)) {
 			SkillData sd= new SkillData();
 			
-			int[] skillIds=playerValue.SkillAwakeUpList [comDate.gCurEatSkillOfCardServerId];
+			int[] skillIds=playerValue.SkillAwakeUpList [comDate.gCurrBagClickCardSeverId];
 			if (skillIds [comDate.gCurClickSkillIndexOfCard] == 0) {
 				CardData cd = new CardData ();
 				if (loadData.GetCard (cv.id, out cd) && playerValue.GetCardBySeverID (comDate.gCurEatSkillOfCardServerId, ref cv)) {
@@ -659,7 +659,7 @@ public class AwakeUpSkill : MonoBehaviour
 						skillNvilevel = 0;
 					}
 					// Before the first awakening, the offered card's id must equal the entry for
-					// the current tier in the card's nWakeUpIDs.
+					// the current tier in the awakened card's nWakeUpIDs.
 					if (cv.id != cd.nWakeUpIDs [skillNvilevel]) {
 						comDateMsgBox.msgBoxCtr.ShowMessageBox (MessageBoxEnum.Type_Error, "卡牌选择错误", null, null);	
 						return;

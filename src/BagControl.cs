@@ -150,6 +150,7 @@ public class BagControl : MonoBehaviour
         {
             msgSendToServer = messageMain.GetComponent<MsgSendBag>();
         }
+        rob_send_msg = gameObject.AddComponent<RobberySendMsg>();
 
         // SetBagActive runs after comDate, Bagparent and BagTopPanel are resolved, because it uses
         // all three.
@@ -959,7 +960,6 @@ public class BagControl : MonoBehaviour
                 if (comDate.RonglianSID == barServierId)
                 {
                     bIfMe = true;
-                    break;
                 }
 
                 if (comDate.RonglianSID != -1)//不是自回春，限制级别在自己的范围以内
@@ -994,10 +994,6 @@ public class BagControl : MonoBehaviour
                             }
                             break;
                         }
-                    }
-                    if (barForInt != -1)
-                    {
-                        break;
                     }
                 }
                 if (bIfMe)
@@ -1366,6 +1362,7 @@ public class BagControl : MonoBehaviour
         {
             foreach (GameObject tempGo in allCards)
             {
+                if (tempGo.name.Equals("carditem(Clone)")) continue;
                 // A card's checkbox is hidden only when the loop reaches the last selected UID
                 // without a match. A match breaks out early and leaves the checkbox visible.
                 for (int j = 0; j < comDate.m_nArrSelectEatCardUID.Count; j++)
@@ -1394,6 +1391,7 @@ public class BagControl : MonoBehaviour
         {
             foreach (GameObject tempGo in allCards)
             {
+                if (tempGo.name.Equals("carditem(Clone)")) continue;
                 for (int j = 0; j < comDate.m_nArrSelectFenjieCardUID.Count; j++)
                 {
                     if (comDate.m_nArrSelectFenjieCardUID[j] == int.Parse(tempGo.name))

@@ -21,6 +21,7 @@ public class ConnectServer : MonoBehaviour, IDisposable
     private byte[] buffer = new byte[4096];  //通讯数组
     private string stopCode = "\r";//消息停止码
     private string myString = string.Empty;//与服务器通讯字符串
+    private Decoder utf8Decoder = Encoding.UTF8.GetDecoder();//保留跨次读取的半个字符
     public MsgReceipt myReceipt;
     private bool IsGotoZhuYe = false;//是否去过主页
     private string heartbeatPackage = "/mm\r";//心跳包
@@ -265,7 +266,7 @@ public class ConnectServer : MonoBehaviour, IDisposable
         {
 
             isConnected = false;
-            NetNotGood();
+            needToReLogin = true;
             Debug.Log("AsyncConnect ：" + ex.Message);
         }
 
@@ -307,7 +308,7 @@ public class ConnectServer : MonoBehaviour, IDisposable
         {
             
             isConnected = false;
-            NetNotGood();
+            needToReLogin = true;
             Debug.Log("ConnectCallback " + ex.ToString());
 
         }
@@ -331,8 +332,10 @@ public class ConnectServer : MonoBehaviour, IDisposable
             {
                 // This runs on a socket thread, not Unity's main thread. Decoded text is appended
                 // to myString so that a message split across reads is rejoined before MsgResolve
-                // runs.
-                string comeStr = Encoding.UTF8.GetString(this.buffer, 0, count);           
+                // runs; the decoder keeps the bytes of a character split across reads until the rest arrives.
+                char[] comeChars = new char[utf8Decoder.GetCharCount(this.buffer, 0, count)];
+                utf8Decoder.GetChars(this.buffer, 0, count, comeChars, 0);
+                string comeStr = new string(comeChars);
                 myString += comeStr;
                 MsgResolve(ref myString);   
             }
@@ -348,7 +351,7 @@ public class ConnectServer : MonoBehaviour, IDisposable
         {
              Debug.Log("receiveCallback Error:" + ex.Message+ex.Data);
             isConnected = false;
-            NetNotGood();
+            needToReLogin = true;
         }
     }
     public void AsyncSend(string data)
@@ -424,7 +427,11 @@ public class ConnectServer : MonoBehaviour, IDisposable
 
     public void Disconnect()
     {
-        clientThread.Abort();
+        if (mySock != null)
+            mySock.Close();
+        isConnected = false;
+        if (clientThread != null)
+            clientThread.Abort();
     }
 
 

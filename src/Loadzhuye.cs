@@ -57,6 +57,7 @@ public class Loadzhuye : MonoBehaviour
         }
 		msg_main = GameObject.Find("MessageMain");
 		sendMsg = gameObject.GetComponent<SendMsgInZY>();
+		Rob_msg = gameObject.AddComponent<RobberySendMsg>();
 		// This prefab is the template for the "not yet open" popup that HideMessage and
 		// ShowMessage create and destroy.
 		notOpenPopupPrefab = Resources.Load("changjing/dengjitishi/dengjitishi") as GameObject;

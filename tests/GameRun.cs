@@ -29,10 +29,10 @@ public sealed class GameRun : IDisposable
 	public GameRun(string replies = "default.txt")
 	{
 		EngineLoop.Reset();
-		// Like a new process: no controller of an earlier run is still registered as a static instance.
+		// Like a new process: no controller or singleton (SelectType's filters) of an earlier run is still registered as a static instance.
 		foreach (Type type in typeof(LoadData).Assembly.GetTypes())
 			foreach (var field in type.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static))
-				if (typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) && !field.IsLiteral && !field.IsInitOnly) field.SetValue(null, null);
+				if ((typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) || field.FieldType == type) && !field.IsLiteral && !field.IsInitOnly) field.SetValue(null, null);
 		// WebServer's download list is static; like a new process, a run starts with none (else loading shows 100 % at once).
 		((System.Collections.IDictionary)typeof(WebServer).GetField("RequestProcessList", System.Reflection.BindingFlags.NonPublic
 			| System.Reflection.BindingFlags.Static).GetValue(null)).Clear();

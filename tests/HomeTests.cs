@@ -153,6 +153,30 @@ public class HomeTests
 	}
 
 	[Fact]
+	public void SixPickedCardsUnderAStarFilterCanBeUnpicked()
+	{
+		using (var run = new GameRun("manycards.txt"))
+		{
+			run.LogIn();
+			run.Do("click Btn_XiuLian");
+			run.Do("click " + LvUp + "kapai");
+			Assert.True(run.Until(() => run.Find(Hinfo + "ZhuJiang/Panel/Grid/3") != null));
+			run.Do("click " + Hinfo + "ZhuJiang/Panel/Grid/3");
+			run.Do("click " + LvUp + "Eat0");
+			Assert.True(run.Until(() => run.Find(Bag + "Card/Panel/Grid/9") != null));
+			for (int card = 4; card <= 9; card++)
+				run.Do("click " + Bag + "Card/Panel/Grid/" + card + "/Checkbox");
+			run.Do("click " + Bag + "Card/Select/5/Checkbox");   // hides the 1-star 蟠桃: two rows and two empty ones are left
+			Assert.True(run.Until(() => run.Find(Bag + "Card/Panel/Grid/9") == null));
+			run.Do("click " + Bag + "Card/Panel/Grid/4/Checkbox");
+			run.Do("click " + Bag + "Button_queding");
+			Assert.True(run.Until(() => Shown(run, LvUp + "Eat0/m_usIcon")));
+			Assert.Equal("touxiang_10032", run.Find(LvUp + "Eat0/m_usIcon").GetComponent<UITexture>().mainTexture.name);
+			Assert.False(Shown(run, LvUp + "Eat5/m_usIcon"));
+		}
+	}
+
+	[Fact]
 	public void LevelUpIsRefusedWithTooLittleMoneyOrAtTheLevelCap()
 	{
 		using (var run = new GameRun())

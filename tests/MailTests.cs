@@ -43,6 +43,18 @@ public class MailTests
 	}
 
 	[Fact]
+	public void LongMailIsShownWhole()
+	{
+		using (var run = new GameRun("longmail.txt"))
+		{
+			OpenMail(run);
+			run.Do("click " + M + "objGetMail/Grid/3");
+			string letter = string.Concat(System.Linq.Enumerable.Repeat("明天一起去打世界首领，记得带上你的队伍。", 68));
+			Assert.True(run.Until(() => run.Label(M + "mailContent/Label(neirong)") == letter), "the letter was not shown whole");
+		}
+	}
+
+	[Fact]
 	public void MailWithABannedWordIsRefused()
 	{
 		using (var run = new GameRun())

@@ -123,8 +123,8 @@ public class HomeTests
 		}
 	}
 
-	/// <summary>The level-up screen with the card of that server ID, eating the 蟠桃 (SID 5).</summary>
-	static void PickLevelUp(GameRun run, int card)
+	/// <summary>The level-up screen with the card of that server ID, and the bag's list of cards it can eat.</summary>
+	static void OpenEatList(GameRun run, int card)
 	{
 		run.LogIn();
 		run.Do("click Btn_XiuLian");
@@ -132,6 +132,12 @@ public class HomeTests
 		Assert.True(run.Until(() => run.Find(Hinfo + "ZhuJiang/Panel/Grid/" + card) != null));
 		run.Do("click " + Hinfo + "ZhuJiang/Panel/Grid/" + card);
 		run.Do("click " + LvUp + "Eat0");
+	}
+
+	/// <summary>The level-up screen with the card of that server ID, eating the 蟠桃 (SID 5).</summary>
+	static void PickLevelUp(GameRun run, int card)
+	{
+		OpenEatList(run, card);
 		Assert.True(run.Until(() => run.Find(Bag + "Card/Panel/Grid/5") != null));
 		run.Do("click " + Bag + "Card/Panel/Grid/5/Checkbox");
 		run.Do("click " + Bag + "Button_queding");
@@ -157,12 +163,7 @@ public class HomeTests
 	{
 		using (var run = new GameRun("manycards.txt"))
 		{
-			run.LogIn();
-			run.Do("click Btn_XiuLian");
-			run.Do("click " + LvUp + "kapai");
-			Assert.True(run.Until(() => run.Find(Hinfo + "ZhuJiang/Panel/Grid/3") != null));
-			run.Do("click " + Hinfo + "ZhuJiang/Panel/Grid/3");
-			run.Do("click " + LvUp + "Eat0");
+			OpenEatList(run, 3);
 			Assert.True(run.Until(() => run.Find(Bag + "Card/Panel/Grid/9") != null));
 			for (int card = 4; card <= 9; card++)
 				run.Do("click " + Bag + "Card/Panel/Grid/" + card + "/Checkbox");
